@@ -1,0 +1,31 @@
+using UnityEngine;
+using System.Collections;
+
+public class CameraTestScene1 : MonoBehaviour {
+
+    public AudioClip clip;
+
+    /// <summary>
+    /// The loop runs until StopLoopSound, which stops every coroutine on this behaviour, not just
+    /// this one.
+    /// </summary>
+    void PlayLoopSound(AudioClip name, float delay) {
+        StartCoroutine(LoopSound(name, delay));
+    }
+    void StopLoopSound() {
+        StopAllCoroutines();
+    }
+
+    public IEnumerator LoopSound(AudioClip name, float delay) {
+        // Plays the clip once per delay seconds, forever; the first play happens immediately.
+        while (true) {
+            PB_Audio.PlayOneShotSound(name);
+            yield return new WaitForSeconds(delay);
+        }
+    }
+
+	void Start () {
+        PlayLoopSound(clip, 1.0f);
+	}
+	
+}

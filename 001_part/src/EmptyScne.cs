@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Start is empty, so this component changes no state.
+/// </summary>
+public class EmptyScne : MonoBehaviour
+{
+    private void Start()
+    {
+    }
+}

@@ -1,0 +1,146 @@
+using UnityEngine;
+
+public class PopupSNS : PopupBase
+{
+	public FT_Text			m_text;
+	public StringDataEnum.SNSText nType;
+	public UIButton			FacebookButton;
+	public PackedSprite		FaceBookText;
+	public UIButton			TwitterButton;
+	public PackedSprite		TwitterText;
+
+	public override void Init(delegateOnClicked handler)
+	{
+		SetTitle(GlobalData.GetString(StringDataEnum.POPUPTEXT.SNS_TITLE));
+
+		// mParams[0] picks the message kind. The number and order of the rest depend on it: [1] is
+		// a string, and [2] and [3] are ints where used.
+		nType = (StringDataEnum.SNSText)mParams[0];
+
+		switch( nType )
+		{
+		case StringDataEnum.SNSText.NEW_RANK:
+			{
+				string strName = (string)mParams[1];
+				int nRank = (int)mParams[2];
+				m_text.SetText(string.Format(GlobalData.GetString(StringDataEnum.POPUPTEXT.SNS_NEW_RANK), strName, nRank));
+			} break;
+		case StringDataEnum.SNSText.CHANGE_RANK:
+			{
+				string strName = (string)mParams[1];
+				int nRank = (int)mParams[2];
+				int nScore = (int)mParams[3];
+				m_text.SetText(string.Format(GlobalData.GetString(StringDataEnum.POPUPTEXT.SNS_CHANG_RANK), strName, nRank, nScore));
+				Debug.LogError("DEBUG_TAG");
+			} break;
+		case StringDataEnum.SNSText.S_RANK:
+			{
+				string strName = (string)mParams[1];
+				m_text.SetText(string.Format(GlobalData.GetString(StringDataEnum.POPUPTEXT.SNS_S_RANK), strName));
+			} break;
+		case StringDataEnum.SNSText.PERFECT:
+			{
+				string strName = (string)mParams[1];
+				m_text.SetText(string.Format(GlobalData.GetString(StringDataEnum.POPUPTEXT.SNS_PERFECT), strName));
+			} break;
+		// An unknown kind falls through to the new-record text, which needs only mParams[1].
+		case StringDataEnum.SNSText.NEW_RECORD:
+		default: 
+			{
+				string strName = (string)mParams[1];
+				m_text.SetText(string.Format(GlobalData.GetString(StringDataEnum.POPUPTEXT.SNS_NEW_RECORD), strName));
+			} break;
+			
+		}
+
+		base.Init(handler);
+	}
+
+	protected override void OnContentClicked(int index)
+	{
+		string strName = string.Empty;
+
+		// Builds the share text from the same mParams layout that Init relies on, so both switches
+		// must change together.
+		switch( nType )
+		{
+		case StringDataEnum.SNSText.NEW_RANK:
+			{
+				string strDistance = (string)mParams[1];
+				int nRank = (int)mParams[2];
+				strName = string.Format(GlobalData.GetString(StringDataEnum.SNSText.NEW_RANK), strDistance, nRank);
+			} break;	
+		case StringDataEnum.SNSText.CHANGE_RANK:
+			{
+				string strDistance = (string)mParams[1];
+				int nRank = (int)mParams[2];
+				int nScore = (int)mParams[3];
+				strName = string.Format(GlobalData.GetString(StringDataEnum.SNSText.CHANGE_RANK), strDistance, nRank, nScore);
+			} break;
+		case StringDataEnum.SNSText.S_RANK:
+			{
+				string strDistance = (string)mParams[1];
+				strName = string.Format(GlobalData.GetString(StringDataEnum.SNSText.S_RANK), strDistance);
+			} break;
+		case StringDataEnum.SNSText.PERFECT:
+			{
+				string strDistance = (string)mParams[1];
+				strName = string.Format(GlobalData.GetString(StringDataEnum.SNSText.PERFECT), strDistance);
+			} break;
+		case StringDataEnum.SNSText.NEW_RECORD:
+		default: 
+			{
+				string strDistance = (string)mParams[1];
+				strName = string.Format(GlobalData.GetString(StringDataEnum.SNSText.NEW_RECORD), strDistance);
+			} break;
+			
+		}
+
+		string strCaption = string.Format(GlobalData.GetString(StringDataEnum.SNSText.CAPTION));
+		// Random.Range with ints excludes the upper bound, so rand is 0 to 2 and picks POST_0,
+		// POST_0+1 or POST_0+2. The enum values after POST_0 must stay in that order.
+		int rand = UnityEngine.Random.Range( 0, 3 );
+		string strBottomText = string.Format(GlobalData.GetString(StringDataEnum.SNSText.POST_0 + rand));
+
+		base.OnContentClicked(index);
+	}
+
+	protected void Update()
+	{
+		try
+		{
+			// Skips the per-frame work while the shared update gate is closed. Exceptions go to
+			// the common handler so a bad frame does not escape Update.
+			if(UnityBehaviour.MonoBehaviourUpdateAllow == true)
+			{
+				DoUpdate();
+			}
+		}
+		catch( System.Exception error )
+		{
+			UnityBehaviour.HandleException( error );
+		}
+	}
+
+	override protected void DoUpdate()
+	{
+		// Shows the pressed label frame (state 1) only while the button is held down.
+		if( FacebookButton.controlState == UIButton.CONTROL_STATE.ACTIVE )
+		{
+			FaceBookText.SetState(1);
+		}
+		else
+		{
+			FaceBookText.SetState(0);
+		}
+
+		if( TwitterButton.controlState == UIButton.CONTROL_STATE.ACTIVE )
+		{
+			TwitterText.SetState(1);
+		}
+		else
+		{
+			TwitterText.SetState(0);
+		}
+	}
+}

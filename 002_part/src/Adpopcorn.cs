@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Adpopcorn : MonoBehaviour {
+
+	public void showADpopcorn()
+	{
+		Debug.LogError("JOHNDOE");
+	}
+}
