@@ -24,4 +24,10 @@ public class G2C_PlayerMissionSpot
 	public DateTime free_ticket_at;
 	public long exp;
 	public int return_code;
+
+	public enum eReturnCode
+	{
+		SUCCESS = 0,
+		MISSION_CLEAR_NONE = 1,
+	}
 };

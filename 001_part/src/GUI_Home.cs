@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using GlobalEnum;
+using static GlobalEnum;
 using MNS;
 
 public class GUI_Home : GUIBehaviour

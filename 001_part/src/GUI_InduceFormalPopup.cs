@@ -1,6 +1,6 @@
 using UnityEngine;
 using MNS;
-using GlobalEnum;
+using static GlobalEnum;
 
 // 정식계정 전환 유도 팝업
 public class GUI_InduceFormalPopup : UnityBehaviour

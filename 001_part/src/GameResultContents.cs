@@ -820,11 +820,11 @@ public class GameResultContents : GUIBehaviour
     {
         if (isAlbum == false)
         {
-            m_ResultSingle.m_PlayResultReward.WordCollectAnimationStart(total, forward);
+            m_ResultSingle.m_PlayResultReward.WordCollectAnimationStart(total, forward, null);
         }
         else
         {
-            m_ResultAlbum.m_PlayResultReward.WordCollectAnimationStart(total, forward);
+            m_ResultAlbum.m_PlayResultReward.WordCollectAnimationStart(total, forward, null);
         }
     }
 

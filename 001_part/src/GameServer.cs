@@ -7,6 +7,11 @@ public class GameServer : PassedConnector
     { }
 
     /// <summary>
+    /// True from the start-cost check until the play's result is acknowledged.
+    /// </summary>
+    public bool bPlayState;
+
+    /// <summary>
     /// Registers a handler for one packet type on this connector's handler manager.
     /// </summary>
     public void AddHandler<PT>(_PacketHandler<GameServer, PT> handler)

@@ -33,6 +33,15 @@ public class GlobalEnum
 		BigPattern,
 	}
 	/// <summary>
+	/// The effect sockets of a chip, in the order of the socket array handed to a chip.
+	/// </summary>
+	public enum CHIP_SOCKET
+	{
+		SOCKET_EDGE_C,
+		SOCKET_COUNT_BACKGROUND_LEFT,
+		SOCKET_CHIPICON_OUTLINE_RIGHT_DOWN,
+	}
+	/// <summary>
 	/// NONE is last here, so the default value of this enum is BLUE_NOTE rather than NONE.
 	/// </summary>
 	public enum CLASS_TYPE
@@ -270,6 +279,13 @@ public class GlobalEnum
 		BuyPoint = 6,
 		BuyGem,
 		BuyGem_2,
+	}
+	/// <summary>
+	/// Kind of a track of a chart, as its nType holds it.
+	/// </summary>
+	public enum TrackType
+	{
+		NOTE,
 	}
 	public enum SubMaterialType
 	{

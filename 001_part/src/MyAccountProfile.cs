@@ -115,7 +115,7 @@ public class MyAccountProfile : ContentsPanelBase
 	/// </summary>
 	public void UpdateData()
 	{
-		m_PointGemPanel.Active();
+		m_PointGemPanel.Active(null);
 		// 정식계정
 		if(NetworkData.Instance.account_flag == 2 || NetworkData.Instance.account_flag == 3)
 		{

@@ -116,7 +116,7 @@ public class Network : MNS.Singleton<Network>
 
     // 1) game server framework
     private GameServer m_GameServer;
-    public GameServer get_GameServer { get { return m_GameServer; } }
+    public GameServer GameServer { get { return m_GameServer; } }
 
     /// <summary>
     /// Throws NullReferenceException if InitNetwork returned early because ClientConfig was
@@ -1597,7 +1597,7 @@ public class Network : MNS.Singleton<Network>
         GlobalData.Instance.ChangeShopGameMoneyToChipInfo(MNS.Singleton<NetworkData>.Instance.ShopGameMoneyDataList);
 
 
-        Network.Instance.get_GameServer.ConnectTo(packet.hostIp.ToString(), (int)packet.port, packet.connectionKey);
+        Network.Instance.GameServer.ConnectTo(packet.hostIp.ToString(), (int)packet.port, packet.connectionKey);
 
         MNS.Singleton<NetworkHandler>.Instance.Trigger_L2C_Event<L2C_LoginAck>(packet);
 

@@ -78,7 +78,10 @@ public class BytesImage : UnityBehaviour
 		}
 
 		Texture2D tex2d = LoadInternal(textAsset.bytes);
-		tex2d.name = strResourceName;
+		if (tex2d != null)
+		{
+			tex2d.name = strResourceName;
+		}
 		textAsset = null;
 
 		return tex2d;

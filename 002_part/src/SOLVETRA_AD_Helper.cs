@@ -38,7 +38,10 @@ public class SOLVETRA_AD_Helper : SOLVETRA_NativeBase
 	
 		public enum eType
 	{
-		AdFresca, AdPopcorn, TapJoy, Inmobi, Unknown
+		AdFresca, AdPopcorn, TapJoy, Inmobi, Unknown,
+		FRESCA = AdFresca, TYPE_FRESCA = AdFresca,
+		PopCorn = AdPopcorn, POPCORN = AdPopcorn, TYPE_POPCORN = AdPopcorn, PLAY_SONG = AdPopcorn, ADPOPCORN_CENTER = AdPopcorn,
+		INMOBI = Inmobi, TYPE_INMOBI = Inmobi,
 	}
 
 	protected enum ePBNADCommand

@@ -1,0 +1,4 @@
+// The maker's extension methods. RecipeList imports the namespace and uses nothing from it.
+namespace Extentions
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// One entry of the purchase inventory pages.
+/// </summary>
+public class L_MusicList_Purchase_Inventory
+{
+}

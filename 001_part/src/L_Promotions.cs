@@ -1,0 +1,6 @@
+/// <summary>
+/// One entry of the promotion list.
+/// </summary>
+public class L_Promotions
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// One entry of the purchase list pages.
+/// </summary>
+public class L_purchase_music_list
+{
+}

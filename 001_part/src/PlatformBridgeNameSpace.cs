@@ -1,0 +1,6 @@
+/// <summary>
+/// The platform bridge's namespace; Network imports it.
+/// </summary>
+namespace PlatformBridgeNameSpace
+{
+}

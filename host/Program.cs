@@ -1,0 +1,164 @@
+// The start: plays Unity's part. Builds the Start scene, runs the frame loop in real time and
+// reads the commands of the README on standard input between frames.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+
+public static class Program
+{
+	static readonly BlockingCollection<string> Commands = new BlockingCollection<string>();
+	static readonly Stopwatch Clock = Stopwatch.StartNew();
+	static long FramesRun;
+
+	public static int Main(string[] args)
+	{
+		Scenes.Register();
+		EngineHost.LoadScene("Start");
+
+		Thread reader = new Thread(() => {
+			string line;
+			while ((line = Console.In.ReadLine()) != null) Commands.Add(line);
+			Commands.CompleteAdding();
+		});
+		reader.IsBackground = true;
+		reader.Start();
+
+		// The boot runs before the first command: until the main scene is loaded, and a moment more.
+		RunFor(30f, () => Application.loadedLevelName == Scenes.MainScene);
+		RunFor(0.5f, null);
+
+		while (!EngineHost.QuitRequested)
+		{
+			string line;
+			if (!Commands.TryTake(out line))
+			{
+				if (Commands.IsCompleted) break;
+				RunFrame();
+				continue;
+			}
+			if (!Execute(line.Trim())) break;
+			RunFrame();
+		}
+		Console.WriteLine("host: exit");
+		return 0;
+	}
+
+	// One frame, paced to real time.
+	static void RunFrame()
+	{
+		EngineHost.Frame();
+		FramesRun++;
+		double ahead = FramesRun * EngineHost.FrameTime - Clock.Elapsed.TotalSeconds;
+		if (ahead > 0) Thread.Sleep(TimeSpan.FromSeconds(ahead));
+	}
+
+	static void RunFor(float seconds, Func<bool> done)
+	{
+		int frames = (int)(seconds / EngineHost.FrameTime);
+		for (int i = 0; i < frames && !EngineHost.QuitRequested; i++)
+		{
+			if (done != null && done()) return;
+			RunFrame();
+		}
+	}
+
+	static bool Execute(string line)
+	{
+		if (line.Length == 0 || line.StartsWith("#")) return true;
+		string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+		switch (parts[0])
+		{
+			case "quit":
+				return false;
+			case "wait":
+				RunFor(float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture), null);
+				return true;
+			case "screen":
+				Console.Write(Screen());
+				return true;
+			case "tap":
+				Console.WriteLine(Tap(parts.Length > 1 ? parts[1] : ""));
+				return true;
+			case "send":
+				Console.WriteLine(Send(parts.Length > 1 ? parts[1] : "", parts.Length > 2 ? parts[2] : ""));
+				return true;
+		}
+		Console.WriteLine("host: unknown command: " + line);
+		return true;
+	}
+
+	public static string Send(string objectName, string rest)
+	{
+		GameObject target = GameObject.Find(objectName);
+		if (target == null) return "host: no object " + objectName;
+		string[] call = rest.Split(new[] { ' ' }, 2);
+		if (call.Length > 1) target.SendMessage(call[0], call[1]);
+		else target.SendMessage(call[0]);
+		return "host: sent " + call[0] + " to " + objectName;
+	}
+
+	// Taps the active control on the active object named NAME (or whose path ends with A/B/NAME).
+	public static string Tap(string path)
+	{
+		foreach (GameObject go in ActiveObjects())
+		{
+			if (!PathOf(go).EndsWith("/" + path) && PathOf(go) != path) continue;
+			foreach (Component c in go.GetComponents<Component>())
+			{
+				MethodInfo tap = c.GetType().GetMethod("Tap", Type.EmptyTypes);
+				if (tap == null) continue;
+				tap.Invoke(c, null);
+				return "host: tapped " + PathOf(go);
+			}
+		}
+		return "host: no active control " + path;
+	}
+
+	public static string Screen()
+	{
+		StringBuilder sb = new StringBuilder();
+		foreach (GameObject root in EngineHost.Roots) Print(root, 0, sb);
+		return sb.ToString();
+	}
+
+	static void Print(GameObject go, int depth, StringBuilder sb)
+	{
+		if (!go.active) return;
+		sb.Append(new string(' ', depth * 2)).Append(go.name);
+		foreach (Component c in go.GetComponents<Component>())
+		{
+			MethodInfo describe = c.GetType().GetMethod("Describe", Type.EmptyTypes);
+			if (describe != null) sb.Append(' ').Append(describe.Invoke(c, null));
+		}
+		sb.Append('\n');
+		foreach (Transform child in go.transform) Print(child.gameObject, depth + 1, sb);
+	}
+
+	static IEnumerable<GameObject> ActiveObjects()
+	{
+		List<GameObject> all = new List<GameObject>();
+		foreach (GameObject root in EngineHost.Roots) Collect(root, all);
+		return all;
+	}
+
+	static void Collect(GameObject go, List<GameObject> all)
+	{
+		if (!go.active) return;
+		all.Add(go);
+		foreach (Transform child in go.transform) Collect(child.gameObject, all);
+	}
+
+	static string PathOf(GameObject go)
+	{
+		Transform t = go.transform;
+		string path = go.name;
+		while (t.parent != null) { t = t.parent; path = t.gameObject.name + "/" + path; }
+		return path;
+	}
+}

@@ -1,0 +1,41 @@
+// Stand-in of the Unity engine for this project: UnityEngine.PlayerPrefs (kept in memory).
+using System.Collections.Generic;
+
+namespace UnityEngine {
+
+	public sealed class PlayerPrefs {
+
+		static Dictionary<string, object> s_values = new Dictionary<string, object>();
+
+		public static void SetInt( string key, int value ) { s_values[key] = value; }
+		public static void SetFloat( string key, float value ) { s_values[key] = value; }
+		public static void SetString( string key, string value ) { s_values[key] = value; }
+
+		public static int GetInt( string key ) { return GetInt( key, 0 ); }
+		public static float GetFloat( string key ) { return GetFloat( key, 0f ); }
+		public static string GetString( string key ) { return GetString( key, "" ); }
+
+		public static int GetInt( string key, int defaultValue )
+		{
+			object v;
+			return s_values.TryGetValue( key, out v ) && v is int ? (int)v : defaultValue;
+		}
+
+		public static float GetFloat( string key, float defaultValue )
+		{
+			object v;
+			return s_values.TryGetValue( key, out v ) && v is float ? (float)v : defaultValue;
+		}
+
+		public static string GetString( string key, string defaultValue )
+		{
+			object v;
+			return s_values.TryGetValue( key, out v ) && v is string ? (string)v : defaultValue;
+		}
+
+		public static bool HasKey( string key ) { return s_values.ContainsKey( key ); }
+		public static void DeleteKey( string key ) { s_values.Remove( key ); }
+		public static void DeleteAll() { s_values.Clear(); }
+		public static void Save() {}
+	}
+}

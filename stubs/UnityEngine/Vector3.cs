@@ -1,0 +1,43 @@
+// Stand-in of the Unity engine for this project: UnityEngine.Vector3.
+using System;
+
+namespace UnityEngine {
+
+	public struct Vector3 {
+
+		public float x;
+		public float y;
+		public float z;
+
+		public Vector3( float x, float y, float z ) { this.x = x; this.y = y; this.z = z; }
+		public Vector3( float x, float y ) { this.x = x; this.y = y; this.z = 0f; }
+
+		public static Vector3 zero { get { return new Vector3( 0f, 0f, 0f ); } }
+		public static Vector3 one { get { return new Vector3( 1f, 1f, 1f ); } }
+		public float magnitude { get { return (float)Math.Sqrt( x * x + y * y + z * z ); } }
+		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
+
+		public static Vector3 Scale( Vector3 a, Vector3 b ) { return new Vector3( a.x * b.x, a.y * b.y, a.z * b.z ); }
+		public static Vector3 Cross( Vector3 a, Vector3 b ) { return new Vector3( a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x ); }
+
+		public static Vector3 operator +( Vector3 a, Vector3 b ) { return new Vector3( a.x + b.x, a.y + b.y, a.z + b.z ); }
+		public static Vector3 operator -( Vector3 a, Vector3 b ) { return new Vector3( a.x - b.x, a.y - b.y, a.z - b.z ); }
+		public static Vector3 operator -( Vector3 a ) { return new Vector3( -a.x, -a.y, -a.z ); }
+		public static Vector3 operator *( Vector3 a, float d ) { return new Vector3( a.x * d, a.y * d, a.z * d ); }
+		public static Vector3 operator *( float d, Vector3 a ) { return new Vector3( a.x * d, a.y * d, a.z * d ); }
+		public static Vector3 operator /( Vector3 a, float d ) { return new Vector3( a.x / d, a.y / d, a.z / d ); }
+		public static bool operator ==( Vector3 a, Vector3 b ) { return ( a - b ).sqrMagnitude < 9.99999944e-11f; }
+		public static bool operator !=( Vector3 a, Vector3 b ) { return !( a == b ); }
+
+		public static implicit operator Vector2( Vector3 v ) { return new Vector2( v.x, v.y ); }
+		public static implicit operator Vector3( Vector2 v ) { return new Vector3( v.x, v.y, 0f ); }
+
+		public override bool Equals( object other ) { return other is Vector3 && this == (Vector3)other; }
+		public override int GetHashCode() { return x.GetHashCode() ^ ( y.GetHashCode() << 2 ) ^ ( z.GetHashCode() >> 2 ); }
+
+		public override string ToString()
+		{
+			return string.Format( System.Globalization.CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z );
+		}
+	}
+}
