@@ -4,11 +4,11 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// An animation of one subject over simulated time. All running animations are stepped each frame
-/// by <see cref="EZAnimationDriver"/> (a hidden object kept across scene loads). After the delay the
-/// start delegate runs and the start value is taken; at the end the final value is applied and the
-/// completion delegate runs, also when the duration is 0 (on the next frame). An animation whose
-/// subject has been destroyed is dropped without completion.
+/// An animation of one subject over simulated time (Time.time since the call that started it). All
+/// running animations are stepped each frame by <see cref="EZAnimationDriver"/> (a hidden object kept
+/// across scene loads). After the delay the start delegate runs and the start value is taken; at the
+/// end the final value is applied and the completion delegate runs, also when the duration is 0 (at
+/// the driver's next step). An animation whose subject has been destroyed is dropped without completion.
 ///
 /// To write an animation: derive, call <see cref="Begin"/> from a static Do(...), and override
 /// <see cref="OnBegin"/> (take the start value) and <see cref="Apply"/> (set the value for an eased
@@ -57,7 +57,7 @@ public abstract class EZAnimation
 	protected StartDelegate startDelegate;
 	protected CompletionDelegate completedDelegate;
 
-	float m_elapsed;
+	float m_startTime;
 	bool m_begun;
 	bool m_running;
 
@@ -79,7 +79,7 @@ public abstract class EZAnimation
 		return subject;
 	}
 
-	/// <summary>Starts the animation; it is stepped from the next frame.</summary>
+	/// <summary>Starts the animation now (Time.time); the driver steps it each frame.</summary>
 	protected void Begin( GameObject sub, ANIM_MODE m, Interpolator interp, float dur, float del, StartDelegate startDel, CompletionDelegate endDel )
 	{
 		subject = sub;
@@ -90,7 +90,7 @@ public abstract class EZAnimation
 		delay = Mathf.Max( 0.0f, del );
 		startDelegate = startDel;
 		completedDelegate = endDel;
-		m_elapsed = 0.0f;
+		m_startTime = Time.time;
 		m_begun = false;
 		m_running = true;
 		EZAnimationDriver.Add( this );
@@ -121,20 +121,23 @@ public abstract class EZAnimation
 		Finish();
 	}
 
-	internal void Step( float dt )
+	/// <summary>Tolerance on elapsed time, so that sums of frame steps reach the duration.</summary>
+	const float TimeEpsilon = 0.0001f;
+
+	internal void Step()
 	{
 		if( !m_running ) return;
 		if( hasSubject && subject == null ) {
 			m_running = false;
 			return;
 		}
-		m_elapsed += dt;
-		if( m_elapsed < delay ) return;
+		float elapsed = Time.time - m_startTime + TimeEpsilon;
+		if( elapsed < delay ) return;
 		if( !m_begun ) {
 			BeginNow();
 			if( !m_running ) return;
 		}
-		float t = m_elapsed - delay;
+		float t = elapsed - delay;
 		if( duration <= 0.0f || t >= duration ) {
 			Finish();
 			return;
@@ -249,7 +252,7 @@ public abstract class EZAnimation
 }
 
 /// <summary>
-/// Steps every running <see cref="EZAnimation"/> once a frame by Time.deltaTime. One hidden object,
+/// Steps every running <see cref="EZAnimation"/> once a frame (by Time.time). One hidden object,
 /// made on the first animation and kept across scene loads.
 /// </summary>
 public sealed class EZAnimationDriver : MonoBehaviour
@@ -271,11 +274,10 @@ public sealed class EZAnimationDriver : MonoBehaviour
 
 	void Update()
 	{
-		float dt = Time.deltaTime;
 		// Animations started by a delegate during this step run from the next frame.
 		EZAnimation[] now = s_running.ToArray();
 		foreach( EZAnimation anim in now )
-			anim.Step( dt );
+			anim.Step();
 		s_running.RemoveAll( a => !a.running );
 	}
 }

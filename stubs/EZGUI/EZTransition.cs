@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// Holds elements (AnimParams) added by the code and the objects they act on. Start() plays every
 /// element on every target; when all have ended, the transition-end delegates run (also when there is
-/// nothing to animate: after the longest element's delay and duration, on the next frame at least).
+/// nothing to animate: after the longest element's delay and duration).
 /// </summary>
 public class EZTransition
 {

@@ -4,7 +4,9 @@ using UnityEngine;
 /// <summary>
 /// A sprite drawn on a quad. Nothing is drawn here: the sprite only keeps its state (hidden flag,
 /// size, color, truncation, the texture given for pixel-to-UV mapping).
+/// Like a sprite in a scene, it always has a renderer (with a blank material until art is given).
 /// </summary>
+[RequireComponent( typeof( Renderer ) )]
 public class SpriteRoot : MonoBehaviour
 {
 	public float width;

@@ -485,7 +485,8 @@ namespace UnityEngine {
 			return list;
 		}
 
-		/// Each null GameObject / component field gets a blank child named after the field.
+		/// Each null GameObject / component field gets a blank child named after the field; a null
+		/// array or list becomes empty, as Unity's serializer leaves it.
 		static void Wire( GameObject go, int level )
 		{
 			if( go.m_wired ) return;
@@ -493,9 +494,11 @@ namespace UnityEngine {
 			foreach( Component c in go.m_components.ToArray() ) {
 				if( c is Transform ) continue;
 				foreach( FieldInfo f in SerializedFields( c.GetType() ) ) {
-					if( !IsWirable( f.FieldType ) ) continue;
 					object value = f.GetValue( c );
 					if( value != null ) continue;
+					if( f.FieldType.IsArray ) f.SetValue( c, Array.CreateInstance( f.FieldType.GetElementType(), 0 ) );
+					else if( f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof( List<> ) ) f.SetValue( c, Activator.CreateInstance( f.FieldType ) );
+					if( !IsWirable( f.FieldType ) ) continue;
 					GameObject child = new GameObject( f.Name );
 					child.transform.SetParentLocal( go.transform );
 					object filled;
