@@ -18,6 +18,8 @@ public static class Program
 
 	public static int Main(string[] args)
 	{
+		// The servers' stand-in, on the ports of the client's config.
+		ServerStandIn.Servers.StartFromConfig(System.IO.Path.Combine(EngineHost.ResourcesPath, "_NetworkConfig", "ClientConfig.xml"));
 		Scenes.Register();
 		EngineHost.LoadScene("Start");
 

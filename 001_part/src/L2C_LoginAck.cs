@@ -31,6 +31,10 @@ public class L2C_LoginAck
 	public bool							beLadderLevelUp;
 	public long							player_exp;
 	public long							next_level_exp;
+	public long							current_level_need_exp;
+	public string						level_name;
+	public byte							player_maxLadderLevel;
+	public string						maxLadder_name;
 	public List<LevelUpReward>			levelUpRewardInfo;
 	public List<ShopCashItem>			shop_cash_items;
 	public List<ShopGameMoneyItem>		shop_game_moeny_item;

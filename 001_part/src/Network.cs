@@ -652,11 +652,18 @@ public class Network : MNS.Singleton<Network>
     /// <summary>
     /// Normal path: the error report and handler cleanup wait for the popup button. If showing the
     /// popup throws (for example, with no main GUI), the catch does the same cleanup immediately.
+    /// A planned close (code 0) shows no popup and cleans up at once.
     /// </summary>
     private void OnGameServerDisconnected(MNS.Session session, int error_code, string error_string)
     {
         d_error_code = error_code;
         d_error_string = error_string;
+
+        if (error_code == 0)
+        {
+            GameServerDisconnectedProcess(0, PopupControl.Kind.Alert);
+            return;
+        }
 
         try
         {
@@ -1359,6 +1366,13 @@ public class Network : MNS.Singleton<Network>
         MNS.Singleton<NetworkData>.Instance.Coin = _packet.coin;
         MNS.Singleton<NetworkData>.Instance.eMail = _packet.email_address;
         MNS.Singleton<NetworkData>.Instance.UserNickname = _packet.player_nickname;
+        MNS.Singleton<NetworkData>.Instance.UserLevel = _packet.player_level;
+        MNS.Singleton<NetworkData>.Instance.UserLevelName = _packet.level_name;
+        MNS.Singleton<NetworkData>.Instance.MaxLadderLevel = _packet.player_maxLadderLevel;
+        MNS.Singleton<NetworkData>.Instance.MaxLadderLevelName = _packet.maxLadder_name;
+        MNS.Singleton<NetworkData>.Instance.User_exp = _packet.player_exp;
+        MNS.Singleton<NetworkData>.Instance.current_level_need_exp = _packet.current_level_need_exp;
+        MNS.Singleton<NetworkData>.Instance.User_next_level_exp = _packet.next_level_exp;
         
         MNS.Singleton<NetworkData>.Instance.CoinRechargeAt = _packet.rechargeAt;
 
@@ -1428,7 +1442,7 @@ public class Network : MNS.Singleton<Network>
             {
                 m_GameServer.Disconnect(-101, "³×Æ®¿öÅ©žŠ È®ÀÎÇÏŒŒ¿ä");
             }
-            else if (m_LoginServer.Connected)
+            else if (!m_LoginServer.Connected)
             {
                 ConnectTo(MNS.ServerType.LOGIN);
             }    
@@ -1543,6 +1557,10 @@ public class Network : MNS.Singleton<Network>
         MNS.Singleton<NetworkData>.Instance.UserLadderLevelUp = packet.beLadderLevelUp;
         MNS.Singleton<NetworkData>.Instance.User_exp = packet.player_exp;
         MNS.Singleton<NetworkData>.Instance.User_next_level_exp = packet.next_level_exp;
+        MNS.Singleton<NetworkData>.Instance.current_level_need_exp = packet.current_level_need_exp;
+        MNS.Singleton<NetworkData>.Instance.UserLevelName = packet.level_name;
+        MNS.Singleton<NetworkData>.Instance.MaxLadderLevel = packet.player_maxLadderLevel;
+        MNS.Singleton<NetworkData>.Instance.MaxLadderLevelName = packet.maxLadder_name;
 		MNS.Singleton<NetworkData>.Instance.levelUpRewardInfo = packet.levelUpRewardInfo;
 
 		MNS.Singleton<NetworkData>.Instance.FreeTicketAt = packet.free_ticket_at;

@@ -4,4 +4,7 @@
 public class _GetRankInfo
 {
 	public string	ranker_nickname;
+	public int		ranker_best_score;
+	public byte		ranker_level;
+	public string	ranker_country;
 }

@@ -34,6 +34,12 @@ public class _ObroRelU_Application : UnityBehaviour {
 		StartCoroutine( Run() );
 	}
 
+	// The network is pumped once a frame: connect results, replies and disconnects arrive here.
+	protected override void DoUpdate()
+	{
+		Network.Instance.UpdateNetwork();
+	}
+
 	IEnumerator Run()
 	{
 		while( !PB_Application.IsReady )
