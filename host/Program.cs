@@ -131,10 +131,11 @@ public static class Program
 
 	static void Print(GameObject go, int depth, StringBuilder sb)
 	{
-		if (!go.active) return;
+		if (!go.active || go.name == "_EZAnimationDriver") return;
 		sb.Append(new string(' ', depth * 2)).Append(go.name);
 		foreach (Component c in go.GetComponents<Component>())
 		{
+			if (c is FT_Text) sb.Append(" \"").Append(((FT_Text)c).m_SettedText).Append('"');
 			MethodInfo describe = c.GetType().GetMethod("Describe", Type.EmptyTypes);
 			if (describe != null) sb.Append(' ').Append(describe.Invoke(c, null));
 		}

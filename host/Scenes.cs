@@ -15,9 +15,54 @@ public static class Scenes
 	public static void Register()
 	{
 		EngineHost.RegisterScene("Start", BuildStart);
-		EngineHost.RegisterScene("GUI", () => new GameObject("GUI_Main").AddComponent<GUI_Main>());
+		EngineHost.RegisterScene("GUI", BuildGUI);
 		EngineHost.RegisterScene("Play", BuildPlay);
 		EngineHost.RegisterScene("Empty", () => new GameObject("EmptyScne").AddComponent<EmptyScne>());
+	}
+
+	// The Home screen's menu buttons.
+	static readonly GlobalEnum.HomeSub[] HomeMenus = {
+		GlobalEnum.HomeSub.Start, GlobalEnum.HomeSub.MyAlbum, GlobalEnum.HomeSub.Store, GlobalEnum.HomeSub.MyInfo,
+		GlobalEnum.HomeSub.Option, GlobalEnum.HomeSub.Promotion, GlobalEnum.HomeSub.Notice, GlobalEnum.HomeSub.UpdateIssue,
+		GlobalEnum.HomeSub.privacy,
+	};
+
+	// The lobby: GUI_Main and its screens (Title, Home, the contents frame); the rest of their
+	// fields are wired blank, and the contents come from Resources/Contents/<name>.
+	static void BuildGUI()
+	{
+		GUI_Main main = new GameObject("GUI_Main").AddComponent<GUI_Main>();
+		Child<GUI_Title>(main.transform, "Title");
+
+		GUI_Home home = Child<GUI_Home>(main.transform, "Home");
+		foreach (GlobalEnum.HomeSub menu in HomeMenus)
+		{
+			Child<UIButton>(home.transform, menu.ToString()).gameObject.AddComponent<HomeButton>().m_Menu = menu;
+		}
+		// Shown by the game only when needed: the ad toggles, and the mission popup (outside Home,
+		// which activates all its children).
+		home.adpopcorn = Child<UIStateToggleBtn>(home.transform, "adpopcorn");
+		home.adpopcorn.Hide(true);
+		home.adMop = Child<UIStateToggleBtn>(home.transform, "adMop");
+		home.adMop.Hide(true);
+		home.m_RefreshMission = Child<Popup_Alert_Mission>(main.transform, "RefreshMission");
+		home.m_RefreshMission.gameObject.active = false;
+
+		GUI_MainContents contents = Child<GUI_MainContents>(main.transform, "MainContents");
+		ContentsControl control = contents.m_ContentsControl = Child<ContentsControl>(contents.transform, "ContentsControl");
+		control.m_MainMenu = Child<GUI_MainMenu>(control.transform, "MainMenu");
+		control.m_SubMenu = Child<GUI_SubMenu>(control.transform, "SubMenu");
+		// The back button's click effect is on its button.
+		BackButtonControl back = control.m_SubMenu.m_BackButton = Child<BackButtonControl>(control.m_SubMenu.transform, "BackButton");
+		back.m_BackButton = Child<UIButton>(back.transform, "Back");
+		back.m_BackButton.gameObject.AddComponent<EZButtonEffect>();
+	}
+
+	static T Child<T>(Transform parent, string name) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent;
+		return go.AddComponent<T>();
 	}
 
 	// The play scene; its prefabs are NotePrefabs/<name>.

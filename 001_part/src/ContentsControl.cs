@@ -140,11 +140,16 @@ public class ContentsControl : UnityBehaviour
 		transform.localPosition = pos;
 
 		CONTENTS_LOCAL_POSITION = transform.localPosition;
+		CONTENTS_POSITION = transform.position;
 		
 		//display changed
 		Vector3 contentsAngle = transform.localEulerAngles;
 		contentsAngle.z = GlobalData.Instance.GetOrientationAngle();
 		transform.localEulerAngles = contentsAngle;
+
+		// Opening the screen woke every contents made so far; only the current one stays.
+		foreach( MenuContentsBase mcb in m_MenuContents )
+			mcb.gameObject.SetActiveRecursively( false );
 
 		mContents = GetContents(mCurrentContents);
 		

@@ -10,11 +10,12 @@ public class GUI_Base : UnityBehaviour
 	public Background		m_BackgroundScript;
 	public AudioClip		m_mainBGM;
 	public Navigator		m_navigator;
+	public GameObject		m_BlockInput;
+	public GameObject		m_Indicator;
 
 	protected GlobalEnum.GUIType	mActivedGUI		= GlobalEnum.GUIType.None;
 	GlobalEnum.GUIType				mNextGUI		= GlobalEnum.GUIType.None;
 	Dictionary<GlobalEnum.GUIType, GUIBehaviour>	mGUIs	= new Dictionary<GlobalEnum.GUIType, GUIBehaviour>();
-	bool							mBlockInput		= false;
 
 	/// <summary>
 	/// Collects the child screens, initialises them and hides them all.
@@ -36,6 +37,7 @@ public class GUI_Base : UnityBehaviour
 
 		if( m_navigator != null )
 			m_navigator.Hide( true );
+		BlockInput( false );
 	}
 
 	/// <summary>
@@ -109,14 +111,22 @@ public class GUI_Base : UnityBehaviour
 		return CreatePopup( kind, Vector3.zero, null, notifyHandler, null, new object[0] );
 	}
 
+	/// <summary>
+	/// The popup of a kind is the prefab "_Prefabs/_POPUP/Popup_&lt;Kind&gt;", a PopupBackground with its
+	/// content; a kind without a prefab opens as a bare PopupBackground.
+	/// </summary>
 	PopupBackground CreatePopup( PopupControl.Kind kind, Vector3 position, PopupControl.delegatePopupNotify notifyHandler,
 								 PopupControl.delegatePopupNotifyWithData notifyWithDataHandler, AlertData alertData, object[] param )
 	{
-		GameObject popupObject = new GameObject( "Popup_" + kind );
+		GameObject prefab = Resources.Load( "_Prefabs/_POPUP/Popup_" + kind ) as GameObject;
+		GameObject popupObject = ( prefab != null ) ? (GameObject)Instantiate( prefab ) : new GameObject();
+		popupObject.name = "Popup_" + kind;
 		popupObject.transform.parent = transform;
 		popupObject.transform.position = position;
 
-		PopupBackground popup = popupObject.AddComponent<PopupBackground>();
+		PopupBackground popup = popupObject.GetComponent<PopupBackground>();
+		if( popup == null )
+			popup = popupObject.AddComponent<PopupBackground>();
 		popup.Init( kind, notifyHandler, notifyWithDataHandler, alertData );
 		if( param != null && param.Length > 0 )
 			popup.UpdateParam( param );
@@ -124,9 +134,14 @@ public class GUI_Base : UnityBehaviour
 	}
 	#endregion
 
+	/// <summary>
+	/// Shows or hides the full-screen blocker that eats the touches, with the waiting indicator when
+	/// asked; the third flag marks a wait on the network and changes nothing here.
+	/// </summary>
 	public void BlockInput( bool bShow, bool withIndicator = false, bool withNetwork = false )
 	{
-		mBlockInput = bShow;
+		m_BlockInput.SetActiveRecursively( bShow );
+		m_Indicator.SetActiveRecursively( bShow && withIndicator );
 	}
 
 	public void ShowNavigator( string text )
@@ -136,15 +151,20 @@ public class GUI_Base : UnityBehaviour
 
 	public static GameObject PrefabLoad( string path )
 	{
-		return Resources.Load( "_Prefabs/" + path ) as GameObject;
+		return Resources.Load( path ) as GameObject;
 	}
 
 	public static void LevelLoad( int level, SimpleSprite target )
 	{
 	}
 
+	/// <summary>
+	/// The screens lay themselves out for the orientation when they open; the background follows at
+	/// once.
+	/// </summary>
 	protected void OnDisplayChanged( ScreenOrientation orientation )
 	{
+		m_BackgroundScript.OnDisplayChanged( orientation );
 	}
 
 	public virtual void baseMusicLoadingRandom()

@@ -118,8 +118,7 @@ public class GUI_Home : GUIBehaviour
 			O2Singleton<MaterialManager>.Ptr.UnLoad(SubMaterialType.Christmas_MainContents, true);
 
 		// Menu buttons stay disabled while the image notice is pending and are re-enabled in
-		// OnCloseImageNotice; if notifycation is null no notice opens and the buttons stay
-		// disabled here.
+		// OnCloseImageNotice; if notifycation is null no notice opens and they are enabled at once.
 		ButtonsEnable(false);
 			
 			// The image notice wins over the first-login reward when both apply; NoticeDate is
@@ -135,6 +134,8 @@ public class GUI_Home : GUIBehaviour
 					GUI_Main.Instance.m_homeNotice.Initialize(GlobalData.Instance.notifycation);
 					GUI_Main.Instance.m_homeNotice.Active() ;
 				}
+				else
+					ButtonsEnable(true);
 			}
 
 		else if ( GlobalData.Instance.WasLogin )
@@ -234,8 +235,8 @@ public class GUI_Home : GUIBehaviour
 		GlobalData.Mission.OnMissionDataChanged = OnMissionDataChanged;
 
 		// While the notice path is active, the reward and ladder popups are skipped; the buttons
-		// are re-enabled here only when the Popcorn ad flag is on, otherwise OnCloseImageNotice
-		// does it.
+		// are re-enabled here only when the Popcorn ad flag is on, otherwise PreActivation or
+		// OnCloseImageNotice does it.
 		if ( ( GlobalData.Instance.ShowHomeNotice == true || GlobalData.Instance.NoticeDate != System.DateTime.Today.Day ))
 		{
 			if(MNS.Singleton<NetworkData>.Instance.ADPopcorn)
@@ -255,8 +256,8 @@ public class GUI_Home : GUIBehaviour
 		
 	}
 	/// <summary>
-	/// Shows only the first pending reward; the reward popup's callback calls this again, so
-	/// rewards show one at a time while the list is non-empty.
+	/// Shows only the first pending reward; the reward popup's callback drops it and calls this
+	/// again, so rewards show one at a time while the list is non-empty.
 	/// </summary>
 	bool CheckReward()
 	{
@@ -286,6 +287,7 @@ public class GUI_Home : GUIBehaviour
 	}
 	void OnClickRewardPopup(int btnIndex, PopupControl.Kind popupKind)
 	{
+		NetworkData.Instance.levelUpRewardInfo.RemoveAt(0);
 		if(!CheckReward())
 			CheckLader();
 	}

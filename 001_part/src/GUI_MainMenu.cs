@@ -2,50 +2,69 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// The lobby's main menu bar: it holds the menus of the current contents and tells the contents
-/// when the bar has been activated.
+/// The lobby's main menu bar: one button for each menu of the current contents, of which the
+/// contents shows those it needs. A tapped button is selected alone and reported to the contents.
 /// </summary>
 public class GUI_MainMenu : UnityBehaviour
 {
-	List<GlobalEnum.MainMenus>	mMenus			= new List<GlobalEnum.MainMenus>();
-	MenuContentsBase			mOwner			= null;
-	GlobalEnum.MainMenus		mSelectedMenu	= GlobalEnum.MainMenus.None;
-	bool						mEnableInput	= true;
+	List<MenuButton>	mButtons	= new List<MenuButton>();
+	MenuContentsBase	mOwner		= null;
 
 	public void DoInit()
 	{
 		gameObject.SetActiveRecursively( false );
 	}
 
+	/// <summary>
+	/// Makes the buttons of the contents' menus that are not there yet, and hides every button.
+	/// </summary>
 	public void InitMenus( List<GlobalEnum.MainMenus> menus )
 	{
-		mMenus = menus;
-		mSelectedMenu = GlobalEnum.MainMenus.None;
+		foreach( GlobalEnum.MainMenus menu in menus )
+		{
+			if( FindButton( menu ) == null )
+				mButtons.Add( MenuButton.Create( transform, menu.ToString(), (int)menu, OnMenuSelected ) );
+		}
+		foreach( MenuButton button in mButtons )
+		{
+			button.Unselect( false );
+			button.Hide( true );
+		}
 	}
 
 	/// <summary>
-	/// Shows the bar for the given contents; with no animation the activation is finished at once.
+	/// Shows the bar with the given menus for the contents; with no animation the activation is
+	/// finished at once.
 	/// </summary>
 	public void ActiveMainMenu( MenuContentsBase owner, GlobalEnum.MainMenus[] menus )
 	{
 		mOwner = owner;
-		gameObject.SetActiveRecursively( true );
+		gameObject.active = true;
+		foreach( MenuButton button in mButtons )
+			button.Hide( System.Array.IndexOf( menus, (GlobalEnum.MainMenus)button.m_Menu ) < 0 );
 
 		mOwner.OnMainMenuActivation( true, false );
 		mOwner.OnMainMenuActivation( true, true );
 	}
 
+	/// <summary>
+	/// Lights the menu's button without telling the contents; selecting one unselects the others.
+	/// </summary>
 	public void SelectMainMenuButton( bool select, GlobalEnum.MainMenus menu )
 	{
-		if( select )
-			mSelectedMenu = menu;
-		else if( mSelectedMenu == menu )
-			mSelectedMenu = GlobalEnum.MainMenus.None;
+		foreach( MenuButton button in mButtons )
+		{
+			if( button.m_Menu == (int)menu && select )
+				button.Select( false );
+			else if( button.m_Menu == (int)menu || select )
+				button.Unselect( false );
+		}
 	}
 
 	public void EnableInputAll( bool enable )
 	{
-		mEnableInput = enable;
+		foreach( MenuButton button in mButtons )
+			button.EnableInput( enable );
 	}
 
 	public float GetPanelHeight()
@@ -57,5 +76,17 @@ public class GUI_MainMenu : UnityBehaviour
 	{
 		mOwner = null;
 		gameObject.SetActiveRecursively( false );
+	}
+
+	MenuButton FindButton( GlobalEnum.MainMenus menu )
+	{
+		return mButtons.Find( b => b.m_Menu == (int)menu );
+	}
+
+	void OnMenuSelected( int menu )
+	{
+		SelectMainMenuButton( true, (GlobalEnum.MainMenus)menu );
+		if( mOwner != null )
+			mOwner.OnMainMenuSelected( (GlobalEnum.MainMenus)menu, true );
 	}
 }

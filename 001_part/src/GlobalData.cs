@@ -136,8 +136,12 @@ public class GlobalData
 		mDisplayChangeHandler -= handler;
 	}
 
+	/// <summary>
+	/// Asks the device again for the current orientation (the app back in front may have lost it).
+	/// </summary>
 	public void UpdateCameraOrientation( bool bForce )
 	{
+		SOLVETRA_System_Helper.Instance.SetOrientation( CurrentDisplay );
 	}
 	#endregion
 

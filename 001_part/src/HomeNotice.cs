@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The image notice shown over the Home screen; closing it calls m_onCloseBtnDown.
+/// The image notice shown over the Home screen. Closing it marks today's notice as seen and calls
+/// m_onCloseBtnDown.
 /// </summary>
 public class HomeNotice : UnityBehaviour
 {
@@ -9,15 +10,30 @@ public class HomeNotice : UnityBehaviour
 
 	public delegateCloseBtnDown	m_onCloseBtnDown	= null;
 
-	Texture2D					mNotice				= null;
+	public SimpleSprite			m_Image;
+	public UIButton				m_CloseButton;
+
+	protected override void DoAwake()
+	{
+		m_CloseButton.SetValueChangedDelegate( OnCloseClicked );
+	}
 
 	public void Initialize( Texture2D notice )
 	{
-		mNotice = notice;
+		m_Image.renderer.material.mainTexture = notice;
 	}
 
 	public void Active()
 	{
 		gameObject.SetActiveRecursively( true );
+	}
+
+	void OnCloseClicked( IUIObject obj )
+	{
+		GlobalData.Instance.NoticeDate = System.DateTime.Today.Day;
+		gameObject.SetActiveRecursively( false );
+
+		if( m_onCloseBtnDown != null )
+			m_onCloseBtnDown();
 	}
 }

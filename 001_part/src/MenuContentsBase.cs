@@ -22,12 +22,16 @@ public class MenuContentsBase : UnityBehaviour
 		return gameObject.name.Replace( "(Clone)", string.Empty ) == contents.ToString();
 	}
 
+	/// <summary>
+	/// Opens the contents at the given position: ContentsInit sets up its menus, then PreActive.
+	/// </summary>
 	public void ActiveContents( GUI_MainMenu mainMenu, GUI_SubMenu subMenu, Vector3 position )
 	{
 		mMainMenuInstance = mainMenu;
 		mSubMenuInstance = subMenu;
 		mMainMenuSelected = false;
 
+		transform.position = position;
 		gameObject.SetActiveRecursively( true );
 		ContentsInit();
 		PreActive();
@@ -45,8 +49,12 @@ public class MenuContentsBase : UnityBehaviour
 		mIsActive = true;
 	}
 
+	/// <summary>
+	/// A contents without menus of its own only has the Home button.
+	/// </summary>
 	protected virtual void ContentsInit()
 	{
+		mSubMenuInstance.BackButtonState( false );
 	}
 
 	protected virtual void PreActive()

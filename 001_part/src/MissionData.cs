@@ -1,6 +1,7 @@
 /// <summary>
 /// The player's mission state as last sent by the game server, and the flags the Home screen reads
-/// to show the mission refresh popup.
+/// to show the mission refresh popup: a reply whose reset time differs from the previous one means
+/// the missions were renewed in between.
 /// </summary>
 public class MissionData
 {
@@ -12,8 +13,16 @@ public class MissionData
 
 	G2C_RequestMyMissionInfoAck			mMyMissionInfo			= null;
 
+	public G2C_RequestMyMissionInfoAck MyMissionInfo
+	{
+		get { return mMyMissionInfo; }
+	}
+
 	public void UpdateWithMyMissionAck( G2C_RequestMyMissionInfoAck packet )
 	{
+		if( mMyMissionInfo != null && mMyMissionInfo.nextResetTime != packet.nextResetTime )
+			needMissionResetAction = true;
+
 		mMyMissionInfo = packet;
 	}
 }

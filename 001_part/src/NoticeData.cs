@@ -1,5 +1,10 @@
+using UnityEngine;
+using System.Collections.Generic;
+
 /// <summary>
-/// The text notices to show on the Home screen, read from the notice file.
+/// The notices of the Home screen: the text asset "Notice" holds the text notices, one a line, and
+/// the texture "NoticeImage", when there is one, is the image notice, shown by Home once a day.
+/// Without these resources there is no notice.
 /// </summary>
 public class NoticeData
 {
@@ -14,15 +19,36 @@ public class NoticeData
 		}
 	}
 
+	List<string> mNotices = new List<string>();
+
 	public void LoadFile()
 	{
+		mNotices.Clear();
+		TextAsset text = Resources.Load( "Notice" ) as TextAsset;
+		if( text != null )
+		{
+			foreach( string line in text.text.Split( '\n' ) )
+			{
+				if( line.Trim().Length > 0 )
+					mNotices.Add( line.Trim() );
+			}
+		}
+
+		Texture2D image = Resources.Load( "NoticeImage" ) as Texture2D;
+		if( image != null )
+			GlobalData.Instance.notifycation = image;
 	}
 
 	/// <summary>
-	/// Gives the next notice text, or false when there is none.
+	/// Gives the next notice text, or false when there is none left.
 	/// </summary>
 	public bool GetNotice( ref string text )
 	{
-		return false;
+		if( mNotices.Count == 0 )
+			return false;
+
+		text = mNotices[ 0 ];
+		mNotices.RemoveAt( 0 );
+		return true;
 	}
 }

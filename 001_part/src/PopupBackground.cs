@@ -32,6 +32,7 @@ public class PopupBackground : UnityBehaviour
 		if( mContent != null )
 		{
 			mContent.UpdateParam( mParams );
+			mContent.UpdateAlertData( mAlertData );
 			mContent.Init( OnContentClicked );
 		}
 	}

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Content of a lobby popup: it reports its button presses by index, and hands its parameters (set
-/// before Init) and its input values (getParams) to whoever opened it.
+/// Content of a lobby popup: it is given its parameters and alert texts before Init, reports its
+/// button presses by index, and hands its input values (getParams) to whoever opened it.
 /// </summary>
 public class PopupBase : UnityBehaviour
 {
@@ -11,15 +11,21 @@ public class PopupBase : UnityBehaviour
 	protected delegateOnClicked	mOnClicked	= null;
 	protected object[]			mParams		= null;
 	protected string			mTitle		= string.Empty;
+	protected AlertData			mAlertData	= null;
 
 	public virtual void Init( delegateOnClicked handler )
 	{
 		mOnClicked = handler;
 	}
 
-	public void UpdateParam( params object[] param )
+	public virtual void UpdateParam( params object[] param )
 	{
 		mParams = param;
+	}
+
+	public void UpdateAlertData( AlertData alertData )
+	{
+		mAlertData = alertData;
 	}
 
 	public virtual object[] getParams()

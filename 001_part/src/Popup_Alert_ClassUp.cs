@@ -1,28 +1,44 @@
 using UnityEngine;
 
 /// <summary>
-/// Class-up popup: shows the new class, its message and the rewards of a ClassUpInfo, and calls
-/// the Init handler when it is closed.
+/// Class-up popup: shows the new class and the message of a ClassUpInfo (the first parameter), and
+/// reports its OK button as index 0. In the lobby it is the content of the ClassUp_* popups; the
+/// Play scene opens it on its own with Init.
 /// </summary>
-public class Popup_Alert_ClassUp : UnityBehaviour
+public class Popup_Alert_ClassUp : PopupBase
 {
 	public delegate void ShowNavigatorDelegate(string text);
-	public delegate void ClickedDelegate(int index);
 
 	public static ShowNavigatorDelegate delegateShowNavigator = null;
 
-	private ClickedDelegate m_onClicked = null;
+	public PackedSprite	m_ClassIcon;
+	public FT_Text		m_Message;
+	public UIButton		m_OK;
 
-	public void Init(ClickedDelegate onClicked)
+	public override void Init(delegateOnClicked handler)
 	{
-		m_onClicked = onClicked;
+		base.Init(handler);
+		m_OK.SetValueChangedDelegate(OnOKClicked);
 	}
 
 	public void DisableBackground()
 	{
 	}
 
-	public void UpdateParam(params object[] param)
+	public override void UpdateParam(params object[] param)
 	{
+		base.UpdateParam(param);
+
+		ClassUpInfo info = (param != null && param.Length > 0) ? param[0] as ClassUpInfo : null;
+		if (info == null)
+			return;
+
+		m_ClassIcon.SetState((int)info.classType);
+		m_Message.SetText(info.msg);
+	}
+
+	void OnOKClicked(IUIObject obj)
+	{
+		OnContentClicked(0);
 	}
 }

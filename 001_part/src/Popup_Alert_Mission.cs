@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The alert that tells the player the missions have been renewed; its OK calls m_okHandle.
+/// The alert that tells the player the missions have been renewed; its OK hides it and calls
+/// m_okHandle.
 /// </summary>
 public class Popup_Alert_Mission : UnityBehaviour
 {
@@ -9,8 +10,25 @@ public class Popup_Alert_Mission : UnityBehaviour
 
 	public CloseDelegate m_okHandle = null;
 
+	public FT_Text	m_Text;
+	public UIButton	m_OK;
+
+	protected override void DoAwake()
+	{
+		m_OK.SetValueChangedDelegate( OnOKClicked );
+	}
+
 	public void Show()
 	{
+		m_Text.SetText( GlobalData.GetString( StringDataEnum.UITEXT.MISSION_REFRESH_NOTICE ) );
 		gameObject.SetActiveRecursively( true );
+	}
+
+	void OnOKClicked( IUIObject obj )
+	{
+		gameObject.SetActiveRecursively( false );
+
+		if( m_okHandle != null )
+			m_okHandle();
 	}
 }

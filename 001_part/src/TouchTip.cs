@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The tip bubble of the option screens. Init readies it when the screen opens; Close hides a tip
-/// that is showing.
+/// The tip bubble of the option screens. Init readies it, hidden, when the screen opens; Close
+/// hides a tip that is showing.
 /// </summary>
 public class TouchTip : O2Singleton<TouchTip>
 {
@@ -13,9 +13,11 @@ public class TouchTip : O2Singleton<TouchTip>
 
 	public void Init()
 	{
+		gameObject.SetActiveRecursively( false );
 	}
 
 	public void Close()
 	{
+		gameObject.SetActiveRecursively( false );
 	}
 }
