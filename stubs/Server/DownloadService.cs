@@ -9,12 +9,10 @@ using System.Threading;
 
 namespace ServerStandIn
 {
-	public class DownloadService
+	public class DownloadService : Listener
 	{
 		readonly string m_Root;
 		readonly string m_Prefix;
-		TcpListener m_Listener;
-		volatile bool m_Stopped;
 
 		/// <summary>
 		/// Serves root's files as prefix + relative path (prefix such as "/OBROREL_U/").
@@ -25,51 +23,8 @@ namespace ServerStandIn
 			m_Prefix = prefix.EndsWith( "/" ) ? prefix : prefix + "/";
 		}
 
-		public int Port
-		{
-			get { return ((IPEndPoint)m_Listener.LocalEndpoint).Port; }
-		}
-
-		public void Start( int port )
-		{
-			m_Listener = new TcpListener( IPAddress.Loopback, port );
-			m_Listener.Start();
-			Thread thread = new Thread( AcceptLoop );
-			thread.IsBackground = true;
-			thread.Name = "DownloadService";
-			thread.Start();
-		}
-
-		public void Stop()
-		{
-			m_Stopped = true;
-			if( m_Listener != null )
-			{
-				m_Listener.Stop();
-			}
-		}
-
-		void AcceptLoop()
-		{
-			while( !m_Stopped )
-			{
-				TcpClient client;
-				try
-				{
-					client = m_Listener.AcceptTcpClient();
-				}
-				catch( Exception )
-				{
-					return;
-				}
-				Thread thread = new Thread( () => Serve( client ) );
-				thread.IsBackground = true;
-				thread.Start();
-			}
-		}
-
 		// One request a connection: GET path, answered 200 with the file, else 404 (or 400).
-		void Serve( TcpClient client )
+		protected override void Serve( TcpClient client )
 		{
 			using( client )
 			{

@@ -120,14 +120,12 @@ namespace ServerStandIn
 	/// A listener whose sessions open with a hello frame and then send the requests of one packet id
 	/// enum. Each request is answered under the lock of the shared state, on the connection's thread.
 	/// </summary>
-	public abstract class Service
+	public abstract class Service : Listener
 	{
 		protected readonly ServerState State;
 
-		TcpListener m_Listener;
 		Dictionary<short, Type> m_Requests = new Dictionary<short, Type>();
 		List<Connection> m_Open = new List<Connection>();
-		volatile bool m_Stopped;
 
 		protected Service( ServerState state, Type requestIdEnum )
 		{
@@ -142,31 +140,9 @@ namespace ServerStandIn
 			}
 		}
 
-		public int Port
+		public override void Stop()
 		{
-			get { return ((IPEndPoint)m_Listener.LocalEndpoint).Port; }
-		}
-
-		/// <summary>
-		/// Listens on 127.0.0.1; port 0 takes a free one.
-		/// </summary>
-		public void Start( int port )
-		{
-			m_Listener = new TcpListener( IPAddress.Loopback, port );
-			m_Listener.Start();
-			Thread thread = new Thread( AcceptLoop );
-			thread.IsBackground = true;
-			thread.Name = GetType().Name;
-			thread.Start();
-		}
-
-		public void Stop()
-		{
-			m_Stopped = true;
-			if( m_Listener != null )
-			{
-				m_Listener.Stop();
-			}
+			base.Stop();
 			lock( m_Open )
 			{
 				foreach( Connection c in m_Open )
@@ -184,29 +160,15 @@ namespace ServerStandIn
 			}
 		}
 
-		void AcceptLoop()
+		protected override void Serve( TcpClient client )
 		{
-			while( !m_Stopped )
+			client.NoDelay = true;
+			Connection connection = new Connection( client );
+			lock( m_Open )
 			{
-				TcpClient client;
-				try
-				{
-					client = m_Listener.AcceptTcpClient();
-				}
-				catch( Exception )
-				{
-					return;
-				}
-				client.NoDelay = true;
-				Connection connection = new Connection( client );
-				lock( m_Open )
-				{
-					m_Open.Add( connection );
-				}
-				Thread thread = new Thread( () => Serve( connection ) );
-				thread.IsBackground = true;
-				thread.Start();
+				m_Open.Add( connection );
 			}
+			Serve( connection );
 		}
 
 		void Serve( Connection c )
