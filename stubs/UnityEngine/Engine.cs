@@ -473,7 +473,7 @@ namespace UnityEngine {
 			return t != typeof( Component ) && t != typeof( Behaviour ) && t != typeof( MonoBehaviour );
 		}
 
-		static List<FieldInfo> SerializedFields( Type type )
+		internal static List<FieldInfo> SerializedFields( Type type )
 		{
 			List<FieldInfo> list = new List<FieldInfo>();
 			for( Type t = type; t != null && t.Assembly != typeof( Engine ).Assembly; t = t.BaseType ) {

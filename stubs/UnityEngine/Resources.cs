@@ -1,4 +1,5 @@
-// Stand-in of the Unity engine for this project: UnityEngine.Resources (files under EngineHost.ResourcesPath; .prefab files name the root's components).
+// Stand-in of the Unity engine for this project: UnityEngine.Resources (files under EngineHost.ResourcesPath; .prefab files name the root's components,
+// and the children, references and inspector values that the code cannot run without).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -69,21 +70,107 @@ namespace UnityEngine {
 			return null;
 		}
 
-		/// A template GameObject (not in the scene) carrying the components named one a line.
+		/// A template GameObject (not in the scene). Each line is one of:
+		///   Component ...              components of the root
+		///   path: Component ...        a child (names '/'-separated, made when missing) and its components
+		///   [path.]field = value       an inspector value of the component of that object that has the field
+		/// A null field of the template then refers to the child named after it (an array: to the
+		/// children field[0], field[1], ...), as the prefab's references would.
 		static GameObject LoadPrefab( string file, string name )
 		{
 			GameObject prefab = new GameObject( name, true );
 			foreach( string raw in File.ReadAllLines( file ) ) {
 				string line = raw.Trim();
 				if( line.Length == 0 || line.StartsWith( "#" ) ) continue;
-				Type type = FindComponentType( line );
-				if( type == null ) {
-					Debug.LogError( "Prefab '" + name + "': no component class named '" + line + "'." );
+				int eq = line.IndexOf( '=' );
+				if( eq > 0 ) {
+					SetValue( prefab, line.Substring( 0, eq ).Trim(), line.Substring( eq + 1 ).Trim() );
 					continue;
 				}
-				prefab.AddComponent( type );
+				GameObject target = prefab;
+				int colon = line.IndexOf( ':' );
+				if( colon > 0 ) {
+					target = Child( prefab, line.Substring( 0, colon ).Trim() );
+					line = line.Substring( colon + 1 );
+				}
+				foreach( string typeName in line.Split( (char[])null, StringSplitOptions.RemoveEmptyEntries ) ) {
+					Type type = FindComponentType( typeName );
+					if( type == null ) {
+						Debug.LogError( "Prefab '" + name + "': no component class named '" + typeName + "'." );
+						continue;
+					}
+					target.AddComponent( type );
+				}
 			}
+			Bind( prefab );
 			return prefab;
+		}
+
+		static GameObject Child( GameObject root, string path )
+		{
+			GameObject go = root;
+			foreach( string part in path.Split( '/' ) ) {
+				Transform found = null;
+				foreach( Transform t in go.transform.m_children ) {
+					if( t.gameObject.name == part ) found = t;
+				}
+				if( found == null ) {
+					found = new GameObject( part, true ).transform;
+					found.SetParentLocal( go.transform );
+				}
+				go = found.gameObject;
+			}
+			return go;
+		}
+
+		static void SetValue( GameObject root, string target, string text )
+		{
+			int dot = target.LastIndexOf( '.' );
+			GameObject go = ( dot > 0 ) ? Child( root, target.Substring( 0, dot ) ) : root;
+			string field = target.Substring( dot + 1 );
+			foreach( Component c in go.m_components ) {
+				System.Reflection.FieldInfo f = c.GetType().GetField( field );
+				if( f == null ) continue;
+				f.SetValue( c, f.FieldType.IsEnum ? Enum.Parse( f.FieldType, text ) : Convert.ChangeType( text, f.FieldType, System.Globalization.CultureInfo.InvariantCulture ) );
+				return;
+			}
+			Debug.LogError( "Prefab '" + root.name + "': no field '" + target + "'." );
+		}
+
+		static void Bind( GameObject go )
+		{
+			foreach( Component c in go.m_components ) {
+				if( c is Transform ) continue;
+				foreach( System.Reflection.FieldInfo f in Engine.SerializedFields( c.GetType() ) ) {
+					if( f.GetValue( c ) != null && !( f.FieldType.IsArray && ( (Array)f.GetValue( c ) ).Length == 0 ) ) continue;
+					if( f.FieldType.IsArray ) {
+						List<Object> items = new List<Object>();
+						for( GameObject item; ( item = Named( go, f.Name + "[" + items.Count + "]" ) ) != null; ) items.Add( Refer( item, f.FieldType.GetElementType() ) );
+						if( items.Count == 0 ) continue;
+						Array array = Array.CreateInstance( f.FieldType.GetElementType(), items.Count );
+						for( int i = 0; i < items.Count; i++ ) array.SetValue( items[i], i );
+						f.SetValue( c, array );
+						continue;
+					}
+					GameObject child = Named( go, f.Name );
+					if( child != null && ( f.FieldType == typeof( GameObject ) || typeof( Component ).IsAssignableFrom( f.FieldType ) ) ) f.SetValue( c, Refer( child, f.FieldType ) );
+				}
+			}
+			foreach( Transform t in go.transform.m_children ) Bind( t.gameObject );
+		}
+
+		static GameObject Named( GameObject go, string name )
+		{
+			foreach( Transform t in go.transform.m_children ) {
+				if( t.gameObject.name == name ) return t.gameObject;
+			}
+			return null;
+		}
+
+		static Object Refer( GameObject go, Type type )
+		{
+			if( type == typeof( GameObject ) ) return go;
+			return go.GetComponent( type ) ?? Engine.AddComponent( go, type );
 		}
 
 		static Type FindComponentType( string name )
