@@ -68,6 +68,7 @@ public static class Scenes
 	// The play scene; its prefabs are NotePrefabs/<name>.
 	static void BuildPlay()
 	{
+		new GameObject("Main Camera").AddComponent<Camera>().tag = "MainCamera";
 		GUI_GamePlay play = new GameObject("GUI_GamePlay").AddComponent<GUI_GamePlay>();
 		play.m_gamePlayManager = new GameObject("GamePlayManager").AddComponent<GamePlayManager>();
 		play.m_gamePlayManager.transform.parent = play.transform;

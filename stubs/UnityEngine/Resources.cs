@@ -74,8 +74,9 @@ namespace UnityEngine {
 		///   Component ...              components of the root
 		///   path: Component ...        a child (names '/'-separated, made when missing) and its components
 		///   [path.]field = value       an inspector value of the component of that object that has the field
-		/// A null field of the template then refers to the child named after it (an array: to the
-		/// children field[0], field[1], ...), as the prefab's references would.
+		///                              (a reference field: the object at the path value, '/' for the root)
+		/// A null field of the template then refers to the child named after it (an empty array or list:
+		/// to the children field[0], field[1], ...), as the prefab's references would.
 		static GameObject LoadPrefab( string file, string name )
 		{
 			GameObject prefab = new GameObject( name, true );
@@ -131,7 +132,8 @@ namespace UnityEngine {
 			foreach( Component c in go.m_components ) {
 				System.Reflection.FieldInfo f = c.GetType().GetField( field );
 				if( f == null ) continue;
-				f.SetValue( c, f.FieldType.IsEnum ? Enum.Parse( f.FieldType, text ) : Convert.ChangeType( text, f.FieldType, System.Globalization.CultureInfo.InvariantCulture ) );
+				if( typeof( Object ).IsAssignableFrom( f.FieldType ) ) f.SetValue( c, Refer( text == "/" ? root : Child( root, text ), f.FieldType ) );
+				else f.SetValue( c, f.FieldType.IsEnum ? Enum.Parse( f.FieldType, text ) : Convert.ChangeType( text, f.FieldType, System.Globalization.CultureInfo.InvariantCulture ) );
 				return;
 			}
 			Debug.LogError( "Prefab '" + root.name + "': no field '" + target + "'." );
@@ -142,11 +144,17 @@ namespace UnityEngine {
 			foreach( Component c in go.m_components ) {
 				if( c is Transform ) continue;
 				foreach( System.Reflection.FieldInfo f in Engine.SerializedFields( c.GetType() ) ) {
-					if( f.GetValue( c ) != null && !( f.FieldType.IsArray && ( (Array)f.GetValue( c ) ).Length == 0 ) ) continue;
-					if( f.FieldType.IsArray ) {
+					System.Collections.IList list = f.GetValue( c ) as System.Collections.IList;
+					if( f.GetValue( c ) != null && !( list != null && list.Count == 0 ) ) continue;
+					if( list != null || f.FieldType.IsArray ) {
+						Type element = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
 						List<Object> items = new List<Object>();
-						for( GameObject item; ( item = Named( go, f.Name + "[" + items.Count + "]" ) ) != null; ) items.Add( Refer( item, f.FieldType.GetElementType() ) );
+						for( GameObject item; ( item = Named( go, f.Name + "[" + items.Count + "]" ) ) != null; ) items.Add( Refer( item, element ) );
 						if( items.Count == 0 ) continue;
+						if( !f.FieldType.IsArray ) {
+							foreach( Object item in items ) list.Add( item );
+							continue;
+						}
 						Array array = Array.CreateInstance( f.FieldType.GetElementType(), items.Count );
 						for( int i = 0; i < items.Count; i++ ) array.SetValue( items[i], i );
 						f.SetValue( c, array );
