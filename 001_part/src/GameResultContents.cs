@@ -678,6 +678,8 @@ public class GameResultContents : GUIBehaviour
             else
             {
                 C2G_RequestNewRandomPlay rnd = new C2G_RequestNewRandomPlay();
+                rnd.last_played_music_idx = npd.GetCurrentMusicData(false).mMusicInfo.music_idx;
+                rnd.key_level_type = gd.GetKeyLevelType();
                 Network.Instance.GameServer.SendPacket(rnd);
             }
 
