@@ -1241,18 +1241,11 @@ public class GUI_GamePlay : O2Singleton<GUI_GamePlay>
     }
 
     /// <summary>
-    /// Loads the _Android/GUI_Exit prefab, the same one as the exit popup.
+    /// The album result is the same result prefab as the single one.
     /// </summary>
     public static GameResultContents LoadResultAlbum(GameObject rootObject)
     {
-        GameObject ResultPrefab = GUI_Base.PrefabLoad("_Android/GUI_Exit") as GameObject;
-        GameObject ResultObject = (GameObject)GameObject.Instantiate(ResultPrefab);
-        ResultObject.transform.parent = rootObject.transform;
-
-        EZCamera.Rescale(ResultObject);
-        EZCamera.Sort();
-
-        return ResultObject.GetComponent<GameResultContents>();
+        return LoadResultSingle(rootObject);
     }
 
     private void UpdatePlayCount()
