@@ -9,8 +9,30 @@ public class PopupSNS : PopupBase
 	public UIButton			TwitterButton;
 	public PackedSprite		TwitterText;
 
+	private bool			m_bFacebook = true;
+
+	/// <summary>
+	/// Opens the share popup of the Play scene (NotePrefabs/PopupSNS) with the button of one service;
+	/// param is the layout Init reads. The popup closes once its button is pressed.
+	/// </summary>
+	public static void Show(bool bFacebook, params object[] param)
+	{
+		GameObject popup = (GameObject)Object.Instantiate(Resources.Load(GUI_GamePlay.PREFABS_RESOURCE_PATH + "/PopupSNS"));
+		PopupSNS sns = popup.GetComponent<PopupSNS>();
+		sns.m_bFacebook = bFacebook;
+		sns.UpdateParam(param);
+		sns.Init(index => Destroy(popup));
+	}
+
 	public override void Init(delegateOnClicked handler)
 	{
+		FacebookButton.gameObject.SetActiveRecursively(m_bFacebook);
+		TwitterButton.gameObject.SetActiveRecursively(!m_bFacebook);
+		FaceBookText.Hide(!m_bFacebook);
+		TwitterText.Hide(m_bFacebook);
+		FacebookButton.SetValueChangedDelegate(obj => OnContentClicked(0));
+		TwitterButton.SetValueChangedDelegate(obj => OnContentClicked(1));
+
 		SetTitle(GlobalData.GetString(StringDataEnum.POPUPTEXT.SNS_TITLE));
 
 		// mParams[0] picks the message kind. The number and order of the rest depend on it: [1] is
@@ -101,6 +123,23 @@ public class PopupSNS : PopupBase
 		// POST_0+1 or POST_0+2. The enum values after POST_0 must stay in that order.
 		int rand = UnityEngine.Random.Range( 0, 3 );
 		string strBottomText = string.Format(GlobalData.GetString(StringDataEnum.SNSText.POST_0 + rand));
+
+		// Index 0 is the Facebook button, 1 the Twitter one. A service the player is not logged in to
+		// gets no post: the device is asked to log in instead.
+		if (index == 0)
+		{
+			if (SOLVETRA_Facebook_Helper.Instance.IsAuthorized())
+				SOLVETRA_Facebook_Helper.Instance.Post(strName, strCaption, strBottomText);
+			else
+				SOLVETRA_Facebook_Helper.Instance.Authorize();
+		}
+		else
+		{
+			if (SOLVETRA_Twitter_Helper.Instance.IsAuthorized())
+				SOLVETRA_Twitter_Helper.Instance.Post(strName + " " + strBottomText);
+			else
+				SOLVETRA_Twitter_Helper.Instance.Authorize();
+		}
 
 		base.OnContentClicked(index);
 	}

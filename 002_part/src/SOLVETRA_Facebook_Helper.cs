@@ -41,7 +41,8 @@ public class SOLVETRA_Facebook_Helper : SOLVETRA_NativeBase
 	{
 		Authorize,
 		IsAuthorized,
-		Logout
+		Logout,
+		Post
 	}
 
 	public void Authorize ()
@@ -60,5 +61,10 @@ public class SOLVETRA_Facebook_Helper : SOLVETRA_NativeBase
 	public void Logout ()
 	{
 		Request (eSOLVETRAFacebookCommand.Logout.ToString ());
+	}
+
+	public void Post (string name, string caption, string description)
+	{
+		Request (MakeRequest (eSOLVETRAFacebookCommand.Post.ToString (), name, caption, description));
 	}
 }

@@ -41,7 +41,8 @@ public class SOLVETRA_Twitter_Helper : SOLVETRA_NativeBase
 	{
 		Authorize,
 		IsAuthorized,
-		LogoffAll
+		LogoffAll,
+		Post
 	}
 
 	public void Authorize ()
@@ -60,5 +61,10 @@ public class SOLVETRA_Twitter_Helper : SOLVETRA_NativeBase
 	public void LogoffAll ()
 	{
 		Request (eSOLVETRATwitterCommand.LogoffAll.ToString ());
+	}
+
+	public void Post (string text)
+	{
+		Request (MakeRequest (eSOLVETRATwitterCommand.Post.ToString (), text));
 	}
 }
