@@ -7,11 +7,11 @@ public class DetailResultInfoItem : ResultInfoItemBase
 	public 	FT_Text		m_GoodValueText;
 	public	FT_Text		m_MissValueText;
 	
-	/// <summary>
-	/// Logs an error instead of showing the max combo and judgement counts.
-	/// </summary>
 	protected override void UpdateResult(PlayMusicData playMusicData)
 	{
-		Debug.LogError("RecordResultInfoItem - UpdateResult");	
+		m_MaxComboValueText.SetText(playMusicData.max_combo_count.ToString());
+		m_ExcelentValueText.SetText(playMusicData.excellent_count.ToString());
+		m_GoodValueText.SetText(playMusicData.good_count.ToString());
+		m_MissValueText.SetText(playMusicData.miss_count.ToString());
 	}
 }

@@ -41,6 +41,14 @@ public class NowPlayData
 		album_idx = albumIdx;
 	}
 
+	/// <summary>
+	/// The songs of the list in order, with their results.
+	/// </summary>
+	public List<PlayMusicData> GetPlayList()
+	{
+		return mPlayList;
+	}
+
 	public void AddPlayMusic( int playIndex )
 	{
 		mPlayedIndex.Add( playIndex );

@@ -21,8 +21,14 @@ public class Popup_Alert_ClassUp : PopupBase
 		m_OK.SetValueChangedDelegate(OnOKClicked);
 	}
 
+	private bool		m_bNoBackground = false;
+
+	/// <summary>
+	/// Opened on its own, without a PopupBackground to close it: it closes itself after its OK.
+	/// </summary>
 	public void DisableBackground()
 	{
+		m_bNoBackground = true;
 	}
 
 	public override void UpdateParam(params object[] param)
@@ -40,5 +46,7 @@ public class Popup_Alert_ClassUp : PopupBase
 	void OnOKClicked(IUIObject obj)
 	{
 		OnContentClicked(0);
+		if (m_bNoBackground)
+			Destroy(gameObject);
 	}
 }

@@ -7,6 +7,11 @@ using System.Collections.Generic;
 /// </summary>
 public class ResultInfoItemBase : UnityBehaviour
 {
+	public void UpdateInfo(PlayMusicData playMusicData)
+	{
+		UpdateResult(playMusicData);
+	}
+
 	protected virtual void UpdateResult(PlayMusicData playMusicData)
 	{
 	}

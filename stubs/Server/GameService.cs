@@ -78,7 +78,11 @@ namespace ServerStandIn
 			}
 			if( request is C2G_SetGameplayResult )
 			{
-				c.Send( MissionSpot( c.User, ((C2G_SetGameplayResult)request).isDemo ) );
+				c.Send( MissionSpot( c.User, ((C2G_SetGameplayResult)request).isDemo ? 0 : 1 ) );
+			}
+			else if( request is C2G_SetMyAlbumGameplayResult && ((C2G_SetMyAlbumGameplayResult)request).resultList != null )
+			{
+				c.Send( MissionSpot( c.User, ((C2G_SetMyAlbumGameplayResult)request).resultList.Count( r => !r.isDemo ) ) );
 			}
 		}
 
@@ -620,15 +624,13 @@ namespace ServerStandIn
 				is_Completed = u.mission_step >= State.Rules.mission_steps, myMissionInfo = new List<MyMissionInfo>() };
 		}
 
-		G2C_PlayerMissionSpot MissionSpot( User u, bool demo )
+		G2C_PlayerMissionSpot MissionSpot( User u, int plays )
 		{
 			ResetMissions( u );
 			G2C_PlayerMissionSpot spot = new G2C_PlayerMissionSpot();
-			bool climbed = !demo && u.mission_step < State.Rules.mission_steps;
-			if( climbed )
-			{
-				u.mission_step++;
-			}
+			int steps = Math.Max( 0, Math.Min( plays, State.Rules.mission_steps - u.mission_step ) );
+			bool climbed = steps > 0;
+			u.mission_step += (byte)steps;
 			spot.isComplete = u.mission_step >= State.Rules.mission_steps;
 			spot.isReward = climbed && spot.isComplete;
 			if( spot.isReward )
@@ -636,7 +638,7 @@ namespace ServerStandIn
 				u.gem += State.Rules.mission_reward_gem;
 			}
 			spot.player_step = u.mission_step;
-			spot.forward_count = (byte)(climbed ? 1 : 0);
+			spot.forward_count = (byte)steps;
 			spot.goldcard_price = State.Rules.goldcard_price;
 			spot.goldcard_price_type = eMissionType.GEM;
 			spot.missionInfo = new Reward();
