@@ -65,9 +65,10 @@ public static class Scenes
 		return go.AddComponent<T>();
 	}
 
-	// The play scene; its prefabs are NotePrefabs/<name>.
+	// The play scene, with its camera; its prefabs are NotePrefabs/<name>.
 	static void BuildPlay()
 	{
+		new GameObject("Main Camera").AddComponent<Camera>().tag = "MainCamera";
 		GUI_GamePlay play = new GameObject("GUI_GamePlay").AddComponent<GUI_GamePlay>();
 		play.m_gamePlayManager = new GameObject("GamePlayManager").AddComponent<GamePlayManager>();
 		play.m_gamePlayManager.transform.parent = play.transform;

@@ -309,7 +309,7 @@ public class GUI_Main : GUI_Base
 		mMusicLoadingCanceledHandler = cancelHandler;
 		MusicLoadingAnimation( false, null );
 		m_MusicLoading.Active( OnMusicLoadingCancelHandler, GlobalData.Instance.g_NowPlayData.GetCurrentMusicData(true).mMusicInfo,
-													      GlobalData.Instance.g_NowPlayData.LastPlayIndex() );
+													      GlobalData.Instance.g_NowPlayData.album_idx );
 	}
 
 	public void MusicLoadingRandom( delegateMusicLoadingCanceled cancelHandler )
@@ -318,7 +318,7 @@ public class GUI_Main : GUI_Base
 		MusicLoadingAnimation( false, null );
 
 		m_MusicLoading.Active( OnMusicLoadingCancelHandler, GlobalData.Instance.g_NowPlayData.GetCurrentMusicData(true).mMusicInfo,
-													      GlobalData.Instance.g_NowPlayData.LastPlayIndex() );
+													      GlobalData.Instance.g_NowPlayData.album_idx );
 	}
 
 	public void MusicLoadingNext( delegateMusicLoadingCanceled cancelHandler )
@@ -326,7 +326,7 @@ public class GUI_Main : GUI_Base
 		mMusicLoadingCanceledHandler = cancelHandler;
 		MusicLoadingAnimation( false, null );
 		m_MusicLoading.Active( OnMusicLoadingCancelHandler, GlobalData.Instance.g_NowPlayData.GetNextMusic().mMusicInfo,
-													      GlobalData.Instance.g_NowPlayData.LastPlayIndex() );
+													      GlobalData.Instance.g_NowPlayData.album_idx );
 	}
 
 	public override void baseMusicLoadingRandom() 

@@ -159,9 +159,17 @@ public class GlobalData
 		return (byte)type;
 	}
 
+	/// <summary>
+	/// The rank letter of a grade (0-100): S, A, B, C, D, and F below 60, a failing grade.
+	/// </summary>
 	public string GetRankTabel( byte grade )
 	{
-		return string.Empty;
+		if( grade >= 95 ) return "S";
+		if( grade >= 90 ) return "A";
+		if( grade >= 80 ) return "B";
+		if( grade >= 70 ) return "C";
+		if( grade >= 60 ) return "D";
+		return "F";
 	}
 
 	public void UpdatePlayCount()

@@ -14,40 +14,45 @@ public class MusicListPool : UnityBehaviour
 
 	/// <summary>
 	/// Shows the songs as the items Item0, Item1, … under list, each with the song's title, artist,
-	/// level and play cost; the items left over go back to the pool, hidden.
+	/// level and play cost.
 	/// </summary>
 	public void ShowList( Transform list, IEnumerable<_GetMusicInfobyAlbumIDX> songs, delegateItemClicked clickedHandler )
 	{
+		List<string> texts = new List<string>();
+		foreach( _GetMusicInfobyAlbumIDX info in songs )
+			texts.Add( info.title + " / " + info.music_artist_name + " / Lv." + info.level + " / " + PBX_Text.ConvertNumberTo3DigitComma( info.purchase_cash_cost ) );
+		ShowItems( list, texts, clickedHandler );
+	}
+
+	/// <summary>
+	/// Shows one item a text under list; the items left over go back to the pool, hidden.
+	/// </summary>
+	public void ShowItems( Transform list, List<string> texts, delegateItemClicked clickedHandler )
+	{
 		mOnItemClicked = clickedHandler;
 
-		int count = 0;
-		foreach( _GetMusicInfobyAlbumIDX info in songs )
+		for( int i = mItems.Count; i < texts.Count; ++i )
 		{
-			if( count == mItems.Count )
-			{
-				GameObject go = new GameObject( "Item" + count );
-				go.AddComponent<FT_Text>();
-				UIListItem newItem = go.AddComponent<UIListItem>();
-				newItem.SetValueChangedDelegate( OnItemClicked );
-				mItems.Add( newItem );
-			}
-			UIListItem item = mItems[ count++ ];
-			item.transform.parent = list;
-			item.gameObject.active = true;
-			item.GetComponent<FT_Text>().SetText( info.title + " / " + info.music_artist_name + " / Lv." + info.level + " / "
-				+ PBX_Text.ConvertNumberTo3DigitComma( info.purchase_cash_cost ) );
+			GameObject go = new GameObject( "Item" + i );
+			go.AddComponent<FT_Text>();
+			UIListItem newItem = go.AddComponent<UIListItem>();
+			newItem.SetValueChangedDelegate( OnItemClicked );
+			mItems.Add( newItem );
 		}
 
-		for( int i = count; i < mItems.Count; ++i )
+		for( int i = 0; i < mItems.Count; ++i )
 		{
-			mItems[ i ].transform.parent = transform;
-			mItems[ i ].gameObject.active = false;
+			bool shown = i < texts.Count;
+			mItems[ i ].transform.parent = shown ? list : transform;
+			mItems[ i ].gameObject.active = shown;
+			if( shown )
+				mItems[ i ].GetComponent<FT_Text>().SetText( texts[ i ] );
 		}
 	}
 
 	public void HideList()
 	{
-		ShowList( transform, new List<_GetMusicInfobyAlbumIDX>(), null );
+		ShowItems( transform, new List<string>(), null );
 	}
 
 	void OnItemClicked( IUIObject obj )

@@ -194,8 +194,8 @@ public class MusicSelect : MusicSelectBase
 
         MusicInfoData playMusicInfo = mMusicList[mCurrentInfoIndex];
 
-        // Too few coins never starts loading: during a ticket period it only clears demo play, and
-        // otherwise it shows a rewarded video so coins can be refilled.
+        // With too few coins, a ticket period plays for free (demo play off); otherwise a rewarded
+        // video is shown so coins can be refilled, and loading does not start.
         if (NetworkData.Instance.Coin < playMusicInfo.MusicInfo.purchase_cash_cost)
         {
             if (GUI_Main.Instance.IsTicketTime || GUI_Main.Instance.IsEventTicketTime)
@@ -206,8 +206,8 @@ public class MusicSelect : MusicSelectBase
             else
             {
                 SOLVETRA_AdMob_Helper.Instance.showAdVideoBannerTypeTwo();
+                return;
             }
-            return;
         }
 
         // With fewer gems than one chip costs, every chip slot is reset to None so play does not
@@ -643,15 +643,16 @@ public class MusicSelect : MusicSelectBase
     private void OnEnable()
     {
         SOLVETRA_AdMob_Helper.Instance.removeBanner();
-        // Both ticket kinds take their remaining time from EventTicketTime.
+        // The event ticket shows its own remaining time, the paid ticket RemainTicketTime.
         if (GUI_Main.Instance.IsEventTicketTime || GUI_Main.Instance.IsTicketTime)
         {
+            System.TimeSpan remaining = GUI_Main.Instance.IsEventTicketTime ? GUI_Main.Instance.EventTicketTime : GUI_Main.Instance.RemainTicketTime;
             // Days come from TotalDays cut to an int, while hours and minutes are the leftover
             // parts. For example, 1 day 5 h 30 min shows as 1 day 5 h 30 min. When the total is
             // under one day, the day part is left out.
-            int remainingDay = (int)GUI_Main.Instance.EventTicketTime.TotalDays;
-            int remainingHour = GUI_Main.Instance.EventTicketTime.Hours;
-            int remainingMinute = GUI_Main.Instance.EventTicketTime.Minutes;
+            int remainingDay = (int)remaining.TotalDays;
+            int remainingHour = remaining.Hours;
+            int remainingMinute = remaining.Minutes;
 
             string sTime = string.Empty;
 

@@ -1,9 +1,11 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// Base of the song card of the music list: keeps the album's song list, the shown index and the
-/// host's handlers, opens and closes the card, and takes the song purchase reply while it is open.
+/// host's handlers, opens and closes the card, fills it from the album's song list reply, shows the
+/// album's jacket from the download server, and takes the song purchase reply while it is open.
 /// </summary>
 public class MusicSelectBase : UnityBehaviour
 {
@@ -27,6 +29,7 @@ public class MusicSelectBase : UnityBehaviour
 
 	public GameObject	m_Panel;
 	public PackedSprite	m_LoadingDetailIndicator;
+	public SimpleSprite	m_JacketImage;
 
 	public string		m_slideSoundName;
 	public string		m_startSoundName;
@@ -51,6 +54,27 @@ public class MusicSelectBase : UnityBehaviour
 	public int CurrentInfoIndex
 	{
 		get { return mCurrentInfoIndex; }
+	}
+
+	public int AlbumIndex
+	{
+		get { return mAlbumIndex; }
+	}
+
+	/// <summary>
+	/// The song shown, or null while the list is empty.
+	/// </summary>
+	public _GetMusicInfobyAlbumIDX CurrentMusicInfo
+	{
+		get { return ( mCurrentInfoIndex >= 0 && mCurrentInfoIndex < mMusicList.Count ) ? mMusicList[ mCurrentInfoIndex ].MusicInfo : null; }
+	}
+
+	/// <summary>
+	/// Told of a song bought on the card, with its album and new purchase type.
+	/// </summary>
+	public void SetPurchaseEnableHandler( delegateOnPurchaseEnable handler )
+	{
+		mOnPurchaseEnableHandler = handler;
 	}
 
 	public virtual void Initialize()
@@ -81,11 +105,48 @@ public class MusicSelectBase : UnityBehaviour
 		m_LoadingDetailIndicator.gameObject.active = true;
 
 		NetworkHandler.Instance.Add_G2C_Handler<G2C_PurchaseMusicAck>( OnG2C_PurchaseMusicAck );
+		NetworkHandler.Instance.Add_G2C_Handler<G2C_RequestMusicInfoListbyAlbumIDXAck>( OnMusicInfoListAck );
 
 		if( requestHandler != null )
 		{
 			requestHandler( albumIndex );
 		}
+	}
+
+	/// <summary>
+	/// The album's songs asked for by the host; the reply also brings the wallet's coins.
+	/// </summary>
+	void OnMusicInfoListAck( G2C_RequestMusicInfoListbyAlbumIDXAck packet )
+	{
+		if( packet.album_idx != mAlbumIndex )
+			return;
+
+		NetworkData.Instance.Coin = packet.my_coin;
+		NetworkData.Instance.CoinRechargeAt = packet.CoinRechargeAt;
+
+		List<MusicInfoData> list = new List<MusicInfoData>();
+		foreach( _GetMusicInfobyAlbumIDX info in packet.list )
+		{
+			MusicInfoData data = new MusicInfoData();
+			data.MusicInfo = info;
+			data.AlbumIndex = packet.album_idx;
+			list.Add( data );
+		}
+		SetMusicList( list, 0 );
+	}
+
+	/// <summary>
+	/// Fills the card with songs, shown from position, or from the song of the music index asked
+	/// for when the list has it.
+	/// </summary>
+	public void SetMusicList( List<MusicInfoData> list, int position )
+	{
+		mMusicList = new List<MusicInfoData>( list );
+		mCurrentInfoIndex = Mathf.Clamp( position, 0, Mathf.Max( 0, mMusicList.Count - 1 ) );
+		int found = mMusicList.FindIndex( data => data.MusicInfo.music_idx == m_nMusicIndex );
+		if( found >= 0 )
+			mCurrentInfoIndex = found;
+		ActiveDetail();
 	}
 
 	public virtual void ActiveDetail()
@@ -101,14 +162,36 @@ public class MusicSelectBase : UnityBehaviour
 		OnDeactiveAnimEnd( null );
 	}
 
+	/// <summary>
+	/// The shown song's album jacket, from the download server into the jacket's texture.
+	/// </summary>
 	protected void DownloadImage()
 	{
+		StopCoroutine( "LoadJacket" );
+		StartCoroutine( "LoadJacket", CurrentMusicInfo.album_asset_idx );
+	}
+
+	IEnumerator LoadJacket( string asset )
+	{
+		WWW www = new WWW( Network.IMAGE_DOWNLOAD_URL + "jacket/" + asset + ".png" );
+		yield return www;
+
+		Texture2D texture = ( www.error == null ) ? BytesImage.Load( www.bytes ) : null;
+		if( texture == null )
+		{
+			Debug.LogWarning( "MusicSelectBase: no jacket " + asset + " " + www.error );
+			yield break;
+		}
+		texture.name = asset;
+		m_JacketImage.renderer.material.mainTexture = texture;
+		m_JacketImage.SetPixelToUV( texture );
 	}
 
 	protected virtual void OnDeactiveAnimEnd( EZAnimation anim )
 	{
 		mIsOpen = false;
 		NetworkHandler.Instance.Remove_G2C_Handler<G2C_PurchaseMusicAck>( OnG2C_PurchaseMusicAck );
+		NetworkHandler.Instance.Remove_G2C_Handler<G2C_RequestMusicInfoListbyAlbumIDXAck>( OnMusicInfoListAck );
 		gameObject.SetActiveRecursively( false );
 	}
 

@@ -94,8 +94,8 @@ public class Network : MNS.Singleton<Network>
     /// Static initializers run in textual order, and SelectServer depends on nothing set later, so
     /// these URLs are ready before the first instance exists.
     /// </summary>
-    public static readonly string IMAGE_DOWNLOAD_URL = SelectServer(eConnectServerList.IMAGE_DOWNLOAD_SERVER);
-    public static readonly string DATA_DOWNLOAD_URL = SelectServer(eConnectServerList.DATA_DOWNLOAD_SERVER);
+    public static string IMAGE_DOWNLOAD_URL = SelectServer(eConnectServerList.IMAGE_DOWNLOAD_SERVER);
+    public static string DATA_DOWNLOAD_URL = SelectServer(eConnectServerList.DATA_DOWNLOAD_SERVER);
 	
 	public static readonly string DEV_IMAGE_DOWNLOAD_URL = SelectServer(eConnectServerList.DEV_IMAGE_DOWNLOAD_SERVER);
     public static readonly string DEV_DATA_DOWNLOAD_URL = SelectServer(eConnectServerList.DEV_DATA_DOWNLOAD_SERVER);
@@ -829,6 +829,13 @@ public class Network : MNS.Singleton<Network>
 
         // 로그 함수 포인트르 검
         MNS.Log._Log = new MNS.Log._LogDelegate(Debug.Log);
+
+        // The config's download server, when it names one, stands for the built-in ones.
+        string downloadUrl = MNS.ConnectorConfig.DownloadUrl(clientConfig.text);
+        if (downloadUrl != null)
+        {
+            IMAGE_DOWNLOAD_URL = DATA_DOWNLOAD_URL = downloadUrl;
+        }
 
         // 로그인서버 객체 만들
         m_LoginServer = new LoginServer(clientConfig.text, GAME_VERSION,(short)_ObroRelU_Application.Instance.GetAppIdentifier());

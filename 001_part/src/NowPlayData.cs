@@ -115,14 +115,26 @@ public class NowPlayData
 	}
 
 	/// <summary>
-	/// Clears every song's results for a new round of the same album.
+	/// Clears every song's results for a new round of the same album, from its first song.
 	/// </summary>
 	public void PlayDataReset()
 	{
 		foreach( PlayMusicData data in mPlayList )
 			data.Reset();
 
+		// The new round starts before the first song, so the next song is the album's first.
+		mCurrentIndex = -1;
 		is_album_play_stop = false;
+	}
+
+	/// <summary>
+	/// The loaded chart, background and audio of the current song.
+	/// </summary>
+	public void SetPlayResources( byte[] noteData, Texture2D background, Dictionary<string, AudioClip> audioClipData )
+	{
+		mNoteData = noteData;
+		mBackground = background;
+		mAudioClipData = audioClipData;
 	}
 
 	public byte[] GetNoteData()
@@ -150,6 +162,10 @@ public class NowPlayData
 		mAudioClipData = null;
 	}
 
+	/// <summary>
+	/// Forgets the last round; the host's choice to play an album (is_album_play, album_title),
+	/// made before the round starts, stays.
+	/// </summary>
 	public void Clear()
 	{
 		PlayClear();
@@ -158,8 +174,6 @@ public class NowPlayData
 		mCurrentIndex = 0;
 
 		album_idx = 0;
-		album_title = string.Empty;
-		is_album_play = false;
 		is_album_play_stop = false;
 		is_album_play_random = false;
 		is_play_random = false;

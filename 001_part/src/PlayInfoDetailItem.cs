@@ -48,7 +48,7 @@ public class PlayInfoDetailItem : DetailItemBase
 		// match sets the frame.
 		foreach(_GetRankInfo item in _Packet.rankList)
 		{
-			if(item.ranker_nickname == GlobalData.Instance.UserName)
+			if(item.ranker_nickname == NetworkData.Instance.UserNickname)
 			{
 				m_imgRank.gameObject.active = true ;
 				m_imgRank.PlayAnim(nIndex) ;

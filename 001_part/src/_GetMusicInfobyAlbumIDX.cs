@@ -2,7 +2,7 @@ using System;
 
 /// <summary>
 /// One song of an album list as the game server sends it: ids, titles, level, prices and the
-/// player's best score (-1 or 0 when there is none).
+/// player's best score (0 when there is none).
 /// </summary>
 public class _GetMusicInfobyAlbumIDX
 {

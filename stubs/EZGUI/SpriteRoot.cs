@@ -54,6 +54,7 @@ public class SpriteRoot : MonoBehaviour
 	/// <summary>Host-only hook (not toolkit API): a short state string for the host's screen command.</summary>
 	public virtual string Describe()
 	{
-		return m_hidden ? "[hidden]" : "[sprite]";
+		if( m_hidden ) return "[hidden]";
+		return ( m_pixelToUVTexture != null ) ? "[sprite " + m_pixelToUVTexture.name + " " + m_pixelToUVTexture.width + "x" + m_pixelToUVTexture.height + "]" : "[sprite]";
 	}
 }

@@ -100,7 +100,7 @@ namespace ServerStandIn
 			info.purchase_cash_cost = u.Owns( s ) ? 0 : s.play_cost;
 			info.play_gem_cost = s.price;
 			info.origin_purchase_cost = s.origin_price;
-			info.ranker_best_score = (best != null) ? best.score : -1;
+			info.ranker_best_score = (best != null) ? best.score : 0;
 			info.popularity = s.popularity;
 			info.is_new = s.is_new;
 			info.is_hot = s.is_hot;
@@ -140,7 +140,11 @@ namespace ServerStandIn
 		List<_GetMusicInfo> Page( User u, IEnumerable<Song> songs, byte key, int page )
 		{
 			int size = Math.Max( 1, State.Catalog.page_size );
-			return songs.Skip( Math.Max( 0, page - 1 ) * size ).Take( size ).Select( s => Copy<_GetMusicInfo>( Info( u, s, key ) ) ).ToList();
+			return songs.Skip( Math.Max( 0, page - 1 ) * size ).Take( size ).Select( s => {
+				_GetMusicInfo info = Copy<_GetMusicInfo>( Info( u, s, key ) );
+				info.album_idx = s.Album.album_idx;
+				return info;
+			} ).ToList();
 		}
 
 		int MaxPage( IEnumerable<Song> songs )

@@ -189,10 +189,10 @@ namespace UnityEngine {
 			}
 		}
 
-		internal static IEnumerator CallForEnumerator( MonoBehaviour mb, string name )
+		internal static IEnumerator CallForEnumerator( MonoBehaviour mb, string name, object value = null )
 		{
 			object result;
-			if( !Call( mb, name, null, CallKind.NoParameter, out result ) ) {
+			if( !Call( mb, name, value, ( value == null ) ? CallKind.NoParameter : CallKind.WithValue, out result ) ) {
 				Debug.LogError( "Coroutine '" + name + "' couldn't be started!" );
 			}
 			return result as IEnumerator;
@@ -284,6 +284,8 @@ namespace UnityEngine {
 					if( !c.m_inner.m_done ) continue;
 				} else if( c.m_wait is WaitForSeconds ) {
 					if( Time.time < c.m_waitUntil ) continue;
+				} else if( c.m_wait is WWW ) {
+					if( !( (WWW)c.m_wait ).isDone ) continue;
 				}
 				Step( c );
 			}

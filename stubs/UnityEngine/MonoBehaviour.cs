@@ -21,6 +21,13 @@ namespace UnityEngine {
 			return Engine.StartCoroutine( this, routine, methodName );
 		}
 
+		public Coroutine StartCoroutine( string methodName, object value )
+		{
+			IEnumerator routine = Engine.CallForEnumerator( this, methodName, value );
+			if( routine == null ) return null;
+			return Engine.StartCoroutine( this, routine, methodName );
+		}
+
 		public void StopCoroutine( string methodName )
 		{
 			Engine.StopCoroutines( this, methodName );

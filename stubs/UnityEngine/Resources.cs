@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace UnityEngine {
 
@@ -54,11 +55,8 @@ namespace UnityEngine {
 				tex.LoadImage( File.ReadAllBytes( file ) );
 				return tex;
 			}
-			if( Existing( basePath, AudioExtensions ) != null ) {
-				AudioClip clip = new AudioClip();
-				clip.name = name;
-				return clip;
-			}
+			file = Existing( basePath, AudioExtensions );
+			if( file != null ) return AudioClip.FromWav( name, File.ReadAllBytes( file ) );
 			return null;
 		}
 
@@ -74,8 +72,8 @@ namespace UnityEngine {
 		///   Component ...              components of the root
 		///   path: Component ...        a child (names '/'-separated, made when missing) and its components
 		///   [path.]field = value       an inspector value of the component of that object that has the field
-		/// A null field of the template then refers to the child named after it (an array: to the
-		/// children field[0], field[1], ...), as the prefab's references would.
+		/// A null field of the template then refers to the nearest object below it named after the
+		/// field (an array: to those named field[0], field[1], ...), as the prefab's references would.
 		static GameObject LoadPrefab( string file, string name )
 		{
 			GameObject prefab = new GameObject( name, true );
@@ -142,7 +140,6 @@ namespace UnityEngine {
 			foreach( Component c in go.m_components ) {
 				if( c is Transform ) continue;
 				foreach( System.Reflection.FieldInfo f in Engine.SerializedFields( c.GetType() ) ) {
-					if( f.GetValue( c ) != null && !( f.FieldType.IsArray && ( (Array)f.GetValue( c ) ).Length == 0 ) ) continue;
 					if( f.FieldType.IsArray ) {
 						List<Object> items = new List<Object>();
 						for( GameObject item; ( item = Named( go, f.Name + "[" + items.Count + "]" ) ) != null; ) items.Add( Refer( item, f.FieldType.GetElementType() ) );
@@ -152,6 +149,7 @@ namespace UnityEngine {
 						f.SetValue( c, array );
 						continue;
 					}
+					if( f.GetValue( c ) != null ) continue;
 					GameObject child = Named( go, f.Name );
 					if( child != null && ( f.FieldType == typeof( GameObject ) || typeof( Component ).IsAssignableFrom( f.FieldType ) ) ) f.SetValue( c, Refer( child, f.FieldType ) );
 				}
@@ -159,10 +157,14 @@ namespace UnityEngine {
 			foreach( Transform t in go.transform.m_children ) Bind( t.gameObject );
 		}
 
+		/// The nearest object below go with that name.
 		static GameObject Named( GameObject go, string name )
 		{
-			foreach( Transform t in go.transform.m_children ) {
-				if( t.gameObject.name == name ) return t.gameObject;
+			List<Transform> level = new List<Transform>( go.transform.m_children );
+			while( level.Count > 0 ) {
+				Transform found = level.Find( t => t.gameObject.name == name );
+				if( found != null ) return found.gameObject;
+				level = level.SelectMany( t => t.m_children ).ToList();
 			}
 			return null;
 		}

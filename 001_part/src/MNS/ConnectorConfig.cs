@@ -52,6 +52,24 @@ namespace MNS
 			return config;
 		}
 
+		/// <summary>
+		/// The url of the config's &lt;Download url="..."/&gt; element (the download server's base), or null.
+		/// </summary>
+		public static string DownloadUrl( string xml )
+		{
+			try
+			{
+				XmlDocument document = new XmlDocument();
+				document.LoadXml( xml );
+				XmlElement download = Find( document, "//Download" );
+				return ( download == null || download.GetAttribute( "url" ).Length == 0 ) ? null : download.GetAttribute( "url" );
+			}
+			catch( XmlException )
+			{
+				return null;
+			}
+		}
+
 		static XmlElement Find( XmlDocument document, string path )
 		{
 			return document.SelectSingleNode( path ) as XmlElement;
