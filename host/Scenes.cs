@@ -65,7 +65,7 @@ public static class Scenes
 		return go.AddComponent<T>();
 	}
 
-	// The play scene; its prefabs are NotePrefabs/<name>.
+	// The play scene, with its camera; its prefabs are NotePrefabs/<name>.
 	static void BuildPlay()
 	{
 		new GameObject("Main Camera").AddComponent<Camera>().tag = "MainCamera";
