@@ -26,7 +26,7 @@ public class ResultAlbum : UnityBehaviour
 
 	private string					m_strAlbumTitle = string.Empty;
 	private DetailClickedDelegate	m_OnDetailClicked = null;
-	private List<PlayMusicData>		m_lstPlayed = new List<PlayMusicData>();
+	private List<PlayMusicData>		m_lstPlayed;
 	private P_SongAddedGemList[]	m_aReward;
 	private long					m_nGem = 0;
 	private long					m_nExp = 0;
@@ -42,9 +42,9 @@ public class ResultAlbum : UnityBehaviour
 
 		m_lstPlayed = GlobalData.Instance.g_NowPlayData.GetPlayList().FindAll(data => data.is_played);
 		m_aReward = new P_SongAddedGemList[m_lstPlayed.Count];
-		for (int i = 0; i < m_Rows.Length; ++i)
+		foreach (UIButton row in m_Rows)
 		{
-			m_Rows[i].SetValueChangedDelegate(OnRowClicked);
+			row.SetValueChangedDelegate(OnRowClicked);
 		}
 		SendResult();
 
