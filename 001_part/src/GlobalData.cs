@@ -70,6 +70,9 @@ public class GlobalData
 	public GlobalEnum.MainMenus		g_eSelectedStoreMainmenu		= GlobalEnum.MainMenus.None;
 	public GlobalEnum.SubMenus		g_eSelectedStoreSubmenu			= GlobalEnum.SubMenus.None;
 	public bool						g_SelectedStoreAtMusicSelect	= false;
+	// The song card as it was when a song was played or the store opened from it, to reopen it on return.
+	public MusicSelectBase.SavedData	g_SavedMusicSelect				= null;
+	public bool							g_SavedMusicSelectAlbumPlay		= false;
 	public MUSIC_LIST_TYPE			g_eRequestMusiclistBasicType	= MUSIC_LIST_TYPE.ALL;
 	#endregion
 

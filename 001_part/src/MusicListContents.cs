@@ -21,10 +21,6 @@ public class MusicListContents : MenuContentsBase
 	public PlayInfoDetailItem	m_PlayInfoDetail;
 	public PopularityDetailItem	m_PopularityDetail;
 
-	// The card as it was when a song was played or the store opened from it, to reopen it on return.
-	static MusicSelectBase.SavedData	sSavedData		= null;
-	static bool							sSavedMyAlbum	= false;
-
 	private readonly GlobalEnum.MainMenus[] MAIN_MENU_LIST =
 	{
 		GlobalEnum.MainMenus.MUSICLIST_MusicList,
@@ -92,9 +88,7 @@ public class MusicListContents : MenuContentsBase
 	List<_GetMyAlbumInfo>			mMyAlbums		= null;
 	int								mMyAlbumIndex	= -1;		// the my album shown (0-based), -1 for none
 	bool							mCardOpen		= false;
-	bool							mCardMyAlbum	= false;
-	GlobalEnum.SubMenus				mSort			= GlobalEnum.SubMenus.None;
-	bool							mSortAsc		= true;
+	bool							mAlbumPlay		= false;		// the card plays its album
 	KEYWORD_MUSIC_LIST_TYPE			mKeywordType	= KEYWORD_MUSIC_LIST_TYPE.BY_MUSIC_TITLE;
 	bool							mEditTitle		= false;
 	bool							mAddFavorite	= false;
@@ -124,11 +118,11 @@ public class MusicListContents : MenuContentsBase
 		m_TextField.gameObject.SetActiveRecursively( false );
 		UpdateOptionText();
 
-		MusicSelectBase.SavedData saved = sSavedData;
-		sSavedData = null;
+		MusicSelectBase.SavedData saved = GlobalData.Instance.g_SavedMusicSelect;
+		GlobalData.Instance.g_SavedMusicSelect = null;
 		if( saved != null )
 		{
-			mCardMyAlbum = sSavedMyAlbum;
+			mAlbumPlay = GlobalData.Instance.g_SavedMusicSelectAlbumPlay;
 			OpenCard( saved.mSavedAlbumIndex, saved.bIsAlbum, saved.nMusicIndex, saved.mSavedMusicList, saved.mSavedCurrentInfoIndex );
 		}
 		else
@@ -228,6 +222,13 @@ public class MusicListContents : MenuContentsBase
 			RequestMyAlbumList();
 			break;
 		}
+		// The card's menus act at each tap, so their buttons do not stay selected, and the list's
+		// menu stays the current one for the card's return.
+		if( System.Array.IndexOf( MAIN_MENU_SELECTMUSIC, selectedMenu ) >= 0 )
+		{
+			mMainMenuInstance.SelectMainMenuButton( false, selectedMenu );
+			mCurrentMainMenu = mPrevMainMenu;
+		}
 	}
 
 	public override void OnSubMenuSelected( GlobalEnum.SubMenus selectedMenu, bool select )
@@ -245,7 +246,7 @@ public class MusicListContents : MenuContentsBase
 			list.list_type = (byte)GlobalData.Instance.g_eRequestMusiclistBasicType;
 			list.key_level_type = keyLevel;
 			list.page = 1;
-			SendRequest( list, selectedMenu );
+			SendRequest( list );
 			break;
 		case GlobalEnum.SubMenus.FILTER0:
 		case GlobalEnum.SubMenus.FILTER1:
@@ -256,22 +257,19 @@ public class MusicListContents : MenuContentsBase
 										: MUSIC_LIST_FILTER_TYPE.CLASSIC + ( selectedMenu - GlobalEnum.SubMenus.FILTER0 ) );
 			filter.key_level_type = keyLevel;
 			filter.page = 1;
-			SendRequest( filter, selectedMenu );
+			SendRequest( filter );
 			break;
 		case GlobalEnum.SubMenus.SORT_Difficuty:
 		case GlobalEnum.SubMenus.SORT_Title:
 		case GlobalEnum.SubMenus.SORT_Inventory:
-			// The same sort again turns its order round.
-			mSortAsc = ( mSort == selectedMenu ) ? !mSortAsc : true;
-			mSort = selectedMenu;
 			C2G_RequestMusicListbySort sort = new C2G_RequestMusicListbySort();
 			sort.sort_music_list_type = (byte)( ( selectedMenu == GlobalEnum.SubMenus.SORT_Difficuty ) ? SORT_MUSIC_LIST_TYPE.DIFFICULT
 										: ( selectedMenu == GlobalEnum.SubMenus.SORT_Title ) ? SORT_MUSIC_LIST_TYPE.TITLE : SORT_MUSIC_LIST_TYPE.INVENTORY );
 			sort.key_level_type = keyLevel;
 			sort.page = 1;
-			sort.is_asc = mSortAsc;
+			sort.is_asc = true;
 			sort.current_page = 1;
-			SendRequest( sort, selectedMenu );
+			SendRequest( sort );
 			break;
 		case GlobalEnum.SubMenus.MYALBUM_List:
 			mMyAlbumIndex = -1;
@@ -293,8 +291,8 @@ public class MusicListContents : MenuContentsBase
 				GUI_Main.Instance.Popup( PopupControl.Kind.Alert, Vector3.zero, null, new AlertData( string.Empty, GlobalData.GetString( StringDataEnum.AlertMsg.MYALBUM ), GlobalData.GetString( StringDataEnum.UITEXT.OK ) ) );
 				break;
 			}
-			mCardMyAlbum = true;
-			OpenCard( mMyAlbumIndex + 1, true, -1, MusicInfoList( mSongs ), 0 );
+			mAlbumPlay = true;
+			OpenCard( mMyAlbumIndex + 1, true, -1, MusicInfoList( mSongs, mMyAlbumIndex + 1 ), 0 );
 			break;
 		case GlobalEnum.SubMenus.SEARCH_Title:
 		case GlobalEnum.SubMenus.SEARCH_Artist:
@@ -318,10 +316,13 @@ public class MusicListContents : MenuContentsBase
 			GlobalData.Instance.ChipPatternSelected = PATTERN_CHIPS[ ( System.Array.IndexOf( PATTERN_CHIPS, GlobalData.Instance.ChipPatternSelected ) + 1 ) % PATTERN_CHIPS.Length ];
 			break;
 		}
+		// A play option steps on at each tap, so its button does not stay selected.
+		if( System.Array.IndexOf( SUB_MENU_SELECTMUSIC, selectedMenu ) >= 0 )
+			mSubMenuInstance.SelectSubMenuButton( false, selectedMenu );
 		UpdateOptionText();
 	}
 
-	void SendRequest( object packet, GlobalEnum.SubMenus menu )
+	void SendRequest( object packet )
 	{
 		m_ListTitle.SetText( GlobalData.GetString( StringDataEnum.UITEXT.LOADING ) );
 		Network.Instance.SendPacket( packet );
@@ -378,29 +379,34 @@ public class MusicListContents : MenuContentsBase
 	void OnSongClicked( int index )
 	{
 		_GetMusicInfobyAlbumIDX info = mSongs[ index ];
-		mCardMyAlbum = info is _GetMusicInfobyMyAlbumIDX;
-		if( mCardMyAlbum )
-			OpenCard( mMyAlbumIndex + 1, true, info.music_idx, MusicInfoList( mSongs ), index );
+		mAlbumPlay = false;
+		if( info is _GetMusicInfobyMyAlbumIDX )
+			OpenCard( mMyAlbumIndex + 1, true, info.music_idx, MusicInfoList( mSongs, mMyAlbumIndex + 1 ), index );
 		else
 			OpenCard( AlbumOf( info ), true, info.music_idx, null, 0 );
 	}
 
-	static int AlbumOf( _GetMusicInfobyAlbumIDX info )
+	/// <summary>
+	/// The catalog album of a song: a list's and a my album's songs name it, an album's songs are
+	/// the card's album.
+	/// </summary>
+	int AlbumOf( _GetMusicInfobyAlbumIDX info )
 	{
-		// A song record names its album only by the album's asset ("A001" is album 1).
-		int album = 0;
-		int.TryParse( info.album_asset_idx.TrimStart( 'A' ), out album );
-		return album;
+		if( info is _GetMusicInfo )
+			return ( (_GetMusicInfo)info ).album_idx;
+		if( info is _GetMusicInfobyMyAlbumIDX )
+			return ( (_GetMusicInfobyMyAlbumIDX)info ).album_idx;
+		return m_MusicSelect.AlbumIndex;
 	}
 
-	static List<MusicInfoData> MusicInfoList( List<_GetMusicInfobyAlbumIDX> songs )
+	static List<MusicInfoData> MusicInfoList( List<_GetMusicInfobyAlbumIDX> songs, int albumIndex )
 	{
 		List<MusicInfoData> list = new List<MusicInfoData>();
 		foreach( _GetMusicInfobyAlbumIDX info in songs )
 		{
 			MusicInfoData data = new MusicInfoData();
 			data.MusicInfo = info;
-			data.AlbumIndex = ( info is _GetMusicInfobyMyAlbumIDX ) ? ( (_GetMusicInfobyMyAlbumIDX)info ).album_idx : AlbumOf( info );
+			data.AlbumIndex = albumIndex;
 			list.Add( data );
 		}
 		return list;
@@ -552,7 +558,7 @@ public class MusicListContents : MenuContentsBase
 		keyword.key_level_type = GlobalData.Instance.GetKeyLevelType();
 		keyword.keyword = m_TextField.GetText();
 		keyword.page = 1;
-		SendRequest( keyword, GlobalEnum.SubMenus.None );
+		SendRequest( keyword );
 	}
 	#endregion
 
@@ -606,16 +612,19 @@ public class MusicListContents : MenuContentsBase
 	}
 
 	/// <summary>
-	/// The card is kept for the return; a my album's songs are played as an album.
+	/// The card is kept for the return; the my album opened by MYALBUM_Play is played as an album.
 	/// </summary>
 	void OnMusicPlay( MusicSelectBase.SavedData savedData )
 	{
-		sSavedData = savedData;
-		sSavedMyAlbum = mCardMyAlbum;
+		GlobalData.Instance.g_SavedMusicSelect = savedData;
+		GlobalData.Instance.g_SavedMusicSelectAlbumPlay = mAlbumPlay;
 
 		NowPlayData playData = GlobalData.Instance.g_NowPlayData;
-		playData.is_album_play = mCardMyAlbum && GlobalData.Instance.g_SelectedStoreAtMusicSelect == false;
-		playData.album_title = ( mCardMyAlbum && mMyAlbums != null && mMyAlbumIndex >= 0 ) ? mMyAlbums[ mMyAlbumIndex ].title : string.Empty;
+		playData.is_album_play = mAlbumPlay;
+		if( mAlbumPlay == false )
+			playData.album_title = string.Empty;
+		else if( mMyAlbums != null )
+			playData.album_title = mMyAlbums[ mMyAlbumIndex ].title;
 	}
 
 	/// <summary>

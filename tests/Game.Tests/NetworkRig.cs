@@ -17,19 +17,20 @@ public static class NetworkRig
 		return servers;
 	}
 
-	// The shipped client config, with the login port of a test's server.
-	public static string Config(int loginPort)
+	// The shipped client config, with the login port (and the download port, when given) of a test's servers.
+	public static string Config(int loginPort, int downloadPort = 0)
 	{
 		string xml = File.ReadAllText(Path.Combine(EngineHost.ResourcesPath, "_NetworkConfig", "ClientConfig.xml"));
+		if (downloadPort > 0) xml = Regex.Replace(xml, "(<Download url=\"http://[^:]*:)\\d+", "${1}" + downloadPort);
 		return Regex.Replace(xml, "(name=\"LoginConnector\"[^>]*port=\")\\d+", "${1}" + loginPort);
 	}
 
 	// Boots the Start scene, as the program starts, and builds Network anew from that config (Resources
 	// are read when it is built). Frames then pump the network through the app object.
-	public static void Boot(int loginPort)
+	public static void Boot(int loginPort, int downloadPort = 0)
 	{
 		Frames.Boot();
-		UseConfig(loginPort);
+		UseConfig(loginPort, downloadPort);
 	}
 
 	// Only the app object, without the scenes and their screens (their alerts and handlers): the tests
@@ -41,11 +42,11 @@ public static class NetworkRig
 		UseConfig(loginPort);
 	}
 
-	static void UseConfig(int loginPort)
+	static void UseConfig(int loginPort, int downloadPort = 0)
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "netcfg-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(Path.Combine(dir, "_NetworkConfig"));
-		File.WriteAllText(Path.Combine(dir, "_NetworkConfig", "ClientConfig.xml"), Config(loginPort));
+		File.WriteAllText(Path.Combine(dir, "_NetworkConfig", "ClientConfig.xml"), Config(loginPort, downloadPort));
 		string resources = EngineHost.ResourcesPath;
 		EngineHost.ResourcesPath = dir;
 		try
