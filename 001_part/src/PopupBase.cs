@@ -8,6 +8,11 @@ public class PopupBase : UnityBehaviour
 {
 	public delegate void delegateOnClicked( int index );
 
+	/// <summary>
+	/// The popup's buttons: a tap on the button at index i reports i.
+	/// </summary>
+	public UIButton[]			m_Buttons	= new UIButton[0];
+
 	protected delegateOnClicked	mOnClicked	= null;
 	protected object[]			mParams		= null;
 	protected string			mTitle		= string.Empty;
@@ -16,6 +21,11 @@ public class PopupBase : UnityBehaviour
 	public virtual void Init( delegateOnClicked handler )
 	{
 		mOnClicked = handler;
+		for( int i = 0; i < m_Buttons.Length; ++i )
+		{
+			int index = i;
+			m_Buttons[ i ].SetValueChangedDelegate( delegate( IUIObject obj ) { OnContentClicked( index ); } );
+		}
 	}
 
 	public virtual void UpdateParam( params object[] param )

@@ -21,6 +21,7 @@ public class PopupControl
 		ClassUp_Reward_NoItem,
 		ClassUp_Alert_Lader,
 		ChipAdivce,
+		SpeedSetting,
 	}
 
 	public delegate void delegatePopupNotify( int btnIndex, Kind kind );

@@ -74,6 +74,7 @@ namespace UnityEngine {
 		///   Component ...              components of the root
 		///   path: Component ...        a child (names '/'-separated, made when missing) and its components
 		///   [path.]field = value       an inspector value of the component of that object that has the field
+		///                              (@path: a reference to the object at that path, @ alone to the root)
 		/// A null field of the template then refers to the child named after it (an array: to the
 		/// children field[0], field[1], ...), as the prefab's references would.
 		static GameObject LoadPrefab( string file, string name )
@@ -131,7 +132,8 @@ namespace UnityEngine {
 			foreach( Component c in go.m_components ) {
 				System.Reflection.FieldInfo f = c.GetType().GetField( field );
 				if( f == null ) continue;
-				f.SetValue( c, f.FieldType.IsEnum ? Enum.Parse( f.FieldType, text ) : Convert.ChangeType( text, f.FieldType, System.Globalization.CultureInfo.InvariantCulture ) );
+				if( text.StartsWith( "@" ) ) f.SetValue( c, Refer( text.Length == 1 ? root : Child( root, text.Substring( 1 ) ), f.FieldType ) );
+				else f.SetValue( c, f.FieldType.IsEnum ? Enum.Parse( f.FieldType, text ) : Convert.ChangeType( text, f.FieldType, System.Globalization.CultureInfo.InvariantCulture ) );
 				return;
 			}
 			Debug.LogError( "Prefab '" + root.name + "': no field '" + target + "'." );
