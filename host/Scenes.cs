@@ -9,7 +9,7 @@ public static class Scenes
 	static readonly System.Type[] NativeCallbacks = {
 		typeof(SOLVETRA_System), typeof(SOLVETRA_AD), typeof(SOLVETRA_Keyboard), typeof(SOLVETRA_AppAnnounce),
 		typeof(SOLVETRA_Google), typeof(SOLVETRA_NativeView), typeof(AdMob), typeof(AdColony), typeof(TapJoy),
-		typeof(IgawAdpopcorn),
+		typeof(IgawAdpopcorn), typeof(SOLVETRA_Facebook), typeof(SOLVETRA_Twitter),
 	};
 
 	public static void Register()

@@ -3,7 +3,11 @@ using MNS;
 using static GlobalEnum;
 
 // 정식계정 전환 유도 팝업
-public class GUI_InduceFormalPopup : UnityBehaviour
+/// <summary>
+/// Shown by the Play scene (ShowInduceFormalPopup), and in the lobby as the content of the
+/// InduceFormal popup. Formal goes to the account tab of MyInfo.
+/// </summary>
+public class GUI_InduceFormalPopup : PopupBase
 {
 	public FT_Text			m_Title;
 	public FT_Text			m_Text1;
@@ -16,6 +20,12 @@ public class GUI_InduceFormalPopup : UnityBehaviour
 	public	UIButton		m_btnFormal;
 	public	UIButton		m_btnLater;
 	public	GameObject		m_objPopup;
+
+	public override void Init( delegateOnClicked handler )
+	{
+		base.Init( handler );
+		Init();
+	}
 
 	public void Init()
 	{
@@ -57,11 +67,15 @@ public class GUI_InduceFormalPopup : UnityBehaviour
 		{
 			GlobalData.Instance.ShowInduceFormal = false;			
 		}
-		// The selected home menu and contents are set before loading the GUI sub-scene so it opens
-		// on MyInfo.
+		// The selected home menu and contents are set before opening the lobby contents (or, in
+		// play, loading the GUI sub-scene) so it opens on MyInfo.
 		GlobalData.Instance.g_SelectedHome = HomeSub.MyInfo;
 		GlobalData.Instance.g_ActiveContents = ContentsSub.MyInfo;
-		O2Singleton<GUI_GamePlay>.Ptr.LoadSubScene(GUI_GamePlay.SubScene.GUI);
+		GlobalData.Instance.g_SelectedMyInfo = MainMenus.MYINFO_Account;
+		if( GUI_Main.Instanced() )
+			GUI_Main.Instance.ActiveGUI( GUIType.MainContents, false );
+		else
+			O2Singleton<GUI_GamePlay>.Ptr.LoadSubScene(GUI_GamePlay.SubScene.GUI);
 
 		// The popup is deactivated before Destroy because Destroy takes effect only at the end of
 		// the frame.

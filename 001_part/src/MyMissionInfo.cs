@@ -1,6 +1,7 @@
 /// <summary>
-/// The player's progress on one mission, as carried by the mission replies.
+/// One of the player's missions, as carried by the mission replies: what it asks for and its
+/// reward, the record of a mission reset.
 /// </summary>
-public class MyMissionInfo
+public class MyMissionInfo : PL_ResetMissionInfo
 {
 }

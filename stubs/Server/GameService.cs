@@ -617,7 +617,7 @@ namespace ServerStandIn
 		{
 			ResetMissions( u );
 			return new G2C_RequestMyMissionInfoAck { missionInfo = new Reward(), nextResetTime = u.mission_reset_at,
-				is_Completed = u.mission_step >= State.Rules.mission_steps, myMissionInfo = new List<MyMissionInfo>() };
+				is_Completed = u.mission_step >= State.Rules.mission_steps, myMissionInfo = State.Rules.missions };
 		}
 
 		G2C_PlayerMissionSpot MissionSpot( User u, bool demo )

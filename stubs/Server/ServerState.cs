@@ -89,7 +89,7 @@ namespace ServerStandIn
 
 		// Kept while the servers run.
 		[JsonIgnore] public string device = string.Empty;
-		/// <summary>0 guest, 2 signed up since the last login, 3 formal.</summary>
+		/// <summary>9 guest, 2 signed up since the last login, 3 formal.</summary>
 		[JsonIgnore] public byte account_flag;
 		[JsonIgnore] public long key;
 		[JsonIgnore] public DateTime coin_recharge_at;
@@ -164,6 +164,7 @@ namespace ServerStandIn
 		public int mission_steps;
 		public int mission_reward_gem;
 		public int goldcard_price;
+		public List<MyMissionInfo> missions = new List<MyMissionInfo>();
 		public G2C_GameConfigSettings config = new G2C_GameConfigSettings();
 	}
 
@@ -229,7 +230,7 @@ namespace ServerStandIn
 		/// </summary>
 		public User Guest( string device )
 		{
-			User user = Players.users.FirstOrDefault( u => u.account_flag == 0 && u.device == device && !string.IsNullOrEmpty( device ) );
+			User user = Players.users.FirstOrDefault( u => u.account_flag == 9 && u.device == device && !string.IsNullOrEmpty( device ) );
 			if( user != null )
 			{
 				return user;
@@ -239,6 +240,7 @@ namespace ServerStandIn
 			user.user_idx = Players.users.Max( u => u.user_idx ) + 1;
 			user.nickname = "Guest" + user.user_idx;
 			user.device = device;
+			user.account_flag = 9;
 			user.coin = template.coin;
 			user.gem = template.gem;
 			user.cash = template.cash;
