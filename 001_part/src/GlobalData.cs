@@ -38,6 +38,7 @@ public class GlobalData
 	public bool						OptionAnimation		= true;
 	public bool						OptionImage			= true;
 	public bool						OptionEffect		= true;
+	public GlobalEnum.OPTIMIZE		OptionOptimize		= GlobalEnum.OPTIMIZE.HIGH_QUALITY;
 	#endregion
 
 	#region Chips
@@ -95,6 +96,18 @@ public class GlobalData
 	#endregion
 
 	/// <summary>
+	/// A new start reads back the display and the optimize options kept by the last one.
+	/// </summary>
+	GlobalData()
+	{
+		CurrentDisplay = (ScreenOrientation)PlayerPrefs.GetInt( "OptionDisplay", (int)CurrentDisplay );
+		OptionOptimize = (GlobalEnum.OPTIMIZE)PlayerPrefs.GetInt( "OptionOptimize", (int)OptionOptimize );
+		OptionEffect = PlayerPrefs.GetInt( "OptionEffect", 1 ) == 1;
+		OptionAnimation = PlayerPrefs.GetInt( "OptionAnimation", 1 ) == 1;
+		OptionImage = PlayerPrefs.GetInt( "OptionImage", 1 ) == 1;
+	}
+
+	/// <summary>
 	/// There is no string table yet: every key reads as its own name.
 	/// </summary>
 	public static string GetString( Enum key )
@@ -119,6 +132,7 @@ public class GlobalData
 	public void DisplayChange( ScreenOrientation orientation )
 	{
 		CurrentDisplay = orientation;
+		PlayerPrefs.SetInt( "OptionDisplay", (int)orientation );
 		SOLVETRA_System_Helper.Instance.SetOrientation( orientation );
 
 		if( mDisplayChangeHandler != null )
@@ -146,6 +160,25 @@ public class GlobalData
 	#endregion
 
 	#region Play Functions
+	/// <summary>
+	/// Sets the optimize preset and the options it stands for (HIGH_QUALITY all on, BALANCE the play
+	/// effects only, HIGH_PERFORMANCE all off; CUSTOM keeps them as they are), and keeps them for the
+	/// next start.
+	/// </summary>
+	public void SetOptimize( GlobalEnum.OPTIMIZE preset )
+	{
+		OptionOptimize = preset;
+		if( preset != GlobalEnum.OPTIMIZE.CUSTOM )
+		{
+			OptionEffect = ( preset != GlobalEnum.OPTIMIZE.HIGH_PERFORMANCE );
+			OptionAnimation = OptionImage = ( preset == GlobalEnum.OPTIMIZE.HIGH_QUALITY );
+		}
+		PlayerPrefs.SetInt( "OptionOptimize", (int)preset );
+		PlayerPrefs.SetInt( "OptionEffect", OptionEffect ? 1 : 0 );
+		PlayerPrefs.SetInt( "OptionAnimation", OptionAnimation ? 1 : 0 );
+		PlayerPrefs.SetInt( "OptionImage", OptionImage ? 1 : 0 );
+	}
+
 	/// <summary>
 	/// The key count and difficulty options named as KEY_LEVEL_TYPE, e.g. Key_4 and Hard give
 	/// KEY4_HARD; a pair with no such name gives 0.

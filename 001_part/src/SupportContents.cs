@@ -1,13 +1,19 @@
 using UnityEngine;
 
 /// <summary>
-/// The Support tab of the option screen.
+/// The Support tab of the option screen: the terms and the privacy policy, opened in the browser.
 /// </summary>
 public class SupportContents : ContentsPanelBase
 {
+	public UIButton	m_Terms;
+	public UIButton	m_Privacy;
+
 	public void Init()
 	{
 		mDefPosition = transform.position;
+
+		m_Terms.SetValueChangedDelegate( OnTermsClicked );
+		m_Privacy.SetValueChangedDelegate( OnPrivacyClicked );
 	}
 
 	public void PreActive()
@@ -20,5 +26,15 @@ public class SupportContents : ContentsPanelBase
 	public void ScreenInOut( bool screenIn, bool bLeft, GlobalEnum.SubMenus subMenu )
 	{
 		ScreenInOut( screenIn, bLeft, (delegateAnimationEnd)null );
+	}
+
+	void OnTermsClicked( IUIObject obj )
+	{
+		Application.OpenURL( "http://policies.example/policies/?lang=" + ( Application.systemLanguage == SystemLanguage.Korean ? "kr" : "en" ) );
+	}
+
+	void OnPrivacyClicked( IUIObject obj )
+	{
+		Application.OpenURL( "http://policy.rhythmgame.example/policies/?lang=kr&type=privacy" );
 	}
 }

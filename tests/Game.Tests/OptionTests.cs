@@ -1,0 +1,33 @@
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class OptionTests
+{
+	[Fact]
+	public void TheDisplayAndThePresetChosenAreReadBackAtTheNextStart()
+	{
+		Frames.Boot();
+		Assert.True(Frames.RunUntil(() => Frames.Active("GUI_Main/Title")));
+		GlobalData.Instance.g_ActiveContents = GlobalEnum.ContentsSub.Option;
+		GUI_Main.Instance.ActiveGUI(GlobalEnum.GUIType.MainContents, false);
+		Assert.True(Frames.RunUntil(() => Frames.Active("m_DisplayControl/m_Landscape"), 1f));
+
+		Frames.Tap("m_DisplayControl/m_Landscape");
+		Assert.Equal(ScreenOrientation.LandscapeLeft, GlobalData.Instance.CurrentDisplay);
+
+		Frames.Tap("MainMenu/OPTION_Optimize");
+		Assert.True(Frames.RunUntil(() => Frames.Active("m_OptimizeContents/m_Presets[2]"), 1f));
+		Frames.Tap("m_OptimizeContents/m_Presets[2]");
+		UIRadioBtn[] presets = ((OptimizeContents)Object.FindObjectOfType(typeof(OptimizeContents))).m_Presets;
+		Assert.True(presets[(int)GlobalEnum.OPTIMIZE.HIGH_PERFORMANCE].Value);
+		Assert.False(presets[(int)GlobalEnum.OPTIMIZE.HIGH_QUALITY].Value);
+		Assert.False(GlobalData.Instance.OptionEffect);
+
+		// A new start of the program: the client-wide state is made anew from what was kept.
+		typeof(GlobalData).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		Assert.Equal(ScreenOrientation.LandscapeLeft, GlobalData.Instance.CurrentDisplay);
+		Assert.Equal(GlobalEnum.OPTIMIZE.HIGH_PERFORMANCE, GlobalData.Instance.OptionOptimize);
+		Assert.False(GlobalData.Instance.OptionEffect);
+	}
+}
