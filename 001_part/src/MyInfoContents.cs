@@ -3,9 +3,9 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// The MyInfo contents: the account (profile, state, SNS), the inventory (the songs owned and the
-/// music-pass times) and the missions. It opens on the tab chosen at Home (g_SelectedMyInfo: the
-/// missions from Promotion, else the account).
+/// The MyInfo contents: the account (profile, state, SNS), the inventory (the songs owned, each
+/// opening the song card, and the music-pass times) and the missions. It opens on the tab chosen at
+/// Home (g_SelectedMyInfo: the missions from Promotion, else the account).
 /// </summary>
 public class MyInfoContents : MenuContentsBase
 {
@@ -15,6 +15,7 @@ public class MyInfoContents : MenuContentsBase
 
 	// Inventory: the owned songs are the items of GUI_Main's inventory pool under this list.
 	public GameObject		m_InventoryMusic;
+	public MusicSelect		m_MusicSelect;
 	public GameObject		m_InventoryTicket;
 	public FT_Text			m_TicketTime;
 	public FT_Text			m_FreeTicketTime;
@@ -66,6 +67,7 @@ public class MyInfoContents : MenuContentsBase
 		m_AccountProfile.Init();
 		m_AccountState.Init();
 		m_AccountSNS.Init();
+		m_MusicSelect.Initialize();
 	}
 
 	/// <summary>
@@ -82,6 +84,7 @@ public class MyInfoContents : MenuContentsBase
 		m_AccountState.gameObject.SetActiveRecursively( false );
 		m_AccountSNS.gameObject.SetActiveRecursively( false );
 		m_InventoryMusic.SetActiveRecursively( false );
+		m_MusicSelect.gameObject.SetActiveRecursively( false );
 		m_InventoryTicket.SetActiveRecursively( false );
 		m_Mission.SetActiveRecursively( false );
 
@@ -95,6 +98,7 @@ public class MyInfoContents : MenuContentsBase
 	{
 		base.PostDeactive();
 		GUI_Main.Instance.m_InventoryMusicListPool.HideList();
+		m_MusicSelect.gameObject.SetActiveRecursively( false );
 	}
 
 	public override void OnMainMenuActivation( bool bActive, bool isFinish )
@@ -211,6 +215,7 @@ public class MyInfoContents : MenuContentsBase
 		case GlobalEnum.SubMenus.INVENTORY_Music:
 			GUI_Main.Instance.m_InventoryMusicListPool.HideList();
 			m_InventoryMusic.SetActiveRecursively( false );
+			m_MusicSelect.gameObject.SetActiveRecursively( false );
 			break;
 		case GlobalEnum.SubMenus.INVENTORY_Ticket:	m_InventoryTicket.SetActiveRecursively( false );	break;
 		case GlobalEnum.SubMenus.None:				m_Mission.SetActiveRecursively( false );			break;
@@ -238,8 +243,28 @@ public class MyInfoContents : MenuContentsBase
 			GUI_Main.Instance.m_InventoryMusicListPool.ShowList( m_InventoryMusic.transform, mBoughtMusics, OnMusicClicked );
 	}
 
+	/// <summary>
+	/// The song card on the song tapped alone (no paging), over the list, which comes back when the
+	/// card is closed.
+	/// </summary>
 	void OnMusicClicked( int index )
 	{
+		List<MusicInfoData> songs = new List<MusicInfoData>();
+		foreach( _GetMusicInfo info in mBoughtMusics )
+		{
+			MusicInfoData data = new MusicInfoData();
+			data.MusicInfo = info;
+			songs.Add( data );
+		}
+		GUI_Main.Instance.m_InventoryMusicListPool.HideList();
+		m_MusicSelect.Active( 0, m_MusicSelect.transform.position, null, OnCardClosed, null, false, songs[ index ].MusicInfo.music_idx, false, false );
+		m_MusicSelect.SetMusicList( songs, index );
+	}
+
+	void OnCardClosed()
+	{
+		if( mCurrentPage == GlobalEnum.SubMenus.INVENTORY_Music )
+			GUI_Main.Instance.m_InventoryMusicListPool.ShowList( m_InventoryMusic.transform, mBoughtMusics, OnMusicClicked );
 	}
 
 	void OnMyMissionInfoAck( G2C_RequestMyMissionInfoAck packet )

@@ -7,6 +7,7 @@ using UnityEngine;
 /// </summary>
 public class OptimizeContents : ContentsPanelBase
 {
+	public GameObject		m_PresetPage;
 	public UIRadioBtn[]		m_Presets;
 	public GameObject		m_PlayPage;
 	public UIStateToggleBtn	m_Effect;
@@ -39,8 +40,7 @@ public class OptimizeContents : ContentsPanelBase
 	{
 		ScreenInOut( screenIn, bLeft, (delegateAnimationEnd)null );
 
-		foreach( UIRadioBtn preset in m_Presets )
-			preset.gameObject.SetActiveRecursively( subMenu == GlobalEnum.SubMenus.OPTIMIZE_Preset );
+		m_PresetPage.SetActiveRecursively( subMenu == GlobalEnum.SubMenus.OPTIMIZE_Preset );
 		m_PlayPage.SetActiveRecursively( subMenu == GlobalEnum.SubMenus.OPTIMIZE_Play );
 		m_UIPage.SetActiveRecursively( subMenu == GlobalEnum.SubMenus.OPTIMIZE_UI );
 		UpdateData();

@@ -17,8 +17,8 @@ public class OptionTests
 		Assert.Equal(ScreenOrientation.LandscapeLeft, GlobalData.Instance.CurrentDisplay);
 
 		Frames.Tap("MainMenu/OPTION_Optimize");
-		Assert.True(Frames.RunUntil(() => Frames.Active("m_OptimizeContents/m_Presets[2]"), 1f));
-		Frames.Tap("m_OptimizeContents/m_Presets[2]");
+		Assert.True(Frames.RunUntil(() => Frames.Active("m_PresetPage/m_Presets[2]"), 1f));
+		Frames.Tap("m_PresetPage/m_Presets[2]");
 		UIRadioBtn[] presets = ((OptimizeContents)Object.FindObjectOfType(typeof(OptimizeContents))).m_Presets;
 		Assert.True(presets[(int)GlobalEnum.OPTIMIZE.HIGH_PERFORMANCE].Value);
 		Assert.False(presets[(int)GlobalEnum.OPTIMIZE.HIGH_QUALITY].Value);
