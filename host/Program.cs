@@ -99,9 +99,9 @@ public static class Program
 	{
 		GameObject target = GameObject.Find(objectName);
 		if (target == null) return "host: no object " + objectName;
+		// The device's message always carries a string, empty when it has nothing to say.
 		string[] call = rest.Split(new[] { ' ' }, 2);
-		if (call.Length > 1) target.SendMessage(call[0], call[1]);
-		else target.SendMessage(call[0]);
+		target.SendMessage(call[0], call.Length > 1 ? call[1] : "");
 		return "host: sent " + call[0] + " to " + objectName;
 	}
 
@@ -115,7 +115,9 @@ public static class Program
 			{
 				MethodInfo tap = c.GetType().GetMethod("Tap", Type.EmptyTypes);
 				if (tap == null) continue;
-				tap.Invoke(c, null);
+				// What the tap sets off runs as a touch does in Unity: an exception is logged, the game goes on.
+				try { tap.Invoke(c, null); }
+				catch (TargetInvocationException e) { UnityEngine.Debug.LogError(e.InnerException); }
 				return "host: tapped " + PathOf(go);
 			}
 		}

@@ -14,7 +14,6 @@ public class MusicListContents : MenuContentsBase
 	public FT_Text				m_ListTitle;
 	public TextFieldControl		m_TextField;
 	public FT_Text				m_OptionText;
-	public PopupSpeedSetting	m_SpeedSetting;
 
 	public GameObject			m_DetailInfo;
 	public FT_Text				m_DetailText;
@@ -114,7 +113,6 @@ public class MusicListContents : MenuContentsBase
 		mCardOpen = false;
 		m_MusicSelect.gameObject.SetActiveRecursively( false );
 		m_DetailInfo.SetActiveRecursively( false );
-		m_SpeedSetting.gameObject.SetActiveRecursively( false );
 		m_TextField.gameObject.SetActiveRecursively( false );
 		UpdateOptionText();
 
@@ -148,7 +146,7 @@ public class MusicListContents : MenuContentsBase
 	{
 		base.PostDeactive();
 		RemoveHandlers();
-		m_MusicSelect.gameObject.SetActiveRecursively( false );
+		m_MusicSelect.DeActive();
 		m_TextField.Close();
 		mCardOpen = false;
 	}
@@ -186,7 +184,6 @@ public class MusicListContents : MenuContentsBase
 	{
 		base.OnMainMenuSelected( selectedMenu, select );
 		mMainMenuInstance.SelectMainMenuButton( true, selectedMenu );
-		m_SpeedSetting.gameObject.SetActiveRecursively( false );
 
 		switch( selectedMenu )
 		{
@@ -235,7 +232,6 @@ public class MusicListContents : MenuContentsBase
 	{
 		base.OnSubMenuSelected( selectedMenu, select );
 		mSubMenuInstance.SelectSubMenuButton( true, selectedMenu );
-		m_SpeedSetting.gameObject.SetActiveRecursively( false );
 		m_TextField.gameObject.SetActiveRecursively( false );
 		byte keyLevel = GlobalData.Instance.GetKeyLevelType();
 
@@ -309,8 +305,7 @@ public class MusicListContents : MenuContentsBase
 			GlobalData.Instance.OptionDifficulty = ( GlobalData.Instance.OptionDifficulty >= GlobalEnum.DIFFICULTY.Hard ) ? GlobalEnum.DIFFICULTY.Easy : GlobalData.Instance.OptionDifficulty + 1;
 			break;
 		case GlobalEnum.SubMenus.SpeedSelect:
-			m_SpeedSetting.gameObject.SetActiveRecursively( true );
-			m_SpeedSetting.Init( null );
+			GUI_Main.Instance.Popup( PopupControl.Kind.SpeedSetting, OnSpeedSettingClosed );
 			break;
 		case GlobalEnum.SubMenus.ChipSelect:
 			GlobalData.Instance.ChipPatternSelected = PATTERN_CHIPS[ ( System.Array.IndexOf( PATTERN_CHIPS, GlobalData.Instance.ChipPatternSelected ) + 1 ) % PATTERN_CHIPS.Length ];
@@ -319,6 +314,11 @@ public class MusicListContents : MenuContentsBase
 		// A play option steps on at each tap, so its button does not stay selected.
 		if( System.Array.IndexOf( SUB_MENU_SELECTMUSIC, selectedMenu ) >= 0 )
 			mSubMenuInstance.SelectSubMenuButton( false, selectedMenu );
+		UpdateOptionText();
+	}
+
+	void OnSpeedSettingClosed( int btnIndex, PopupControl.Kind kind )
+	{
 		UpdateOptionText();
 	}
 
@@ -604,7 +604,6 @@ public class MusicListContents : MenuContentsBase
 	{
 		mCardOpen = false;
 		m_DetailInfo.SetActiveRecursively( false );
-		m_SpeedSetting.gameObject.SetActiveRecursively( false );
 		mMainMenuInstance.ActiveMainMenu( this, MAIN_MENU_LIST );
 		GlobalEnum.MainMenus menu = mCurrentMainMenu;
 		mPrevMainMenu = GlobalEnum.MainMenus.None;

@@ -72,7 +72,7 @@ namespace UnityEngine {
 		///   Component ...              components of the root
 		///   path: Component ...        a child (names '/'-separated, made when missing) and its components
 		///   [path.]field = value       an inspector value of the component of that object that has the field
-		///                              (a reference field: the object at the path value, '/' for the root)
+		///                              (@path: a reference to the object at that path, @ alone to the root)
 		/// A null field of the template then refers to the nearest object below it named after the
 		/// field (an array or an empty list: to those named field[0], field[1], ...), as the prefab's
 		/// references would.
@@ -131,7 +131,7 @@ namespace UnityEngine {
 			foreach( Component c in go.m_components ) {
 				System.Reflection.FieldInfo f = c.GetType().GetField( field );
 				if( f == null ) continue;
-				if( typeof( Object ).IsAssignableFrom( f.FieldType ) ) f.SetValue( c, Refer( text == "/" ? root : Child( root, text ), f.FieldType ) );
+				if( text.StartsWith( "@" ) ) f.SetValue( c, Refer( text.Length == 1 ? root : Child( root, text.Substring( 1 ) ), f.FieldType ) );
 				else f.SetValue( c, f.FieldType.IsEnum ? Enum.Parse( f.FieldType, text ) : Convert.ChangeType( text, f.FieldType, System.Globalization.CultureInfo.InvariantCulture ) );
 				return;
 			}
