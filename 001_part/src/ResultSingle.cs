@@ -45,7 +45,6 @@ public class ResultSingle : UnityBehaviour
 	/// </summary>
 	public void PreActive(PlayMusicData playMusicData)
 	{
-		m_PlayMusicData = playMusicData;
 		m_nGem = 0;
 		m_nExp = 0;
 		m_bNewRecord = false;
@@ -130,17 +129,19 @@ public class ResultSingle : UnityBehaviour
 		data.User_exp = nowExp;
 		data.UserLevel = nowLevel;
 
-		if (beLevelUp && levelupRewardInfo != null && levelupRewardInfo.Count > 0)
+		if (beLevelUp && levelupRewardInfo != null)
 		{
 			GUI_GamePlay.Ptr.m_listLevelUpReward.AddRange(levelupRewardInfo);
-			GUI_GamePlay.Ptr.ShowClassUpPopup(ShowNextClassUp);
+			ShowNextClassUp();
 		}
 	}
 
+	/// <summary>
+	/// Shows the first queued reward, if any; its popup's close comes back here.
+	/// </summary>
 	static void ShowNextClassUp()
 	{
-		if (GUI_GamePlay.Ptr.m_listLevelUpReward.Count > 0)
-			GUI_GamePlay.Ptr.ShowClassUpPopup(ShowNextClassUp);
+		GUI_GamePlay.Ptr.ShowClassUpPopup(ShowNextClassUp);
 	}
 
 	public void OnRequestMusicRankingMyRankingAck(G2C_RequestMusicRankingMyRankingAck packet)
