@@ -85,7 +85,9 @@ public static class Program
 				Console.Write(Screen());
 				return true;
 			case "tap":
-				Console.WriteLine(Tap(parts.Length > 1 ? parts[1] : ""));
+			case "press":
+			case "release":
+				Console.WriteLine(Control(parts[0], parts.Length > 1 ? parts[1] : ""));
 				return true;
 			case "send":
 				Console.WriteLine(Send(parts.Length > 1 ? parts[1] : "", parts.Length > 2 ? parts[2] : ""));
@@ -105,18 +107,20 @@ public static class Program
 		return "host: sent " + call[0] + " to " + objectName;
 	}
 
-	// Taps the active control on the active object named NAME (or whose path ends with A/B/NAME).
-	public static string Tap(string path)
+	// Taps, presses or releases (verb) the active control on the active object named NAME (or whose
+	// path ends with A/B/NAME), through the control's Tap, Press or Release hook.
+	public static string Control(string verb, string path)
 	{
+		string hook = char.ToUpper(verb[0]) + verb.Substring(1);
 		foreach (GameObject go in ActiveObjects())
 		{
 			if (!PathOf(go).EndsWith("/" + path) && PathOf(go) != path) continue;
 			foreach (Component c in go.GetComponents<Component>())
 			{
-				MethodInfo tap = c.GetType().GetMethod("Tap", Type.EmptyTypes);
-				if (tap == null) continue;
-				tap.Invoke(c, null);
-				return "host: tapped " + PathOf(go);
+				MethodInfo call = c.GetType().GetMethod(hook, Type.EmptyTypes);
+				if (call == null) continue;
+				call.Invoke(c, null);
+				return "host: " + (verb == "tap" ? "tapped" : verb == "press" ? "pressed" : "released") + " " + PathOf(go);
 			}
 		}
 		return "host: no active control " + path;

@@ -68,6 +68,9 @@ public static class Scenes
 	// The play scene; its prefabs are NotePrefabs/<name>.
 	static void BuildPlay()
 	{
+		GameObject camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
 		GUI_GamePlay play = new GameObject("GUI_GamePlay").AddComponent<GUI_GamePlay>();
 		play.m_gamePlayManager = new GameObject("GamePlayManager").AddComponent<GamePlayManager>();
 		play.m_gamePlayManager.transform.parent = play.transform;
@@ -76,6 +79,18 @@ public static class Scenes
 		play.m_strAddAlbumPrefabName = "GUI_AddAlbum";
 		play.m_strOptimizePresetPrefabName = "GUI_OptimizePresetPopup";
 		play.m_InduceFormalPrefabName = "GUI_InduceFormalPopup";
+		PlayField(play.m_gamePlayManager);
+	}
+
+	// What the play field's scene and prefabs give the manager beyond blank objects: the perfect
+	// text's legacy animation, and the chip flash's "Play" transition.
+	static void PlayField(GamePlayManager manager)
+	{
+		manager.m_PerfectUI = Child<PerfectUI>(manager.transform, "m_PerfectUI");
+		manager.m_PerfectUI.m_perfectText = Child<PackedSprite>(manager.m_PerfectUI.transform, "m_perfectText");
+		manager.m_PerfectUI.m_perfectText.gameObject.AddComponent<Animation>();
+		EZAnimate flash = ((GameObject)Resources.Load("NotePrefabs/ChipExplosion_FLASH")).GetComponent<EZAnimate>();
+		if (flash.GetTransition(0) == null) flash.AddTransition(new EZTransition("Play"));
 	}
 
 	static void BuildStart()

@@ -16,6 +16,15 @@ public class ChipInGameInterface
 
 	private AudioClip	m_ClickedSound;
 
+	/// <summary>
+	/// What the chip was used for in this play (ChipExplosion: the measures it covered), as the
+	/// result sends it.
+	/// </summary>
+	public int UsedTime
+	{
+		get { return (int)m_fUsedActive; }
+	}
+
 	public virtual void Init(ChipInfo _Info)
 	{
 		m_Info = _Info;

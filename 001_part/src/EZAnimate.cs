@@ -7,6 +7,8 @@ using UnityEngine;
 /// </summary>
 public class EZAnimate : UnityBehaviour
 {
+	// Serialized as the inspector's transition list, so an instance of a prefab has the prefab's.
+	[SerializeField]
 	List<EZTransition> m_Transitions = new List<EZTransition>();
 
 	public void AddTransition( EZTransition transition )

@@ -16,6 +16,7 @@ public abstract class AutoSpriteControlBase : SpriteBase, IUIObject
 
 	protected bool m_controlIsEnabled = true;
 	protected EZValueChangedDelegate changeDelegate;
+	protected EZInputDelegate inputDelegate;
 
 	public virtual bool controlIsEnabled {
 		get { return m_controlIsEnabled; }
@@ -37,19 +38,49 @@ public abstract class AutoSpriteControlBase : SpriteBase, IUIObject
 		changeDelegate -= del;
 	}
 
+	public void AddInputDelegate( EZInputDelegate del )
+	{
+		inputDelegate += del;
+	}
+
 	/// <summary>
 	/// Host-only hook (not toolkit API): what a press and release on the control does. Ignored when
-	/// the control is disabled or hidden; otherwise the control updates its value (<see cref="OnTap"/>),
-	/// then calls its value-changed delegates and its method by name.
+	/// the control is disabled or hidden; otherwise the input delegates get PRESS, the control updates
+	/// its value (<see cref="OnTap"/>), calls its value-changed delegates and its method by name, and
+	/// the input delegates get TAP.
 	/// </summary>
 	public void Tap()
 	{
-		if( !controlIsEnabled || IsHidden() ) {
-			Debug.Log( "[EZGUI] tap ignored: " + name + " " + Describe() );
-			return;
-		}
+		if( !Pointer( POINTER_INFO.INPUT_EVENT.PRESS, "tap" ) ) return;
 		OnTap();
 		ValueChanged();
+		Pointer( POINTER_INFO.INPUT_EVENT.TAP, null );
+	}
+
+	/// <summary>Host-only hook (not toolkit API): a finger put down on the control and held (PRESS).</summary>
+	public void Press()
+	{
+		Pointer( POINTER_INFO.INPUT_EVENT.PRESS, "press" );
+	}
+
+	/// <summary>Host-only hook (not toolkit API): the held finger lifted (RELEASE).</summary>
+	public void Release()
+	{
+		Pointer( POINTER_INFO.INPUT_EVENT.RELEASE, "release" );
+	}
+
+	/// <summary>Sends the event to the input delegates; false (and logged) when the control is disabled or hidden.</summary>
+	bool Pointer( POINTER_INFO.INPUT_EVENT evt, string what )
+	{
+		if( what != null && ( !controlIsEnabled || IsHidden() ) ) {
+			Debug.Log( "[EZGUI] " + what + " ignored: " + name + " " + Describe() );
+			return false;
+		}
+		POINTER_INFO ptr = new POINTER_INFO();
+		ptr.evt = evt;
+		if( inputDelegate != null )
+			inputDelegate( ref ptr );
+		return true;
 	}
 
 	/// <summary>The control's own reaction to a tap, before the delegates run.</summary>
