@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Text;
 using ServerStandIn;
 using UnityEngine;
@@ -37,19 +36,13 @@ public class PlayTests : IDisposable
 		info.music_idx = musicIdx;
 		NowPlayData now = GlobalData.Instance.g_NowPlayData;
 		now.SavePlayData(new List<_GetMusicInfobyAlbumIDX> { info }, 0, 1);
-		Set(now, "mNoteData", chart);
-		Set(now, "mAudioClipData", new Dictionary<string, AudioClip> { { "music.wav", new AudioClip() } });
+		now.SetPlayResources(chart, null, new Dictionary<string, AudioClip> { { "music.wav", new AudioClip() } });
 		GlobalData.Instance.OptionKey = GlobalEnum.KEYSELECT.Key_5;
 		NetworkData.Instance.isUseLifeGauge = lifeGauge;
 
 		_ObroRelU_Application.Instance.LoadScene(GlobalEnum.LoadScene.Play);
 		Assert.True(NetworkRig.Run(() => Frames.Active("GamePlayManager") && GamePlayManager.Ptr.enablePause(), true));
 		return GamePlayManager.Ptr;
-	}
-
-	static void Set(object target, string field, object value)
-	{
-		target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
 	}
 
 	// Runs the song until the given beat (plus seconds).
