@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Text;
 using ServerStandIn;
 using UnityEngine;
 using Xunit;
 
-// The Play scene against the server stand-in: the song loaded as the music loading leaves it, the
-// cost check, the keys judged, and the end of the song.
+// The Play scene against the server stand-in: a song from its card, the cost check, the keys
+// judged, and the end of the song; and the chart model and judge on their own.
 public class PlayTests : IDisposable
 {
 	readonly Servers m_Servers = NetworkRig.StartServers();
@@ -18,29 +17,23 @@ public class PlayTests : IDisposable
 		m_Servers.Dispose();
 	}
 
-	static byte[] Chart(string asset)
+	// A guest logged in, the song card of "Morning Line" (5 keys) and its Play: the loading, then the
+	// Play scene until its cost check has started the song.
+	GamePlayManager Play(bool lifeGauge = false)
 	{
-		return File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "ServerData", "files", "music", asset, "chart.txt"));
-	}
-
-	// Booted and logged in as a guest up to Home, the song in NowPlayData as the music loading fills
-	// it, then the Play scene until its cost check has started the song.
-	GamePlayManager Play(int musicIdx, byte[] chart, bool lifeGauge = false)
-	{
-		NetworkRig.Boot(m_Servers.LoginPort);
+		NetworkRig.Boot(m_Servers.LoginPort, m_Servers.DownloadPort);
 		Assert.True(Frames.RunUntil(() => Frames.Active("GUI_Main/Title")));
 		Frames.Tap("Title/m_StartButton");
-		Assert.True(NetworkRig.Run(() => Frames.Active("GUI_Main/Home"), true));
-
-		_GetMusicInfobyAlbumIDX info = new _GetMusicInfobyAlbumIDX();
-		info.music_idx = musicIdx;
-		NowPlayData now = GlobalData.Instance.g_NowPlayData;
-		now.SavePlayData(new List<_GetMusicInfobyAlbumIDX> { info }, 0, 1);
-		now.SetPlayResources(chart, null, new Dictionary<string, AudioClip> { { "music.wav", new AudioClip() } });
+		Assert.True(NetworkRig.Run(() => Frames.Active("GUI_Main/Home") && Frames.Active("Popup_Alert"), true));
+		EngineHost.Frame();
+		Frames.Tap("Popup_Alert/m_Button1");
+		Frames.Tap("Home/Start");
+		Assert.True(NetworkRig.Run(() => Frames.Active("m_MusicList/Item0"), true));
+		Frames.Tap("m_MusicList/Item0");
+		Assert.True(NetworkRig.Run(() => Frames.Active("m_MusicSelect/m_TitleText") && Text("m_MusicSelect/m_TitleText") == "Morning Line", true));
 		GlobalData.Instance.OptionKey = GlobalEnum.KEYSELECT.Key_5;
 		NetworkData.Instance.isUseLifeGauge = lifeGauge;
-
-		_ObroRelU_Application.Instance.LoadScene(GlobalEnum.LoadScene.Play);
+		Frames.Tap("m_MusicSelect/m_PlayBtn");
 		Assert.True(NetworkRig.Run(() => Frames.Active("GamePlayManager") && GamePlayManager.Ptr.enablePause(), true));
 		return GamePlayManager.Ptr;
 	}
@@ -52,28 +45,28 @@ public class PlayTests : IDisposable
 		Assert.True(Frames.RunUntil(() => clock.CurrentTime >= beat * clock.BPM + seconds));
 	}
 
-	static string Text(string name)
+	static string Text(string path)
 	{
-		return GameObject.Find("GamePlayManager/" + name).GetComponent<FT_Text>().m_SettedText;
+		return GameObject.Find(path).GetComponent<FT_Text>().m_SettedText;
 	}
 
 	[Fact]
 	public void ASongIsPlayedFromItsKeysToTheEndAndItsPlayIsKept()
 	{
-		GamePlayManager manager = Play(101, Chart("M101"));
+		GamePlayManager manager = Play();
 		AutoSpriteControlBase[] keys = new AutoSpriteControlBase[5];
 		for (int i = 0; i < 5; i++) keys[i] = GameObject.Find("Key" + i).GetComponent<UIButton>();
 
 		At(4);
 		keys[0].Tap();
-		Assert.Equal("EXCELLENT", Text("m_JudgeText"));
+		Assert.Equal("EXCELLENT", Text("GamePlayManager/m_JudgeText"));
 		At(5, 0.15f);
 		keys[3].Tap();
-		Assert.Equal("GOOD", Text("m_JudgeText"));
-		Assert.Equal("2", Text("m_ComboText"));
+		Assert.Equal("GOOD", Text("GamePlayManager/m_JudgeText"));
+		Assert.Equal("2", Text("GamePlayManager/m_ComboText"));
 		At(6, 0.3f);
-		Assert.Equal("MISS", Text("m_JudgeText"));
-		Assert.Equal("0", Text("m_ComboText"));
+		Assert.Equal("MISS", Text("GamePlayManager/m_JudgeText"));
+		Assert.Equal("0", Text("GamePlayManager/m_ComboText"));
 
 		// The back key pauses: the song clock stops until the pause panel's resume.
 		At(7);
@@ -88,7 +81,7 @@ public class PlayTests : IDisposable
 		keys[2].Press();
 		At(10);
 		keys[2].Release();
-		Assert.Equal("EXCELLENT", Text("m_JudgeText"));
+		Assert.Equal("EXCELLENT", Text("GamePlayManager/m_JudgeText"));
 
 		Assert.True(Frames.RunUntil(() => !manager.enablePause(), 20f));
 		PlayMusicData played = GlobalData.Instance.g_NowPlayData.GetCurrentMusicData();
@@ -102,12 +95,12 @@ public class PlayTests : IDisposable
 	[Fact]
 	public void RunningOutOfLifeEndsThePlayAsGameOver()
 	{
-		GamePlayManager manager = Play(101, Chart("M101"), true);
+		GamePlayManager manager = Play(true);
 		Assert.True(Frames.RunUntil(() => !manager.enablePause(), 20f));
 		PlayMusicData played = GlobalData.Instance.g_NowPlayData.GetCurrentMusicData();
 		Assert.True(played.is_played && played.is_gameover);
 		Assert.Equal(10, played.miss_count);
-		Assert.Equal("0", Text("m_LifeText"));
+		Assert.Equal("0", Text("GamePlayManager/m_LifeText"));
 	}
 
 	// One beat a second; the clock and the judge run as the manager runs them each frame.
