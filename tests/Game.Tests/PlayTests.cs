@@ -17,9 +17,10 @@ public class PlayTests : IDisposable
 		m_Servers.Dispose();
 	}
 
-	// A guest logged in, the song card of "Morning Line" (5 keys) and its Play: the loading, then the
-	// Play scene until its cost check has started the song.
-	GamePlayManager Play(bool lifeGauge = false)
+	// A guest logged in (30 coins), the song card of "Morning Line" (5 keys, 1 coin) and its Play: the
+	// loading (short of coins, when asked, once the card has let it start), then the Play scene until
+	// its cost check has started the song.
+	GamePlayManager Play(bool lifeGauge = false, bool shortOfCoins = false)
 	{
 		NetworkRig.Boot(m_Servers.LoginPort, m_Servers.DownloadPort);
 		Assert.True(Frames.RunUntil(() => Frames.Active("GUI_Main/Title")));
@@ -34,6 +35,7 @@ public class PlayTests : IDisposable
 		GlobalData.Instance.OptionKey = GlobalEnum.KEYSELECT.Key_5;
 		NetworkData.Instance.isUseLifeGauge = lifeGauge;
 		Frames.Tap("m_MusicSelect/m_PlayBtn");
+		if (shortOfCoins) NetworkData.Instance.Coin = 0;
 		Assert.True(NetworkRig.Run(() => Frames.Active("GamePlayManager") && GamePlayManager.Ptr.enablePause(), true));
 		return GamePlayManager.Ptr;
 	}
@@ -90,6 +92,16 @@ public class PlayTests : IDisposable
 		Assert.Equal(17, played.total_note);
 		Assert.Equal(new[] { 3, 1, 13, 2, 1 }, new[] { played.excellent_count, played.good_count, played.miss_count, played.max_combo_count, played.raisedResume_Count });
 		Assert.Equal(350, played.m_nScoreBoard.score);
+		Assert.Equal(29, NetworkData.Instance.Coin);
+	}
+
+	[Fact]
+	public void APlayShortOfCoinsIsADemoThatCostsNothing()
+	{
+		Play(false, true);
+		Assert.True(GlobalData.Instance.IsDemoPlay);
+		Assert.Equal("DEMO", Text("GamePlayManager/m_JudgeText"));
+		Assert.Equal(30, NetworkData.Instance.Coin);
 	}
 
 	[Fact]
