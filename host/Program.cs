@@ -21,7 +21,9 @@ public static class Program
 		// The servers' stand-in, on the ports of the client's config.
 		ServerStandIn.Servers.StartFromConfig(System.IO.Path.Combine(EngineHost.ResourcesPath, "_NetworkConfig", "ClientConfig.xml"));
 		Scenes.Register();
-		EngineHost.LoadScene("Start");
+		// The first scene: Start, or the one named by the argument (a test scene).
+		string first = args.Length > 0 ? args[0] : "Start";
+		EngineHost.LoadScene(first);
 
 		Thread reader = new Thread(() => {
 			string line;
@@ -31,8 +33,9 @@ public static class Program
 		reader.IsBackground = true;
 		reader.Start();
 
-		// The boot runs before the first command: until the main scene is loaded, and a moment more.
-		RunFor(30f, () => Application.loadedLevelName == Scenes.MainScene);
+		// The boot runs before the first command: until the main scene is loaded (from Start), and a
+		// moment more.
+		RunFor(30f, () => first != "Start" || Application.loadedLevelName == Scenes.MainScene);
 		RunFor(0.5f, null);
 
 		while (!EngineHost.QuitRequested)
@@ -87,7 +90,7 @@ public static class Program
 			case "tap":
 			case "press":
 			case "release":
-				Console.WriteLine(Control(parts[0], parts.Length > 1 ? parts[1] : ""));
+				Console.WriteLine(Control(parts[0], line.Substring(parts[0].Length).Trim()));
 				return true;
 			case "send":
 				Console.WriteLine(Send(parts.Length > 1 ? parts[1] : "", parts.Length > 2 ? parts[2] : ""));
@@ -108,7 +111,8 @@ public static class Program
 	}
 
 	// Taps, presses or releases (verb) the active control on the active object named NAME (or whose
-	// path ends with A/B/NAME), through the control's Tap, Press or Release hook.
+	// path ends with A/B/NAME), through the control's Tap, Press or Release hook; a tap names an
+	// OnGUI button by its label just as well.
 	public static string Control(string verb, string path)
 	{
 		string hook = char.ToUpper(verb[0]) + verb.Substring(1);
@@ -123,6 +127,7 @@ public static class Program
 				return "host: " + (verb == "tap" ? "tapped" : verb == "press" ? "pressed" : "released") + " " + PathOf(go);
 			}
 		}
+		if (verb == "tap" && EngineHost.ClickGUIButton(path)) return "host: tapped GUI button " + path;
 		return "host: no active control " + path;
 	}
 
@@ -130,6 +135,7 @@ public static class Program
 	{
 		StringBuilder sb = new StringBuilder();
 		foreach (GameObject root in EngineHost.Roots) Print(root, 0, sb);
+		foreach (string label in EngineHost.GUIButtons) sb.Append("[GUI button] ").Append(label).Append('\n');
 		return sb.ToString();
 	}
 

@@ -18,6 +18,11 @@ public static class Scenes
 		EngineHost.RegisterScene("GUI", BuildGUI);
 		EngineHost.RegisterScene("Play", BuildPlay);
 		EngineHost.RegisterScene("Empty", () => new GameObject("EmptyScne").AddComponent<EmptyScne>());
+		// The test scenes, each started on its own (the host's first-scene argument).
+		EngineHost.RegisterScene("GameTestScene", BuildGameTestScene);
+		EngineHost.RegisterScene("FlashTestScene", BuildFlashTestScene);
+		EngineHost.RegisterScene("CameraTestScene", () => new GameObject("CameraTestScene").AddComponent<CameraTestScene>());
+		EngineHost.RegisterScene("CameraTestScene1", () => new GameObject("CameraTestScene1").AddComponent<CameraTestScene1>().clip = (AudioClip)Resources.Load("_Audio/GamePlay_Key"));
 	}
 
 	// The Home screen's menu buttons.
@@ -89,6 +94,43 @@ public static class Scenes
 		manager.m_PerfectUI.m_perfectText.gameObject.AddComponent<Animation>();
 		EZAnimate flash = ((GameObject)Resources.Load("NotePrefabs/ChipExplosion_FLASH")).GetComponent<EZAnimate>();
 		if (flash.GetTransition(0) == null) flash.AddTransition(new EZTransition("Play"));
+	}
+
+	// A play field of its own for a test scene, on five keys.
+	static GamePlayManager TestManager()
+	{
+		GamePlayManager manager = new GameObject("GamePlayManager").AddComponent<GamePlayManager>();
+		manager.m_keyCount = GlobalEnum.KEYSELECT.Key_5;
+		PlayField(manager);
+		return manager;
+	}
+
+	// Plays the stand-in chart of "Morning Line" (as the download server has it) with one clip.
+	static void BuildGameTestScene()
+	{
+		GameTestScene test = new GameObject("GameTestScene").AddComponent<GameTestScene>();
+		test.m_manager = TestManager();
+		test.m_strFilePath = System.IO.Path.Combine(System.AppContext.BaseDirectory, "ServerData", "files", "music", "M101") + System.IO.Path.DirectorySeparatorChar;
+		test.m_strFileName = "chart.txt";
+		AudioClip clip = new AudioClip();
+		clip.name = "music";
+		test.m_MP3Data = new System.Collections.Generic.List<AudioClip> { clip };
+	}
+
+	// Starts the manager with the test chips: Explosion as the active chip, BigPattern as the pattern,
+	// and a passive index past the end (no chip).
+	static void BuildFlashTestScene()
+	{
+		FlashTestScene test = new GameObject("FlashTestScene").AddComponent<FlashTestScene>();
+		test.m_manager = TestManager();
+		test.m_nPassiveChipDataIdx = 2;
+		test.m_nPatternChipDataIdx = 1;
+		TestChipData data = new GameObject("TestChipData").AddComponent<TestChipData>();
+		data.m_chipData = new ChipInfo[] { new ChipInfo(), new ChipInfo() };
+		data.m_chipData[0].eID = GlobalEnum.CHIP.Explosion;
+		// Explosion: 2 measures covered, 2 uses, EXCELLENT forced, 1 s cooldown.
+		data.m_chipData[0].nProperty.AddRange(new int[] { 2, 2, (int)eCHECKRESULT.CHECK_EXCELLENT, 1 });
+		data.m_chipData[1].eID = GlobalEnum.CHIP.BigPattern;
 	}
 
 	static void BuildStart()

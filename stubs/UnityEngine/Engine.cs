@@ -610,6 +610,9 @@ namespace UnityEngine {
 			RunCoroutines();
 			RunInvokes();
 			ForEachLive( "LateUpdate" );
+			GUILayout.BeginPass();
+			ForEachLive( "OnGUI" );
+			GUILayout.EndPass();
 			RunDestroyQueue();
 
 			Time.Advance();
@@ -658,6 +661,7 @@ namespace UnityEngine {
 			Application.ResetState();
 			PlayerPrefs.DeleteAll();
 			Resources.ClearCache();
+			GUILayout.Reset();
 			Time.ResetTime();
 		}
 	}

@@ -25,11 +25,21 @@ namespace UnityEngine {
 			Engine.LoadScene( name );
 		}
 
-		/// One frame: pending level load, Start, Update, coroutines, invokes, LateUpdate, destroy queue; then time advances.
+		/// One frame: pending level load, Start, Update, coroutines, invokes, LateUpdate, OnGUI, destroy queue; then time advances.
 		public static void Frame()
 		{
 			Engine.Frame();
 		}
+
+		/// Clicks the GUILayout button with this label drawn in the last OnGUI pass: Button returns true in
+		/// the next pass. False when no such button was drawn.
+		public static bool ClickGUIButton( string label )
+		{
+			return GUILayout.Click( label );
+		}
+
+		/// The labels of the GUILayout buttons drawn in the last OnGUI pass.
+		public static IEnumerable<string> GUIButtons { get { return GUILayout.Drawn; } }
 
 		public static bool QuitRequested { get { return Engine.s_quitRequested; } }
 
