@@ -89,6 +89,7 @@ public class MusicListTests : IDisposable
 		Assert.True(NetworkRig.Run(() => Frames.Active("m_MusicSelect/m_TitleText") && Text("m_MusicSelect/m_TitleText") == "Last Tram", true));
 		Assert.Equal("-", Text("m_MusicSelect/m_BestScoreText"));
 
+		Assert.True(Frames.RunUntil(() => Frames.Active("m_PointGemPanel/m_btnPurchase")));
 		Frames.Tap("m_PointGemPanel/m_btnPurchase");
 		EngineHost.Frame();
 		Frames.Tap("Popup_PurchaseMusic/m_Button2");
@@ -101,7 +102,7 @@ public class MusicListTests : IDisposable
 
 		// Neon Rain costs 8 gems: short, and the alert's second button opens the store on gems.
 		Frames.Tap("m_MusicSelect/m_NextBtn");
-		Assert.True(Frames.RunUntil(() => Text("m_MusicSelect/m_TitleText") == "Neon Rain"));
+		Assert.True(Frames.RunUntil(() => Text("m_MusicSelect/m_TitleText") == "Neon Rain" && Frames.Active("m_PointGemPanel/m_btnPurchase")));
 		Frames.Tap("m_PointGemPanel/m_btnPurchase");
 		EngineHost.Frame();
 		Frames.Tap("Popup_PurchaseMusic/m_Button2");
