@@ -270,6 +270,7 @@ public class GameResultContents : GUIBehaviour
         else
         {
             PlayMusicData playMusicData = GlobalData.Instance.g_NowPlayData.GetCurrentMusicData(false);
+            bool bSendResult = (playMusicData != null);
             
             // With no current music data, a fixed sample record stands in, so the single result
             // panel still has values to show. In that case no play result is sent to the server.
@@ -301,14 +302,17 @@ public class GameResultContents : GUIBehaviour
                 playMusicData.max_combo_count = 999;
                 playMusicData.m_nScoreBoard = new ScoreBoard();
             }
-            else
-                StartCoroutine(GUI_GamePlay.Ptr.SendGamePlayResult());
 
             m_ResultSingle.OnClosedPopup = OnClosedPopup;
             m_ResultSingle.OnResultAnimationEnd = OnResultAnimationEnd;
 
             m_ResultSingle.PreActive(playMusicData);
             m_ResultSingle.Active(playMusicData);
+
+            // Sent once the panel shows the play: the send also pumps the network, so the ack can be
+            // handled before the send returns.
+            if (bSendResult)
+                StartCoroutine(GUI_GamePlay.Ptr.SendGamePlayResult());
             
         }
     }

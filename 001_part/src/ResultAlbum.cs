@@ -46,9 +46,8 @@ public class ResultAlbum : UnityBehaviour
 		{
 			row.SetValueChangedDelegate(OnRowClicked);
 		}
-		SendResult();
-
 		ScreenInOut(true, bImmediate);
+		SendResult();
 
 		if (OnResultAnimationEnd != null)
 			OnResultAnimationEnd();
