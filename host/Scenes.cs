@@ -9,7 +9,7 @@ public static class Scenes
 	static readonly System.Type[] NativeCallbacks = {
 		typeof(SOLVETRA_System), typeof(SOLVETRA_AD), typeof(SOLVETRA_Keyboard), typeof(SOLVETRA_AppAnnounce),
 		typeof(SOLVETRA_Google), typeof(SOLVETRA_NativeView), typeof(AdMob), typeof(AdColony), typeof(TapJoy),
-		typeof(IgawAdpopcorn),
+		typeof(IgawAdpopcorn), typeof(SOLVETRA_IAP),
 	};
 
 	public static void Register()
@@ -84,7 +84,10 @@ public static class Scenes
 		PB_Application application = app.AddComponent<PB_Application>();
 		application.MAIN_SCENE_NAME = MainScene;
 		application.RunningLoop = true;
-		new GameObject("_ObroRelU_Application").AddComponent<_ObroRelU_Application>();
+		_ObroRelU_Application obrorelu = new GameObject("_ObroRelU_Application").AddComponent<_ObroRelU_Application>();
+		// The store build: STORE_BUILD names an ApplicationIdentifier (the inspector's GooglePlay otherwise).
+		string store = System.Environment.GetEnvironmentVariable("STORE_BUILD");
+		if (!string.IsNullOrEmpty(store)) obrorelu.identifier = (ApplicationIdentifier)System.Enum.Parse(typeof(ApplicationIdentifier), store);
 
 		foreach (System.Type type in NativeCallbacks)
 		{

@@ -135,6 +135,21 @@ public class StoreButton : UnityBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Fills the buttons in order with the products of a shop list; the buttons left over are hidden.
+	/// </summary>
+	public static void UpdateButtons( StoreButton[] buttons, System.Collections.Generic.List<ShopCashItem> items )
+	{
+		for ( int i = 0; i < buttons.Length; ++i )
+		{
+			buttons[i].gameObject.SetActiveRecursively( i < items.Count );
+			if ( i < items.Count )
+			{
+				buttons[i].UpdateInfo( items[i].product_id, items[i].price, items[i].data, items[i].event_data );
+			}
+		}
+	}
+
 	void OnClicked(IUIObject obj)
 	{
 		// Highlight Effect

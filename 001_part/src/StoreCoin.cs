@@ -174,11 +174,20 @@ public class StoreCoin : ContentsPanelBase
 
     void OnActiveAnimEnd(EZAnimation anim)
     {
+        if (mOnAnimEndHandler != null)
+        {
+            mOnAnimEndHandler(true);
+        }
     }
 
     void OnDeactiveAnimEnd(EZAnimation anim)
     {
         // Returns the panel to its saved position so the next slide starts from rest.
         transform.position = mDefPosition;
+
+        if (mOnAnimEndHandler != null)
+        {
+            mOnAnimEndHandler(false);
+        }
     }
 }

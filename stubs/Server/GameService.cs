@@ -139,8 +139,13 @@ namespace ServerStandIn
 
 		List<_GetMusicInfo> Page( User u, IEnumerable<Song> songs, byte key, int page )
 		{
+			return Page<_GetMusicInfo>( u, songs, key, page );
+		}
+
+		List<T> Page<T>( User u, IEnumerable<Song> songs, byte key, int page ) where T : new()
+		{
 			int size = Math.Max( 1, State.Catalog.page_size );
-			return songs.Skip( Math.Max( 0, page - 1 ) * size ).Take( size ).Select( s => Copy<_GetMusicInfo>( Info( u, s, key ) ) ).ToList();
+			return songs.Skip( Math.Max( 0, page - 1 ) * size ).Take( size ).Select( s => Copy<T>( Info( u, s, key ) ) ).ToList();
 		}
 
 		int MaxPage( IEnumerable<Song> songs )
@@ -797,17 +802,22 @@ namespace ServerStandIn
 			return songs.Where( u.Owns ).Skip( Math.Max( 0, page - 1 ) * size ).Take( size );
 		}
 
+		// The store's songs for sale: listed, priced (with coins 1, gems 2; 0 any) and not owned yet.
+		IEnumerable<Song> ForSale( User u, byte purchaseType )
+		{
+			return Listed.Where( s => s.purchase_type != 0 && (purchaseType == 0 || s.purchase_type == purchaseType) && !u.Owns( s ) );
+		}
+
 		G2C_PurchaseListAck On( User u, C2G_PurchaseList p )
 		{
-			IEnumerable<Song> songs = State.Songs.Where( s => p.purchase_type == 0 || s.purchase_type == p.purchase_type );
-			return new G2C_PurchaseListAck { page = p.page, purchase_list = OwnedPage( u, songs, p.page ).Select( s => new L_purchase_music_list() ).ToList() };
+			return new G2C_PurchaseListAck { page = p.page, purchase_list = Page<L_purchase_music_list>( u, ForSale( u, p.purchase_type ), 0, p.page ) };
 		}
 
 		G2C_PurchaseListByKeywordAck On( User u, C2G_PurchaseListByKeyword p )
 		{
 			string word = (p.keyword ?? string.Empty).ToLowerInvariant();
-			IEnumerable<Song> songs = State.Songs.Where( s => s.title.ToLowerInvariant().Contains( word ) );
-			return new G2C_PurchaseListByKeywordAck { page = p.page, purchase_list = OwnedPage( u, songs, p.page ).Select( s => new L_purchase_music_list() ).ToList() };
+			IEnumerable<Song> songs = ForSale( u, 0 ).Where( s => s.title.ToLowerInvariant().Contains( word ) );
+			return new G2C_PurchaseListByKeywordAck { page = p.page, purchase_list = Page<L_purchase_music_list>( u, songs, 0, p.page ) };
 		}
 
 		G2C_PurchaseInventoryAck On( User u, C2G_PurchaseInventory p )
@@ -881,7 +891,7 @@ namespace ServerStandIn
 			{
 			case ShopCashItemType.Coin: u.coin += amount; break;
 			case ShopCashItemType.Gem: u.gem += amount; break;
-			case ShopCashItemType.Ticket: AddTicketDays( u, amount ); break;
+			case ShopCashItemType.Ticket: AddTicketDays( u, amount / 1440 ); break;	// a pass counts minutes
 			case ShopCashItemType.Cash: u.cash += amount; break;
 			}
 			return item.type;

@@ -74,8 +74,8 @@ namespace UnityEngine {
 		///   Component ...              components of the root
 		///   path: Component ...        a child (names '/'-separated, made when missing) and its components
 		///   [path.]field = value       an inspector value of the component of that object that has the field
-		/// A null field of the template then refers to the child named after it (an array: to the
-		/// children field[0], field[1], ...), as the prefab's references would.
+		/// A null field of the template then refers to the child named after it, or the nearest deeper
+		/// one (an array: to the children field[0], field[1], ...), as the prefab's references would.
 		static GameObject LoadPrefab( string file, string name )
 		{
 			GameObject prefab = new GameObject( name, true );
@@ -159,10 +159,17 @@ namespace UnityEngine {
 			foreach( Transform t in go.transform.m_children ) Bind( t.gameObject );
 		}
 
+		/// The child of that name, else the nearest deeper one (a panel's buttons under its roots).
 		static GameObject Named( GameObject go, string name )
 		{
-			foreach( Transform t in go.transform.m_children ) {
-				if( t.gameObject.name == name ) return t.gameObject;
+			List<Transform> level = new List<Transform>( go.transform.m_children );
+			while( level.Count > 0 ) {
+				List<Transform> next = new List<Transform>();
+				foreach( Transform t in level ) {
+					if( t.gameObject.name == name ) return t.gameObject;
+					next.AddRange( t.m_children );
+				}
+				level = next;
 			}
 			return null;
 		}
