@@ -73,6 +73,10 @@ public class GUI_Home : GUIBehaviour
 		// AD is initialised only after the ad flags above are stored from this packet, so it sees
 		// the server's settings for this session.
 		AD.GetInstance().Init();
+
+		// The reply comes after PostActivation: the free point button shows here when ads are on.
+		if(MNS.Singleton<NetworkData>.Instance.ADPopcorn)
+			AppearFreePointButton();
 	}
 
 	private void OnEditUserName(int btnIndex, PopupControl.Kind kind, params object[] data)

@@ -546,6 +546,9 @@ public class GUI_Main : GUI_Base
 
 		// Register....
 		MNS.Singleton<NetworkHandler>.Instance.OnServerDisconnectedHandler = OnServerDisconnected;
+		// The device's ad video answers, until the song card takes them over.
+		AdMob.OnAdMobStartResponseHandler = adColonyVideosStart;
+		AdMob.OnAdMobEndResponseHandler = adColonyVideosEnd;
 
 		// Base member...
 		base.Initialize();
@@ -681,6 +684,8 @@ public class GUI_Main : GUI_Base
     public void OnG2C_RequestWatchAdVideoEndAck( G2C_RequestWatchAdVideoEndAck packet )
     {
         Debug.LogError( "VideoEnd Packet: " +  packet.result_point);
+        NetworkData.Instance.Coin = packet.result_point;
+        NetworkData.Instance.CoinRechargeAtNumCoin = packet.result_point;
     }
     #endregion
 }
