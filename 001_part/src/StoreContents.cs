@@ -6,16 +6,20 @@ public class StoreContents : MenuContentsBase
 {
 	/// <summary>
 	/// The coin and gem products (STORE_Coin), the songs for sale (STORE_Music, listed by the store's
-	/// song pool under m_MusicList) and the music passes (STORE_Item).
+	/// song pool under m_MusicList; a tapped one opens the song card on it, to buy it) and the music
+	/// passes (STORE_Item).
 	/// </summary>
 	public StoreCoin			m_StoreCoin ;
 	public GameObject			m_MusicContents ;
 	public GameObject			m_MusicList ;
 	public TextFieldControl		m_SearchField ;
+	public MusicSelect			m_MusicSelect ;
 	public GameObject			m_ItemContents ;
 	public StoreButton[]		m_ItemBtn ;
 
 	private GlobalEnum.SubMenus	mCurrentSubMenu = GlobalEnum.SubMenus.None ;
+	private List<L_purchase_music_list>	mSongs = new List<L_purchase_music_list>() ;
+	private object				mSongsRequest = null ;
 
 	private readonly GlobalEnum.MainMenus[] MAIN_MENU_STORE =
 	{
@@ -71,6 +75,7 @@ public class StoreContents : MenuContentsBase
 
 		m_StoreCoin.Init() ;
 		m_SearchField.Init( OnSearchKeyboard, null ) ;
+		m_MusicSelect.Initialize() ;
 	}
 
 	/// <summary>
@@ -80,6 +85,7 @@ public class StoreContents : MenuContentsBase
 	{
 		m_StoreCoin.UpdateCoinInfo() ;
 		m_MusicContents.SetActiveRecursively( false ) ;
+		m_MusicSelect.gameObject.SetActiveRecursively( false ) ;
 		m_ItemContents.SetActiveRecursively( false ) ;
 
 		ShowMenu( mCurrentMainMenu, true ) ;
@@ -201,6 +207,12 @@ public class StoreContents : MenuContentsBase
 		C2G_PurchaseList packet = new C2G_PurchaseList() ;
 		packet.purchase_type = (byte)type ;
 		packet.page = 1 ;
+		RequestSongs( packet ) ;
+	}
+
+	private void RequestSongs( object packet )
+	{
+		mSongsRequest = packet ;
 		Network.Instance.SendPacket( packet ) ;
 	}
 
@@ -215,7 +227,7 @@ public class StoreContents : MenuContentsBase
 		C2G_PurchaseListByKeyword packet = new C2G_PurchaseListByKeyword() ;
 		packet.keyword = m_SearchField.GetText() ;
 		packet.page = 1 ;
-		Network.Instance.SendPacket( packet ) ;
+		RequestSongs( packet ) ;
 	}
 
 	private void OnG2C_PurchaseListAck( G2C_PurchaseListAck packet )
@@ -230,6 +242,30 @@ public class StoreContents : MenuContentsBase
 
 	private void ShowMusicList( List<L_purchase_music_list> songs )
 	{
-		GUI_Main.Instance.m_StoreMusicListPool.ShowList( m_MusicList.transform, songs, null ) ;
+		mSongs = songs ;
+		GUI_Main.Instance.m_StoreMusicListPool.ShowList( m_MusicList.transform, songs, OnSongClicked ) ;
+	}
+
+	/// <summary>
+	/// The song card on the tapped song alone; it is bought there as on the music list's card.
+	/// </summary>
+	private void OnSongClicked( int index )
+	{
+		L_purchase_music_list song = mSongs[index] ;
+		MusicInfoData data = new MusicInfoData() ;
+		data.MusicInfo = song ;
+		data.AlbumIndex = song.album_idx ;
+
+		m_MusicSelect.Active( song.album_idx, m_MusicSelect.transform.position, null, null, null, false, song.music_idx, false, false ) ;
+		m_MusicSelect.SetMusicList( new List<MusicInfoData>() { data }, 0 ) ;
+		m_MusicSelect.SetPurchaseEnableHandler( OnPurchaseEnable ) ;
+	}
+
+	/// <summary>
+	/// A song bought is no longer for sale: the list is asked for again.
+	/// </summary>
+	private void OnPurchaseEnable( int albumIndex, int musicIdx, byte purchaseType )
+	{
+		RequestSongs( mSongsRequest ) ;
 	}
 }

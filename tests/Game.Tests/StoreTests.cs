@@ -36,6 +36,7 @@ public class StoreTests : IDisposable
 		Assert.True(Frames.RunUntil(() => Frames.Active("GUI_Main/Title")));
 		Frames.Tap("Title/m_StartButton");
 		Assert.True(NetworkRig.Run(() => Frames.Active("GUI_Main/Home"), true));
+		TapOnceStarted("Popup_Alert/m_Button1");
 	}
 
 	// The control is tapped once shown and started (its tap handler is set in Start).
@@ -128,8 +129,13 @@ public class StoreTests : IDisposable
 		Frames.Tap("Home/Store");
 		Assert.True(Frames.RunUntil(() => Frames.Active("MainMenu/STORE_Music"), 1f));
 		Frames.Tap("MainMenu/STORE_Music");
-		Assert.True(NetworkRig.Run(() => Frames.Active("m_MusicList/Item1"), true));
+		Assert.True(NetworkRig.Run(() => Frames.Active("m_MusicList/Item0"), true));
 		Assert.StartsWith("Paper Kites /", Text("m_MusicList/Item0"));
+		Assert.False(Frames.Active("m_MusicList/Item1"));
+
+		Frames.Tap("SubMenu/STOREMUSIC_Gem");
+		Assert.True(NetworkRig.Run(() => Frames.Active("m_MusicList/Item1"), true));
+		Assert.StartsWith("Last Tram /", Text("m_MusicList/Item0"));
 		Assert.StartsWith("Neon Rain /", Text("m_MusicList/Item1"));
 
 		Frames.Tap("SubMenu/STOREMUSIC_Search");
@@ -138,10 +144,18 @@ public class StoreTests : IDisposable
 		Send("SOLVETRA_Keyboard", "TriggerKeyboardShow", "false|false");
 		Assert.True(NetworkRig.Run(() => !Frames.Active("m_MusicList/Item1"), true));
 		Assert.StartsWith("Last Tram /", Text("m_MusicList/Item0"));
+
+		// Bought with gems on the song card: its price is taken, and it is no longer for sale.
+		long gem = NetworkData.Instance.GEM;
+		Frames.Tap("m_MusicList/Item0");
+		TapOnceStarted("m_MusicSelect/m_PointGemPanel/m_btnPurchase");
+		TapOnceStarted("Popup_PurchaseMusic/m_Button2");
+		Assert.True(NetworkRig.Run(() => !Frames.Active("m_MusicList/Item0"), true));
+		Assert.Equal(gem - 5, NetworkData.Instance.GEM);
 	}
 
 	[Fact]
-	public void TheDevicesAdVideoEarnsTheRewardAndHomeShowsTheAdButtonWhenAdsAreOn()
+	public void AnAdVideoEarnsTheRewardAndTheSongCardsAdButtonStopsAtTheRechargeMaximum()
 	{
 		m_Servers.State.Rules.config.isAddPopcorn = true;
 		GuestAtHome();
@@ -151,5 +165,14 @@ public class StoreTests : IDisposable
 		Send("AdMob", "videoStart", "");
 		Send("AdMob", "videoEnd", "");
 		Assert.True(NetworkRig.Run(() => NetworkData.Instance.Coin == coin + m_Servers.State.Rules.ad_reward_coin, true));
+
+		// Over the maximum, the song card's ad button shows the exceed alert instead of a video.
+		Frames.Tap("Home/Store");
+		TapOnceStarted("MainMenu/STORE_Music");
+		Assert.True(NetworkRig.Run(() => Frames.Active("m_MusicList/Item0"), true));
+		Frames.Tap("m_MusicList/Item0");
+		Frames.Tap(GlobalData.Instance.CurrentDisplay == ScreenOrientation.Landscape ? "m_MusicSelect/m_AdpopcornBtn_L" : "m_MusicSelect/m_AdpopcornBtn_P");
+		Assert.True(Frames.RunUntil(() => Frames.Active("Popup_Alert/m_Text1") && Text("Popup_Alert/m_Text1") == "ADCOLONY_POINT_EXCEED", 1f));
+		Assert.DoesNotContain("Native Command : SOLVETRAAdMobCommand:showAdVideoBanner", m_Log);
 	}
 }
