@@ -58,8 +58,8 @@ public class StoreContents : MenuContentsBase
 	}
 
 	/// <summary>
-	/// The store opens on the menus that GUI_Main.ActiveStoreGUI chose (from the song card or an
-	/// alert), once; otherwise on the coin products.
+	/// The store opens on the menus last chosen through GUI_Main.ActiveStoreGUI (from the song card
+	/// or an alert); before any, on the coin products.
 	/// </summary>
 	protected override void ContentsInit()
 	{
@@ -67,8 +67,6 @@ public class StoreContents : MenuContentsBase
 		if( System.Array.IndexOf( MAIN_MENU_STORE, mCurrentMainMenu ) < 0 )
 			mCurrentMainMenu = GlobalEnum.MainMenus.STORE_Coin ;
 		mCurrentSubMenu = GlobalData.Instance.g_eSelectedStoreSubmenu ;
-		GlobalData.Instance.g_eSelectedStoreMainmenu = GlobalEnum.MainMenus.None ;
-		GlobalData.Instance.g_eSelectedStoreSubmenu = GlobalEnum.SubMenus.None ;
 
 		mMainMenuInstance.ActiveMainMenu( this, MAIN_MENU_STORE ) ;
 		mSubMenuInstance.BackButtonState( false ) ;
