@@ -163,6 +163,17 @@ public class MusicSelectBase : UnityBehaviour
 	}
 
 	/// <summary>
+	/// The host is leaving: an open card closes without telling it.
+	/// </summary>
+	public void DeActive()
+	{
+		if( mIsOpen )
+			Close();
+		else
+			gameObject.SetActiveRecursively( false );
+	}
+
+	/// <summary>
 	/// The shown song's album jacket, from the download server into the jacket's texture.
 	/// </summary>
 	protected void DownloadImage()

@@ -51,10 +51,14 @@ public class StoreContents : MenuContentsBase
 		NetworkHandler.Instance.Add_G2C_Handler<G2C_PurchaseListByKeywordAck>( OnG2C_PurchaseListByKeywordAck ) ;
 	}
 
+	/// <summary>
+	/// Leaving the store closes an open song card too, so that its purchase handler goes with it.
+	/// </summary>
 	protected override void DoOnDisable()
 	{
 		NetworkHandler.Instance.Remove_G2C_Handler<G2C_PurchaseListAck>( OnG2C_PurchaseListAck ) ;
 		NetworkHandler.Instance.Remove_G2C_Handler<G2C_PurchaseListByKeywordAck>( OnG2C_PurchaseListByKeywordAck ) ;
+		m_MusicSelect.DeActive() ;
 	}
 
 	/// <summary>
