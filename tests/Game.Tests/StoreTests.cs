@@ -26,6 +26,9 @@ public class StoreTests : IDisposable
 	{
 		EngineHost.LogMessage -= OnLog;
 		Servers.AcceptReceipts = false;
+		// The config's flags live in NetworkData, which outlives the test.
+		NetworkData.Instance.isWebPurchase = false;
+		NetworkData.Instance.ADPopcorn = false;
 		NetworkRig.DropNetwork();
 		m_Servers.Dispose();
 	}
@@ -35,7 +38,7 @@ public class StoreTests : IDisposable
 		NetworkRig.Boot(m_Servers.LoginPort);
 		Assert.True(Frames.RunUntil(() => Frames.Active("GUI_Main/Title")));
 		Frames.Tap("Title/m_StartButton");
-		Assert.True(NetworkRig.Run(() => Frames.Active("GUI_Main/Home"), true));
+		Assert.True(NetworkRig.Run(() => Frames.Active("GUI_Main/Home") && m_Log.Contains("**************** OnG2C_GameConfigSettings"), true));
 		TapOnceStarted("Popup_Alert/m_Button1");
 	}
 
