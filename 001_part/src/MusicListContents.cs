@@ -109,7 +109,6 @@ public class MusicListContents : MenuContentsBase
 	/// </summary>
 	protected override void PreActive()
 	{
-		AddHandlers();
 		mCardOpen = false;
 		m_MusicSelect.gameObject.SetActiveRecursively( false );
 		m_DetailInfo.SetActiveRecursively( false );
@@ -145,13 +144,12 @@ public class MusicListContents : MenuContentsBase
 	protected override void PostDeactive()
 	{
 		base.PostDeactive();
-		RemoveHandlers();
 		m_MusicSelect.DeActive();
 		m_TextField.Close();
 		mCardOpen = false;
 	}
 
-	void AddHandlers()
+	protected override void DoOnEnable()
 	{
 		NetworkHandler.Instance.Add_G2C_Handler<G2C_RequestMusicListAck>( OnMusicListAck );
 		NetworkHandler.Instance.Add_G2C_Handler<G2C_RequestMusicListFilterAck>( OnMusicListFilterAck );
@@ -165,7 +163,7 @@ public class MusicListContents : MenuContentsBase
 		NetworkHandler.Instance.Add_G2C_Handler<G2C_RequestMusicDetailInfoAck>( OnMusicDetailInfoAck );
 	}
 
-	void RemoveHandlers()
+	protected override void DoOnDisable()
 	{
 		NetworkHandler.Instance.Remove_G2C_Handler<G2C_RequestMusicListAck>( OnMusicListAck );
 		NetworkHandler.Instance.Remove_G2C_Handler<G2C_RequestMusicListFilterAck>( OnMusicListFilterAck );

@@ -107,10 +107,18 @@ public class MusicSelectBase : UnityBehaviour
 		NetworkHandler.Instance.Add_G2C_Handler<G2C_PurchaseMusicAck>( OnG2C_PurchaseMusicAck );
 		NetworkHandler.Instance.Add_G2C_Handler<G2C_RequestMusicInfoListbyAlbumIDXAck>( OnMusicInfoListAck );
 
+		// Asked in the next frame, once the card (the subclass too) is set up: a reply that a send's own
+		// pump brings at once must not come before.
 		if( requestHandler != null )
 		{
-			requestHandler( albumIndex );
+			StartCoroutine( RequestInfo( requestHandler, albumIndex ) );
 		}
+	}
+
+	IEnumerator RequestInfo( delegateRequestInfo requestHandler, int albumIndex )
+	{
+		yield return null;
+		requestHandler( albumIndex );
 	}
 
 	/// <summary>
@@ -201,9 +209,17 @@ public class MusicSelectBase : UnityBehaviour
 	protected virtual void OnDeactiveAnimEnd( EZAnimation anim )
 	{
 		mIsOpen = false;
+		gameObject.SetActiveRecursively( false );
+		DoOnDisable();
+	}
+
+	/// <summary>
+	/// The card hears its replies only while it is shown.
+	/// </summary>
+	protected override void DoOnDisable()
+	{
 		NetworkHandler.Instance.Remove_G2C_Handler<G2C_PurchaseMusicAck>( OnG2C_PurchaseMusicAck );
 		NetworkHandler.Instance.Remove_G2C_Handler<G2C_RequestMusicInfoListbyAlbumIDXAck>( OnMusicInfoListAck );
-		gameObject.SetActiveRecursively( false );
 	}
 
 	/// <summary>

@@ -38,6 +38,8 @@ public static class NetworkRig
 	public static void Bare(int loginPort)
 	{
 		EngineHost.Reset();
+		// A new start: no login of an earlier test is kept.
+		typeof(GlobalData).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		new GameObject("_ObroRelU_Application").AddComponent<_ObroRelU_Application>();
 		UseConfig(loginPort);
 	}
