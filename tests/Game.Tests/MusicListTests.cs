@@ -19,12 +19,7 @@ public class MusicListTests : IDisposable
 	// A guest logged in, on the music list of Home's Start.
 	void OpenMusicList()
 	{
-		NetworkRig.Boot(m_Servers.LoginPort, m_Servers.DownloadPort);
-		Assert.True(Frames.RunUntil(() => Frames.Active("GUI_Main/Title")));
-		Frames.Tap("Title/m_StartButton");
-		Assert.True(NetworkRig.Run(() => Frames.Active("GUI_Main/Home") && Frames.Active("Popup_Alert"), true));
-		EngineHost.Frame();
-		Frames.Tap("Popup_Alert/m_Button1");
+		NetworkRig.GuestAtHome(m_Servers);
 		Frames.Tap("Home/Start");
 		Assert.True(NetworkRig.Run(() => Rows().Count > 0, true));
 	}

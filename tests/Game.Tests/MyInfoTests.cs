@@ -33,12 +33,7 @@ public class MyInfoTests : System.IDisposable
 	[Fact]
 	public void AGuestSignsUpWithTheSmsCodeAndLogsInWithTheNewId()
 	{
-		NetworkRig.Boot(m_Servers.LoginPort);
-		Assert.True(Frames.RunUntil(() => Frames.Active("GUI_Main/Title")));
-		Frames.Tap("Title/m_StartButton");
-		Assert.True(NetworkRig.Run(() => Frames.Active("GUI_Main/Home"), true));
-		EngineHost.Frame();
-		Frames.Tap("Popup_Alert/m_Button1");
+		NetworkRig.GuestAtHome(m_Servers);
 		Frames.Tap("Home/MyInfo");
 		Assert.True(Frames.RunUntil(() => Frames.Active("m_AccountProfile/m_ChangeFormalUser"), 1f));
 		Assert.Equal("CHANGE_FORMAL_USER", GameObject.Find("m_AccountProfile/m_textUserStateChange").GetComponent<FT_Text>().m_SettedText);

@@ -33,6 +33,17 @@ public static class NetworkRig
 		UseConfig(loginPort, downloadPort);
 	}
 
+	// A guest logged in from the Title, on Home with its first-login reward alert closed.
+	public static void GuestAtHome(Servers servers)
+	{
+		Boot(servers.LoginPort, servers.DownloadPort);
+		Xunit.Assert.True(Frames.RunUntil(() => Frames.Active("GUI_Main/Title")));
+		Frames.Tap("Title/m_StartButton");
+		Xunit.Assert.True(Run(() => Frames.Active("GUI_Main/Home") && Frames.Active("Popup_Alert"), true));
+		EngineHost.Frame();
+		Frames.Tap("Popup_Alert/m_Button1");
+	}
+
 	// Only the app object, without the scenes and their screens (their alerts and handlers): the tests
 	// pump the network themselves, as the app object does each frame.
 	public static void Bare(int loginPort)

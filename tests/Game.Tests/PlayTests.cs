@@ -22,12 +22,7 @@ public class PlayTests : IDisposable
 	// its cost check has started the song.
 	GamePlayManager Play(bool lifeGauge = false, bool shortOfCoins = false)
 	{
-		NetworkRig.Boot(m_Servers.LoginPort, m_Servers.DownloadPort);
-		Assert.True(Frames.RunUntil(() => Frames.Active("GUI_Main/Title")));
-		Frames.Tap("Title/m_StartButton");
-		Assert.True(NetworkRig.Run(() => Frames.Active("GUI_Main/Home") && Frames.Active("Popup_Alert"), true));
-		EngineHost.Frame();
-		Frames.Tap("Popup_Alert/m_Button1");
+		NetworkRig.GuestAtHome(m_Servers);
 		Frames.Tap("Home/Start");
 		Assert.True(NetworkRig.Run(() => Frames.Active("m_MusicList/Item0"), true));
 		Frames.Tap("m_MusicList/Item0");
