@@ -210,7 +210,6 @@ public class MusicSelectBase : UnityBehaviour
 	{
 		mIsOpen = false;
 		gameObject.SetActiveRecursively( false );
-		DoOnDisable();
 	}
 
 	/// <summary>
