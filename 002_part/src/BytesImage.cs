@@ -53,8 +53,11 @@ public class BytesImage : UnityBehaviour
 		{
 			Texture2D tex = LoadInternal(bytesImage.bytes);
 			material.mainTexture = tex;
-			// Overrides the Bilinear default set in LoadInternal.
-			material.mainTexture.filterMode = filter;
+			if (tex != null)
+			{
+				// Overrides the Bilinear default set in LoadInternal.
+				material.mainTexture.filterMode = filter;
+			}
 
 			SpriteRoot SR = gameObject.GetComponent<SpriteRoot>();
 			if (SR != null)

@@ -48,11 +48,14 @@ public class SOLVETRA_AndroidCall : IDisposable
     public void UnInitialiaze()
     {
         _instance = null;
+        if (obj_Activity != null)
+            obj_Activity.Dispose();
         obj_Activity = null;
     }
 
     public void Dispose()
     {
+        UnInitialiaze();
     }
 
     public void RequestCommand(string cmd, string request)

@@ -103,7 +103,7 @@ public class SOLVETRA_System : SOLVETRA_NativeCallbackBase {
     }
 
     /// <summary>
-    /// The helper calls the pending alert handler and then clears it.
+    /// The helper clears the pending alert, then calls its handler.
     /// </summary>
     private void TriggerAlertResultEvent (string msg) {
         int buttonIndex = ParseTo<int>(0,msg, 0);

@@ -126,16 +126,19 @@ public class SOLVETRA_System_Helper : SOLVETRA_NativeBase {
     }
 
     /// <summary>
-    /// Handler, name and args are cleared after the call. Each alert is answered at most once, and
-    /// a result with no alert pending does nothing.
+    /// Handler, name and args are cleared before the call, so a handler may open the next alert.
+    /// Each alert is answered at most once, and a result with no alert pending does nothing.
     /// </summary>
     public void OnAlertResultNotify (int buttonIndex) {
-        if (_AlertResultEventHandler != null) {
-            _AlertResultEventHandler (buttonIndex, _AlertCallbackEventName, _AlertResultEventArgs);
-        }
+        AlertResultEventDelegate handler = _AlertResultEventHandler;
+        string eventName = _AlertCallbackEventName;
+        object[] args = _AlertResultEventArgs;
         _AlertResultEventHandler = null;
         _AlertCallbackEventName = string.Empty;
         _AlertResultEventArgs = null;
+        if (handler != null) {
+            handler (buttonIndex, eventName, args);
+        }
     }
 
     #endregion

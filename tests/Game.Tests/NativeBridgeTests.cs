@@ -37,4 +37,18 @@ public class NativeBridgeTests
 		Assert.Equal("guest01", typed);
 		Assert.False(SOLVETRA_KeyboardHelper.Instance.IsOpenKeyboard);
 	}
+
+	[Fact]
+	public void AnAlertOpenedFromAnAlertsAnswerGetsItsOwnAnswer()
+	{
+		Frames.Boot();
+		string answers = "";
+		SOLVETRA_System_Helper.Instance.Alert("T", "first", new[] { "OK" }, (index, name, args) => {
+			answers += name + index;
+			SOLVETRA_System_Helper.Instance.Alert("T", "second", new[] { "OK", "No" }, (i, n, a) => answers += n + i, "second");
+		}, "first");
+		GameObject.Find("SOLVETRA_System").SendMessage("TriggerAlertResultEvent", "0");
+		GameObject.Find("SOLVETRA_System").SendMessage("TriggerAlertResultEvent", "1");
+		Assert.Equal("first0second1", answers);
+	}
 }
