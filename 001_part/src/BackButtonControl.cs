@@ -31,7 +31,8 @@ public class BackButtonControl : UnityBehaviour
 	/// </summary>
 	bool mIsHome = true;
 	/// <summary>
-	/// Cleared while the click highlight plays and set again when it ends.
+	/// Cleared while the click highlight plays and set again when it ends; clicks meanwhile are
+	/// ignored.
 	/// </summary>
 	bool mEnableClick = true;
 	
@@ -218,6 +219,8 @@ public class BackButtonControl : UnityBehaviour
 	/// </summary>
 	private void OnHomeCliced(IUIObject obj)
 	{
+		if( !mEnableClick )
+			return;
 		m_BackBtnSpriteText.PlayAnim(mIsHome ? "Home_Active" : "Back_Active");
 		if( HighlightOnClick )
 			BeginHighlight();
@@ -230,6 +233,8 @@ public class BackButtonControl : UnityBehaviour
 	
 	private void OnBackClicked(IUIObject obj)
 	{
+		if( !mEnableClick )
+			return;
 		m_BackBtnSpriteText.PlayAnim(mIsHome ? "Home_Active" : "Back_Active");
 		if( HighlightOnClick )
 			BeginHighlight();

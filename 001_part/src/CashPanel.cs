@@ -196,9 +196,10 @@ public class CashPanel : UnityBehaviour {
 		m_AddMusicInfo = _addMusicInfo;
 		mOnStoreClickHandler = _OnStoreClickHandler;
 			
-		// Both purchase widgets are hidden first so exactly one of them is shown below.
+		// Both purchase widgets are hidden first so exactly one of them is shown below; the button
+		// leaves an earlier song's disabled state even when Active has already hidden it.
+        m_btnPurchase.SetControlState(UIButton.CONTROL_STATE.ACTIVE);
 		if (m_btnPurchase.gameObject.active) {
-            m_btnPurchase.SetControlState(UIButton.CONTROL_STATE.ACTIVE);
 			m_btnPurchase.gameObject.SetActiveRecursively(false);
 		}
 			

@@ -7,10 +7,12 @@ public class Effect_FlashBack : UnityBehaviour
 	public EZAnimate   m_screenEffect;
 
 	/// <summary>
-	/// AniStart plays clip 0 on every part. AniEnd hides the screen effect and plays clip 1.
+	/// AniStart shows the screen effect and plays clip 0 on every part. AniEnd hides the screen
+	/// effect and plays clip 1.
 	/// </summary>
 	public void AniStart()
 	{
+        m_screenEffect.gameObject.active = true;
         m_screenEffect.PlayAnim(0);
         m_text.PlayAnim(0);
         for(int i = 0; i < m_bitEffect.Length; ++i)

@@ -1241,11 +1241,18 @@ public class GUI_GamePlay : O2Singleton<GUI_GamePlay>
     }
 
     /// <summary>
-    /// The album result is the same result prefab as the single one.
+    /// Loads the result prefab, the same one as the single result.
     /// </summary>
     public static GameResultContents LoadResultAlbum(GameObject rootObject)
     {
-        return LoadResultSingle(rootObject);
+        GameObject ResultPrefab = GUI_Base.PrefabLoad("NotePrefabs/ResultPrefab") as GameObject;
+        GameObject ResultObject = (GameObject)GameObject.Instantiate(ResultPrefab);
+        ResultObject.transform.parent = rootObject.transform;
+
+        EZCamera.Rescale(ResultObject);
+        EZCamera.Sort();
+
+        return ResultObject.GetComponent<GameResultContents>();
     }
 
     private void UpdatePlayCount()

@@ -25,9 +25,8 @@ public class GUI_Home : GUIBehaviour
 
 	private void OnG2C_MyMissionInfoAck(G2C_RequestMyMissionInfoAck packet)
 	{
-		// The handler removes itself after the first reply, so a later mission request answered
-		// while this screen is open is not processed here.
-		MNS.Singleton<NetworkHandler>.Instance.Remove_G2C_Handler<G2C_RequestMyMissionInfoAck>	(OnG2C_MyMissionInfoAck);	//o2j_mission#
+		// The handler stays until DoOnDisable, so a later mission request answered while this
+		// screen is open is processed here too.
 		GlobalData.Mission.UpdateWithMyMissionAck(packet);	//o2j_mission#
 		m_MissionPreview.UpdateMission();
 
@@ -448,8 +447,7 @@ public class GUI_Home : GUIBehaviour
 		Debug.Log("OnMissionDataChanged");
 		GlobalData.Mission.needMissionUpdateAction = true;
 		Debug.LogWarning("GlobalData.Mission.needMissionUpdateAction = true;");
-		// Asks for mission info again; OnG2C_MyMissionInfoAck acts on needMissionUpdateAction only
-		// if its handler is still registered, since it removes itself after the first reply.
+		// Asks for mission info again; OnG2C_MyMissionInfoAck acts on needMissionUpdateAction.
 		C2G_RequestMyMissionInfo packet = new C2G_RequestMyMissionInfo();
 		Network.Instance.SendPacket(packet);
 	}

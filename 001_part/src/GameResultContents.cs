@@ -593,8 +593,12 @@ public class GameResultContents : GUIBehaviour
 	}
 	
 
+    /// <summary>
+    /// The gem alert's close: the buttons that RetryBtnDown disabled take input again.
+    /// </summary>
     private void Close()
     {
+        MainBtnEnable();
     }
 
     /// <summary>

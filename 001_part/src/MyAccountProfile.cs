@@ -407,7 +407,7 @@ public class MyAccountProfile : ContentsPanelBase
 
 		//잘못된 이메일 형식(로컬)
 		case 50104 :
-			((GUI_Base)GUI_Main.Instance).Popup( AlertData.AlertType.AlreadyExistsEmail, null ); break;
+			((GUI_Base)GUI_Main.Instance).Popup( PopupControl.Kind.Alert, Vector3.zero, null, new AlertData( "", GlobalData.GetString( StringDataEnum.POPUPTEXT.MISMATCH_MAIL_INFO ), GlobalData.GetString( StringDataEnum.UITEXT.OKTEXT ) ) ); break;
 		case 50105 :
 		case 50109 :
 			((GUI_Base)GUI_Main.Instance).Popup( AlertData.AlertType.NICKNAME_VALID_DUPLICATE, null ); break;
@@ -422,7 +422,13 @@ public class MyAccountProfile : ContentsPanelBase
 		Debug.Log(" OnRequestSMSAuthcodeAck() :    " + _Packet);
 		Debug.Log(" TEST OnRequestSMSAuthcodeAck() :    " + _Packet.return_code);
 		
-
+		// A refused request lifts the cooldown at once, since no code is on its way.
+		if( _Packet.return_code != 0 )
+		{
+			CodeCallTimer();
+			AlertData alertData = new AlertData("", GlobalData.GetString(StringDataEnum.POPUPTEXT.CODECALLERROR_B),GlobalData.GetString(StringDataEnum.UITEXT.OKTEXT));
+			((GUI_Base)GUI_Main.Instance).Popup(PopupControl.Kind.Alert, Vector3.zero, null, alertData);
+		}
 	}
 	
 	void OnRequestRegistConfirmAck( G2C_RequestRegistConfirmAck _Packet )

@@ -140,7 +140,7 @@ public class ChipExplosion : ChipInGameInterface
         O2BPMCaurator BPMCaurator = m_noteManager.BPM;
 
         // 연쇄 업데이트
-        m_Property.comboUpdateTime = 0.083333f * BPMCaurator.BPM;
+        m_Property.comboUpdateTime = 0.083333f * 60.0f / BPMCaurator.BPM;
         m_currentTime = m_Property.comboUpdateTime;
 
         // 연쇄식 끝날시간
@@ -163,8 +163,12 @@ public class ChipExplosion : ChipInGameInterface
             {
                 PlayInfo Note = Notes[n][i];
 
-                // This lookup dereferences Note before the null check below, so a null entry
-                // throws here.
+                // 노트널 체크
+                if (Note == null)
+                {
+                    break;
+                }
+
                 O2NoteInfo Node = Mode.trackInfo[Note.m_nChannel].noteInfo[Note.m_nGridIndex];
 
                 if (m_Property.explosionEndGrid < Node.nTune + Node.fGrid)
@@ -172,12 +176,6 @@ public class ChipExplosion : ChipInGameInterface
                     break;
                 }
                 
-                // 노트널 체크
-                if (Note == null)
-                {
-                    break;
-                }
-
                 // 체크 검출
                 if (Note.m_result != eCHECKRESULT.NONE)
                     continue;

@@ -4,12 +4,7 @@ using UnityEngine;
 /// Song clock of a play: the current tempo, the song position in measures (the scale of
 /// O2NoteInfo.nTune + fGrid, four beats a measure) and whether the clock runs. It runs on the
 /// engine's frame time from Start, stops while paused, and Tick advances it once a frame.
-///
-/// Unit of BPM: the length of one beat in seconds (60 / beats per minute), not beats per minute.
-/// Its one reader, ChipExplosion (NoteChip.cs:143), spaces its combo credits 0.083333 * BPM
-/// seconds apart, a twelfth of a beat in this unit, so all the credits of its window (up to 48 a
-/// measure) arrive before the window ends (NoteChip.cs:288). Read as beats per minute they would
-/// come 10 s apart at 120 and the window would close first. So seconds = measures * 4 * BPM.
+/// BPM is in beats per minute, so seconds = measures * 4 * 60 / BPM.
 /// </summary>
 public class O2BPMCaurator
 {
@@ -44,7 +39,7 @@ public class O2BPMCaurator
 
 	public float GridToTime(float fGrid)
 	{
-		return fGrid * BEATS_PER_MEASURE * m_fBPM;
+		return fGrid * BEATS_PER_MEASURE * 60.0f / m_fBPM;
 	}
 
 	/// <summary>
@@ -52,7 +47,7 @@ public class O2BPMCaurator
 	/// </summary>
 	public void Start(float fBeatsPerMinute)
 	{
-		m_fBPM = 60.0f / fBeatsPerMinute;
+		m_fBPM = fBeatsPerMinute;
 		m_fCurrentGrid = 0.0f;
 		m_bPlay = true;
 	}
@@ -66,7 +61,7 @@ public class O2BPMCaurator
 	{
 		if (m_bPlay)
 		{
-			m_fCurrentGrid += Time.deltaTime / (BEATS_PER_MEASURE * m_fBPM);
+			m_fCurrentGrid += Time.deltaTime * m_fBPM / (BEATS_PER_MEASURE * 60.0f);
 		}
 	}
 }

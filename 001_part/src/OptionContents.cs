@@ -234,12 +234,14 @@ public class OptionContents : MenuContentsBase
 	}
 
 	/// <summary>
-	/// Returns to the Setup or Optimize tab that was open before Support or Community. Any other
-	/// stored value falls back to the Setup sub-menu.
+	/// Returns to the Setup or Optimize tab that was open before Support or Community: that panel
+	/// slides out and the tab's panel in again. Any other stored value falls back to the Setup
+	/// sub-menu.
 	/// </summary>
 	public void OnMainMenuSelectedWhitUrl(bool select)
 	{
 		base.OnMainMenuSelected(m_beforeMenuWhitUrlButton, select) ;
+		UpdateScreenInOut() ;
 		
 		if(mPrevMainMenu == m_beforeMenuWhitUrlButton || select == false)
 		{

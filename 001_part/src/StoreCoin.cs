@@ -151,9 +151,11 @@ public class StoreCoin : ContentsPanelBase
             root = m_gemRootObject;
             m_pointRootObject.SetActiveRecursively(false);
         }
-        // The root is deactivated before the slide-out animation starts, so the slide may not be
-        // visible.
-        root.SetActiveRecursively(screenIn);
+        // A slide-out keeps the root shown until its animation ends (OnDeactiveAnimEnd).
+        if ( screenIn )
+        {
+            root.SetActiveRecursively(true);
+        }
 
 
         if ( GlobalData.Instance.CurrentDisplay == ScreenOrientation.Portrait )
@@ -184,6 +186,7 @@ public class StoreCoin : ContentsPanelBase
     {
         // Returns the panel to its saved position so the next slide starts from rest.
         transform.position = mDefPosition;
+        ((GameObject)anim.GetSubject()).SetActiveRecursively(false);
 
         if (mOnAnimEndHandler != null)
         {

@@ -173,7 +173,7 @@ public class TextfieldValidChecker : MonoBehaviour
 	{
 		int FalseCnt =0;
 		
-		if( str.Length> 1)
+		if( str.Length> 0)
 		{
 			char[] tempC = new char[str.Length];
 			tempC = str.ToCharArray();
@@ -196,7 +196,7 @@ public class TextfieldValidChecker : MonoBehaviour
 		}
 		
 		
-		if( str.Length> 1 && FalseCnt==0)
+		if( str.Length> 0 && FalseCnt==0)
 		{
 			return true;
 		}

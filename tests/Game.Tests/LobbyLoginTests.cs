@@ -64,4 +64,16 @@ public class LobbyLoginTests : System.IDisposable
 		Assert.True(NetworkRig.Run(() => Frames.Active("GUI_Main/Home"), true));
 		Assert.Equal("Player1", NetworkData.Instance.UserNickname);
 	}
+
+	[Fact]
+	public void AMissionChangeAtHomeAsksAgainAndShowsTheRefresh()
+	{
+		G2C_RequestMyMissionInfoAck before = GlobalData.Mission.MyMissionInfo;
+		NetworkRig.GuestAtHome(m_Servers);
+		Assert.True(NetworkRig.Run(() => GlobalData.Mission.MyMissionInfo != before, true));
+		Assert.False(Frames.Active("GUI_Main/RefreshMission"));
+
+		GlobalData.Mission.OnMissionDataChanged();
+		Assert.True(NetworkRig.Run(() => Frames.Active("GUI_Main/RefreshMission"), true));
+	}
 }

@@ -156,4 +156,32 @@ public class LobbyTests
 		Assert.False(Frames.Active("Popup_ClassUp_Reward_NoItem"));
 		Assert.Empty(NetworkData.Instance.levelUpRewardInfo);
 	}
+
+	[Fact]
+	public void HomeButtonsTakeInputWithoutANoticeToShowAndTheBackButtonActsOnceAHighlight()
+	{
+		BootToTitle();
+		List<string> log = new List<string>();
+		Action<LogType, string> listen = (type, text) => log.Add(text);
+		EngineHost.LogMessage += listen;
+		try
+		{
+			// The day's notice is due but there is none: the menu is live at once.
+			GUI_Main.Instance.ActiveGUI(GlobalEnum.GUIType.Home, true);
+			Frames.Tap("Home/Option");
+			Assert.True(Frames.RunUntil(() => Frames.Active("BackButton/Back"), 1f));
+
+			// A second tap while the first one's highlight plays goes nowhere.
+			log.Clear();
+			Frames.Tap("BackButton/Back");
+			Frames.Tap("BackButton/Back");
+			Frames.RunUntil(() => false, 1f);
+			Assert.True(Frames.Active("GUI_Main/Home"));
+			Assert.Single(log, line => line == "PreActivation()");
+		}
+		finally
+		{
+			EngineHost.LogMessage -= listen;
+		}
+	}
 }

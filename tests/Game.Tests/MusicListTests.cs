@@ -110,6 +110,23 @@ public class MusicListTests : IDisposable
 	}
 
 	[Fact]
+	public void TheBuyButtonOfAFreeSongIsDisabledAndOfTheNextCardsSongLive()
+	{
+		OpenMusicList();
+		Frames.Tap("m_MusicList/Item0");
+		Assert.True(Frames.RunUntil(() => Frames.Active("m_PointGemPanel/m_btnPurchase")));
+		UIButton buy = GameObject.Find("m_PointGemPanel/m_btnPurchase").GetComponent<UIButton>();
+		Assert.False(buy.controlIsEnabled);
+
+		// The card closed and opened on a song for coins.
+		Frames.Tap("m_MusicSelect/m_CloseBtn");
+		Assert.True(Frames.RunUntil(() => Frames.Active("m_MusicList/Item1")));
+		Frames.Tap("m_MusicList/Item1");
+		Assert.True(NetworkRig.Run(() => Frames.Active("m_PointGemPanel/m_btnPurchase") && Text("m_MusicSelect/m_TitleText") == "Paper Kites", true));
+		Assert.True(buy.controlIsEnabled);
+	}
+
+	[Fact]
 	public void PlayLoadsTheSongFilesAndAFailedDownloadGivesTheCardBack()
 	{
 		OpenMusicList();

@@ -50,6 +50,14 @@ public class MyInfoTests : System.IDisposable
 		Frames.Tap("Popup_SignUpConsent/m_Buttons[0]");
 		EngineHost.Frame();
 		Frames.Tap("Popup_Alert/m_Button1");
+		// Had the server refused the request, its alert shows and a new request is taken at once.
+		Assert.True(NetworkRig.Run(() => { lock (m_Servers.State) return m_Servers.State.Players.users.Last().sms_codes.Remove("01012345678"); }, true));
+		NetworkHandler.Instance.Trigger_G2C_Event(new G2C_RequestSMSAuthcodeAck { return_code = 1 });
+		Assert.Equal("CODECALLERROR_B", AlertText());
+		Frames.Tap("Popup_Alert/m_Button1");
+		Frames.Tap("Popup_SignUpConsent/m_Buttons[0]");
+		Assert.Equal("CODECALLSUCCESS", AlertText());
+		Frames.Tap("Popup_Alert/m_Button1");
 		string code;
 		Assert.True(NetworkRig.Run(() => { lock (m_Servers.State) return m_Servers.State.Players.users.Last().sms_codes.ContainsKey("01012345678"); }, true));
 		lock (m_Servers.State) code = m_Servers.State.Players.users.Last().sms_codes["01012345678"];
@@ -106,7 +114,7 @@ public class MyInfoTests : System.IDisposable
 	[InlineData(TextfieldValidChecker.ValidType.Elas, "x", true)]
 	[InlineData(TextfieldValidChecker.ValidType.Elas, "", false)]
 	[InlineData(TextfieldValidChecker.ValidType.Number, "0101", true)]
-	[InlineData(TextfieldValidChecker.ValidType.Number, "7", false)]
+	[InlineData(TextfieldValidChecker.ValidType.Number, "7", true)]
 	[InlineData(TextfieldValidChecker.ValidType.Number, "01a1", false)]
 	[InlineData(TextfieldValidChecker.ValidType.None, "anything", false)]
 	public void EachFieldKindHasItsRule(TextfieldValidChecker.ValidType type, string text, bool valid)

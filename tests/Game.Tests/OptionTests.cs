@@ -4,14 +4,20 @@ using Xunit;
 
 public class OptionTests
 {
-	[Fact]
-	public void TheDisplayAndThePresetChosenAreReadBackAtTheNextStart()
+	// A new start, on to the options' Setup tab.
+	static void OpenOptions()
 	{
 		Frames.Boot();
 		Assert.True(Frames.RunUntil(() => Frames.Active("GUI_Main/Title")));
 		GlobalData.Instance.g_ActiveContents = GlobalEnum.ContentsSub.Option;
 		GUI_Main.Instance.ActiveGUI(GlobalEnum.GUIType.MainContents, false);
 		Assert.True(Frames.RunUntil(() => Frames.Active("m_DisplayControl/m_Landscape"), 1f));
+	}
+
+	[Fact]
+	public void TheDisplayAndThePresetChosenAreReadBackAtTheNextStart()
+	{
+		OpenOptions();
 
 		Frames.Tap("m_DisplayControl/m_Landscape");
 		Assert.Equal(ScreenOrientation.LandscapeLeft, GlobalData.Instance.CurrentDisplay);
@@ -29,5 +35,18 @@ public class OptionTests
 		Assert.Equal(ScreenOrientation.LandscapeLeft, GlobalData.Instance.CurrentDisplay);
 		Assert.Equal(GlobalEnum.OPTIMIZE.HIGH_PERFORMANCE, GlobalData.Instance.OptionOptimize);
 		Assert.False(GlobalData.Instance.OptionEffect);
+	}
+
+	[Fact]
+	public void TheCommunityPanelSlidesOutWhenThePreviousTabIsGivenBack()
+	{
+		OpenOptions();
+
+		// The page opens once the panel is in; then the panel slides out again.
+		GameObject community = ((OptionContents)Object.FindObjectOfType(typeof(OptionContents))).m_CommunityContents.m_OptimizePreset.gameObject;
+		Frames.Tap("MainMenu/OPTION_Community");
+		Assert.True(Frames.RunUntil(() => community.active, 1f));
+		Assert.True(Frames.RunUntil(() => !community.active, 2f));
+		Assert.True(Frames.Active("m_DisplayControl/m_Landscape"));
 	}
 }

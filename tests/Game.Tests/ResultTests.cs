@@ -77,6 +77,14 @@ public class ResultTests : IDisposable
 		Assert.Empty(GUI_GamePlay.Ptr.m_listLevelUpReward);
 		Assert.False(Frames.Active("Popup_Alert_ClassUp(Clone)"));
 
+		// Short of the chips' gems: the alert's cancel gives the buttons back.
+		GlobalData.Instance.GemCountOfChip = 100;
+		Frames.Tap("Retry");
+		EngineHost.Frame();
+		Frames.Tap("GUI_Alert(Clone)/m_cancel");
+		Assert.True(GameObject.Find("Retry").GetComponent<UIButton>().controlIsEnabled);
+		GlobalData.Instance.GemCountOfChip = 0;
+
 		Frames.Tap("Retry");
 		Assert.True(NetworkRig.Run(() => Network.Instance.GameServer.bPlayState, true));
 		Assert.Equal(28, data.Coin);

@@ -38,11 +38,27 @@ public class TestSceneTests : IDisposable
 	{
 		Start("GameTestScene");
 		O2BPMCaurator clock = NoteManager.Ptr.BPM;
-		Assert.True(Frames.RunUntil(() => clock.CurrentTime >= 4 * clock.BPM));
+		Assert.True(Frames.RunUntil(() => clock.CurrentTime >= 4 * 60 / clock.BPM));
 		Frames.Tap("m_NoteRenderer/Key0");
 		Assert.Equal("EXCELLENT", Text("GamePlayManager/m_JudgeText"));
 		Assert.True(Frames.RunUntil(() => !GamePlayManager.Ptr.enablePause(), 20f));
 		Assert.Contains("[GamePlayManager] Song end score:100 excellent:1 good:0 miss:16 max combo:1", m_Log);
+	}
+
+	[Fact]
+	public void TheExplosionChipJudgesItsMeasuresNotesAndFeedsTheirCombosBeforeItEnds()
+	{
+		Start("GameTestScene");
+		ChipInfo explosion = new ChipInfo { eID = GlobalEnum.CHIP.Explosion };
+		explosion.nProperty.AddRange(new int[] { 2, 1, (int)eCHECKRESULT.CHECK_EXCELLENT, 1 });
+		GamePlayManager.Ptr.SetChipData(explosion, null, null);
+
+		// Two measures at 140 bpm: the notes of beats 4 to 7 and the hold at 8.
+		O2BPMCaurator clock = NoteManager.Ptr.BPM;
+		float end = clock.CurrentGrid + 2;
+		Frames.Tap("m_NoteRenderer/m_ActiveChip");
+		Assert.True(Frames.RunUntil(() => clock.CurrentGrid > end));
+		Assert.Equal("5", Text("GamePlayManager/m_ComboText"));
 	}
 
 	[Fact]
