@@ -39,7 +39,7 @@ public class PlayTests : IDisposable
 	static void At(float beat, float seconds = 0f)
 	{
 		O2BPMCaurator clock = NoteManager.Ptr.BPM;
-		Assert.True(Frames.RunUntil(() => clock.CurrentTime >= beat * 60 / clock.BPM + seconds));
+		Assert.True(Frames.RunUntil(() => clock.CurrentTime >= clock.GridToTime(beat / O2BPMCaurator.BEATS_PER_MEASURE) + seconds));
 	}
 
 	static string Text(string path)

@@ -38,7 +38,7 @@ public class TestSceneTests : IDisposable
 	{
 		Start("GameTestScene");
 		O2BPMCaurator clock = NoteManager.Ptr.BPM;
-		Assert.True(Frames.RunUntil(() => clock.CurrentTime >= 4 * 60 / clock.BPM));
+		Assert.True(Frames.RunUntil(() => clock.CurrentTime >= clock.GridToTime(1)));
 		Frames.Tap("m_NoteRenderer/Key0");
 		Assert.Equal("EXCELLENT", Text("GamePlayManager/m_JudgeText"));
 		Assert.True(Frames.RunUntil(() => !GamePlayManager.Ptr.enablePause(), 20f));
