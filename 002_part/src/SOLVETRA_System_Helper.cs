@@ -97,15 +97,15 @@ public class SOLVETRA_System_Helper : SOLVETRA_NativeBase {
     public static object[] _AlertResultEventArgs;
 
     public void Alert (string message) {
-        Alert ("Alert", message, (string[])null, (AlertResultEventDelegate)null, string.Empty, (object[])null);
+        Alert ("Alert", message, null, null, string.Empty, null);
     }
 
     public void Alert (string title, string message) {
-        Alert (title, message, (string[])null, (AlertResultEventDelegate)null, string.Empty, (object[])null);
+        Alert (title, message, null, null, string.Empty, null);
     }
 
     public void Alert (string title, string message, string[] buttonArray, AlertResultEventDelegate handler) {
-        Alert (title, message, buttonArray, handler, string.Empty, (object[])null);
+        Alert (title, message, buttonArray, handler, string.Empty, null);
     }
 
     public void Alert (string title, string message, string[] buttonArray, AlertResultEventDelegate handler, string eventName, params object[] args) {
