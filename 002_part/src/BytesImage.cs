@@ -62,7 +62,7 @@ public class BytesImage : UnityBehaviour
 			SpriteRoot SR = gameObject.GetComponent<SpriteRoot>();
 			if (SR != null)
 			{
-				SR.SetPixelToUV((Texture)tex);
+				SR.SetPixelToUV(tex);
 			}
 		}
 
@@ -92,14 +92,12 @@ public class BytesImage : UnityBehaviour
 
 	public static Texture2D Load(TextAsset asset)
 	{
-		Texture2D tex2d = LoadInternal(asset.bytes);
-		return tex2d;
+		return LoadInternal(asset.bytes);
 	}
 
 	public static Texture2D Load(byte[] bytes)
 	{
-		Texture2D tex2d = LoadInternal(bytes);
-		return tex2d;
+		return LoadInternal(bytes);
 	}
 
 	private static Texture2D LoadInternal(byte[] bytes)

@@ -39,8 +39,7 @@ public class SOLVETRA_System : SOLVETRA_NativeCallbackBase {
     /// parse falls back to 0.
     /// </summary>
     private void TriggerApplicationShowEvent (string msg) {
-        int status = ParseTo<int>(0, msg, 0);
-        EApplicationShowType showType = (EApplicationShowType)status;
+        EApplicationShowType showType = (EApplicationShowType)ParseTo<int>(0, msg, 0);
         LogWrite ("TriggerApplicationShowEvent:{0}", showType);
         if (OnApplicationShowEvent != null) {
             OnApplicationShowEvent (showType);
@@ -151,7 +150,7 @@ public class SOLVETRA_System : SOLVETRA_NativeCallbackBase {
     private void TriggerDeviceKeyPressed (string key) {
         Debug.Log ("**** TriggerDeviceKeyPressed key value : " + key);
         if (OnPressedDeviceKey != null) {
-            OnPressedDeviceKey ((string)key);
+            OnPressedDeviceKey (key);
         }
     }
     #endregion
