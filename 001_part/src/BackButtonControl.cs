@@ -117,7 +117,7 @@ public class BackButtonControl : UnityBehaviour
 		//---------------------------------------------------------
 		mEnableClick = false;
 		//---------------------------------------------------------
-		EZButtonEffect ezeffect = m_BackButton.GetComponent<EZButtonEffect>() as EZButtonEffect;
+		EZButtonEffect ezeffect = m_BackButton.GetComponent<EZButtonEffect>();
 		// The click handler runs only from OnHighlightEnd, so the caller is notified after the
 		// highlight effect completes.
 		ezeffect.BeginHighlight(OnHighlightEnd, null);	
@@ -149,7 +149,7 @@ public class BackButtonControl : UnityBehaviour
 		{
 			// STATE_NONE deactivates the button effect object and fades the button out without
 			// touching the stored handler or home flag.
-			EZButtonEffect ezeffect = m_BackButton.GetComponent<EZButtonEffect>() as EZButtonEffect;
+			EZButtonEffect ezeffect = m_BackButton.GetComponent<EZButtonEffect>();
 			ezeffect.gameObject.active = false;
 			DeactiveButton();	
 			

@@ -116,7 +116,7 @@ public class ButtonControl : UnityBehaviour
 	}
 	
 	private void BeginHighlight(bool notify) {
-		EZButtonEffect ezeffect = gameObject.GetComponent<EZButtonEffect>() as EZButtonEffect;
+		EZButtonEffect ezeffect = gameObject.GetComponent<EZButtonEffect>();
 		
 		if( null != ezeffect  ) {
 			EnableInput(false);

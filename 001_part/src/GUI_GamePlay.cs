@@ -145,7 +145,7 @@ public class GUI_GamePlay : O2Singleton<GUI_GamePlay>
             // toggle below does not hide it again in the same press.
             if (androidExitPopup == null)
             {
-                GameObject ResultPrefab = GUI_Base.PrefabLoad("_Android/GUI_Exit") as GameObject;
+                GameObject ResultPrefab = GUI_Base.PrefabLoad("_Android/GUI_Exit");
                 androidExitPopup = (GameObject)GameObject.Instantiate(ResultPrefab);
                 androidExitPopup.transform.parent = this.gameObject.transform;
                 EZCamera.Rescale(androidExitPopup);
@@ -183,7 +183,7 @@ public class GUI_GamePlay : O2Singleton<GUI_GamePlay>
 
             if (androidExitPopup == null)
             {
-                GameObject ResultPrefab = GUI_Base.PrefabLoad("_Android/GUI_Exit") as GameObject;
+                GameObject ResultPrefab = GUI_Base.PrefabLoad("_Android/GUI_Exit");
                 androidExitPopup = (GameObject)GameObject.Instantiate(ResultPrefab);
                 androidExitPopup.transform.parent = this.gameObject.transform;
                 EZCamera.Rescale(androidExitPopup);
@@ -1245,7 +1245,7 @@ public class GUI_GamePlay : O2Singleton<GUI_GamePlay>
     /// </summary>
     public static GameResultContents LoadResultAlbum(GameObject rootObject)
     {
-        GameObject ResultPrefab = GUI_Base.PrefabLoad("NotePrefabs/ResultPrefab") as GameObject;
+        GameObject ResultPrefab = GUI_Base.PrefabLoad("NotePrefabs/ResultPrefab");
         GameObject ResultObject = (GameObject)GameObject.Instantiate(ResultPrefab);
         ResultObject.transform.parent = rootObject.transform;
 
