@@ -145,8 +145,8 @@ public class GUI_GamePlay : O2Singleton<GUI_GamePlay>
             // toggle below does not hide it again in the same press.
             if (androidExitPopup == null)
             {
-                GameObject ResultPrefab = GUI_Base.PrefabLoad("_Android/GUI_Exit");
-                androidExitPopup = (GameObject)GameObject.Instantiate(ResultPrefab);
+                GameObject exitPrefab = GUI_Base.PrefabLoad("_Android/GUI_Exit");
+                androidExitPopup = (GameObject)GameObject.Instantiate(exitPrefab);
                 androidExitPopup.transform.parent = this.gameObject.transform;
                 EZCamera.Rescale(androidExitPopup);
                 EZCamera.Sort();
@@ -183,8 +183,8 @@ public class GUI_GamePlay : O2Singleton<GUI_GamePlay>
 
             if (androidExitPopup == null)
             {
-                GameObject ResultPrefab = GUI_Base.PrefabLoad("_Android/GUI_Exit");
-                androidExitPopup = (GameObject)GameObject.Instantiate(ResultPrefab);
+                GameObject exitPrefab = GUI_Base.PrefabLoad("_Android/GUI_Exit");
+                androidExitPopup = (GameObject)GameObject.Instantiate(exitPrefab);
                 androidExitPopup.transform.parent = this.gameObject.transform;
                 EZCamera.Rescale(androidExitPopup);
                 EZCamera.Sort();
