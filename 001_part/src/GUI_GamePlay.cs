@@ -605,11 +605,11 @@ public class GUI_GamePlay : O2Singleton<GUI_GamePlay>
 
         ClassUpInfo info = new ClassUpInfo();
 
-        LevelUpReward temp = m_listLevelUpReward[0];
+        LevelUpReward reward = m_listLevelUpReward[0];
 
-        info.classType = (GlobalEnum.CLASS_TYPE) temp.now_level;
+        info.classType = (GlobalEnum.CLASS_TYPE) reward.now_level;
         info.msg = GlobalData.GetString( StringDataEnum.UITEXT.LELVEL_UP_CONGRATULATION );
-        info.reward = temp;
+        info.reward = reward;
 
         ShowClassUpPopup(info);
     }
@@ -1098,11 +1098,11 @@ public class GUI_GamePlay : O2Singleton<GUI_GamePlay>
         info.title = packet.title;
         info.music_key = packet.music_key;
         
-        List<_GetMusicInfobyAlbumIDX> temp = new List<_GetMusicInfobyAlbumIDX>();
-        temp.Add( info );
+        List<_GetMusicInfobyAlbumIDX> musicList = new List<_GetMusicInfobyAlbumIDX>();
+        musicList.Add( info );
 
         GlobalData.Instance.g_NowPlayData.Clear();
-        GlobalData.Instance.g_NowPlayData.SavePlayData( temp, 0, packet.album_idx );
+        GlobalData.Instance.g_NowPlayData.SavePlayData( musicList, 0, packet.album_idx );
         GlobalData.Instance.g_NowPlayData.is_play_random = true;
 
         // The new random song is started through the menu scene.
