@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class CashPanel : UnityBehaviour {
 
-    private enum d {
+    private enum eCoinTranslateState {
         LEFT = 0,
         RIGHT = 1
     }
@@ -157,14 +157,14 @@ public class CashPanel : UnityBehaviour {
 			if (m_CoinRechargeTimer.IsTick())
 			{
 				m_CoinSlideBoard.Deactive();
-				m_nCurrentCoinTranslateState = CashPanel.d.LEFT;
+				m_nCurrentCoinTranslateState = CashPanel.eCoinTranslateState.LEFT;
 				
 				m_Coin.gameObject.transform.localPosition = new Vector3( vecPrev.x - COIN_TRANSLATE_X ,vecPrev.y, vecPrev.z );
 			}
 			else
 			{
 				m_CoinSlideBoard.Active();
-				m_nCurrentCoinTranslateState = CashPanel.d.RIGHT;
+				m_nCurrentCoinTranslateState = CashPanel.eCoinTranslateState.RIGHT;
 
 				m_Coin.gameObject.transform.localPosition = new Vector3( vecPrev.x ,vecPrev.y, vecPrev.z );
 			}
@@ -178,7 +178,7 @@ public class CashPanel : UnityBehaviour {
 	private void UpdateInfo(  ){
 		
 		m_Coin.SetText(PBX_Text.ConvertNumberTo3DigitComma((int)MNS.Singleton<NetworkData>.Instance.Coin));
-		m_nCurrentCoinTranslateState = CashPanel.d.RIGHT ;
+		m_nCurrentCoinTranslateState = CashPanel.eCoinTranslateState.RIGHT ;
 		if (m_UpdateMusicSelectHandler != null) {
 			m_UpdateMusicSelectHandler();
 		}
@@ -304,7 +304,7 @@ public class CashPanel : UnityBehaviour {
 
     float COIN_TRANSLATE_X;
     FT_SlideBoard m_CoinSlideBoard;
-    d m_nCurrentCoinTranslateState = d.RIGHT;
+    eCoinTranslateState m_nCurrentCoinTranslateState = eCoinTranslateState.RIGHT;
 
     public CoinRechargeTimer m_CoinRechargeTimer = null;
 
