@@ -69,9 +69,9 @@ public class Effect_Explosion : UnityBehaviour
 		}
 	}
 	
-	public void ExplosionAnimCompleteDelegate(SpriteBase sprite2)
+	public void ExplosionAnimCompleteDelegate(SpriteBase sprite)
 	{	
-		sprite2.gameObject.active = false;
+		sprite.gameObject.active = false;
 	}
 }
 
