@@ -9,17 +9,17 @@ public class CameraTestScene1 : MonoBehaviour {
     /// The loop runs until StopLoopSound, which stops every coroutine on this behaviour, not just
     /// this one.
     /// </summary>
-    void PlayLoopSound(AudioClip name, float delay) {
-        StartCoroutine(LoopSound(name, delay));
+    void PlayLoopSound(AudioClip sound, float delay) {
+        StartCoroutine(LoopSound(sound, delay));
     }
     void StopLoopSound() {
         StopAllCoroutines();
     }
 
-    public IEnumerator LoopSound(AudioClip name, float delay) {
+    public IEnumerator LoopSound(AudioClip sound, float delay) {
         // Plays the clip once per delay seconds, forever; the first play happens immediately.
         while (true) {
-            PB_Audio.PlayOneShotSound(name);
+            PB_Audio.PlayOneShotSound(sound);
             yield return new WaitForSeconds(delay);
         }
     }
