@@ -990,9 +990,9 @@ public class GUI_GamePlay : O2Singleton<GUI_GamePlay>
         packet.excellent_count = (short)playData.excellent_count;
         packet.good_count = (short)playData.good_count;
         packet.miss_count = (short)playData.miss_count;
-        // Byte casts keep values 0 to 255. Larger levels wrap around.
+        // The byte cast keeps values 0 to 255. A larger level wraps around.
         packet.user_level = (byte)NetworkData.Instance.UserLevel;
-        packet.music_level = (byte)playData.mMusicInfo.level;
+        packet.music_level = playData.mMusicInfo.level;
         packet.elapsed_time = playData.elapsedTime;
         packet.music_time = playData.musicTime;
         packet.raisedResume_Count = playData.raisedResume_Count;
