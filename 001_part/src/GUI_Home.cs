@@ -14,7 +14,7 @@ public class GUI_Home : GUIBehaviour
 
 	Vector2 adPopcornPosition = new Vector2(100,100);
 
-	public override int GetGUIType() { return 2; }
+	public override int GetGUIType() { return (int)GUIType.Home; }
 
 	protected override void DoOnEnable()
 	{
