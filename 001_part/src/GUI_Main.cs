@@ -124,10 +124,10 @@ public class GUI_Main : GUI_Base
 		{
 			for( int i=0; i<objList.Count; ++i )
 			{
-				SimpleSprite obj = objList[ i ].GetComponent<SimpleSprite>();
-				if( obj == null ) continue;
-				if( obj.renderer.sharedMaterial.mainTexture == null ) continue;
-				obj.IsHalfTexture = true;
+				SimpleSprite sprite = objList[ i ].GetComponent<SimpleSprite>();
+				if( sprite == null ) continue;
+				if( sprite.renderer.sharedMaterial.mainTexture == null ) continue;
+				sprite.IsHalfTexture = true;
 			}
 		}
 
