@@ -111,7 +111,7 @@ public class GlobalData
 	}
 
 	/// <summary>
-	/// There is no string table yet: every key reads as its own name.
+	/// There is no string table: every key reads as its own name.
 	/// </summary>
 	public static string GetString( Enum key )
 	{
