@@ -112,7 +112,7 @@ public class Network : MNS.Singleton<Network>
 
     // 1) login server framework
     private LoginServer m_LoginServer;
-    public LoginServer get_LoginServer { get { return m_LoginServer; } }
+    public LoginServer LoginServer { get { return m_LoginServer; } }
 
     // 1) game server framework
     private GameServer m_GameServer;
