@@ -232,7 +232,7 @@ public class MyAccountProfile : ContentsPanelBase
 			case 1 :
 				m_PopupOnSignUpConsent = GUI_Main.Instance.PopupWithData( PopupControl.Kind.SignUpConsent, OnSignUpConsent );
 				AlertData alertData = new AlertData("", GlobalData.GetString(StringDataEnum.POPUPTEXT.SIGNUPCONSENTWARNING),GlobalData.GetString(StringDataEnum.UITEXT.OKTEXT));
-				((GUI_Base)GUI_Main.Instance).Popup(PopupControl.Kind.Alert, Vector3.zero, null, alertData);
+				GUI_Main.Instance.Popup(PopupControl.Kind.Alert, Vector3.zero, null, alertData);
 				break;
 			case 0 :
 				GUI_Main.Instance.PopupWithData( PopupControl.Kind.SignUp, OnSignUp );
@@ -273,12 +273,12 @@ public class MyAccountProfile : ContentsPanelBase
 					// pending Invoke on this component, not only this one.
 					Invoke("CodeCallTimer", 30f);
 					AlertData alertData = new AlertData("", GlobalData.GetString(StringDataEnum.POPUPTEXT.CODECALLSUCCESS),GlobalData.GetString(StringDataEnum.UITEXT.OKTEXT));
-					((GUI_Base)GUI_Main.Instance).Popup(PopupControl.Kind.Alert, Vector3.zero, null, alertData);
+					GUI_Main.Instance.Popup(PopupControl.Kind.Alert, Vector3.zero, null, alertData);
 				}
 				else
 				{
 					AlertData alertData = new AlertData("", GlobalData.GetString(StringDataEnum.POPUPTEXT.SIGNUPCONSENTALERT),GlobalData.GetString(StringDataEnum.UITEXT.OKTEXT));
-					((GUI_Base)GUI_Main.Instance).Popup(PopupControl.Kind.Alert, Vector3.zero, null, alertData);
+					GUI_Main.Instance.Popup(PopupControl.Kind.Alert, Vector3.zero, null, alertData);
 				}
 				break;
 			case 1 :
@@ -296,7 +296,7 @@ public class MyAccountProfile : ContentsPanelBase
 				else
 				{
 					AlertData alertData = new AlertData("", GlobalData.GetString(StringDataEnum.POPUPTEXT.SIGNUPCONSENTALERT),GlobalData.GetString(StringDataEnum.UITEXT.OKTEXT));
-					((GUI_Base)GUI_Main.Instance).Popup(PopupControl.Kind.Alert, Vector3.zero, null, alertData);	
+					GUI_Main.Instance.Popup(PopupControl.Kind.Alert, Vector3.zero, null, alertData);	
 				}
 				break;
 		}
@@ -330,7 +330,7 @@ public class MyAccountProfile : ContentsPanelBase
 				{
 					GUI_Main.Instance.PopupWithData( PopupControl.Kind.SignUp, OnSignUp );
 					AlertData alertData = new AlertData("", GlobalData.GetString(StringDataEnum.POPUPTEXT.MISMATCH_LOGIN_INFO),GlobalData.GetString(StringDataEnum.UITEXT.OKTEXT));
-					((GUI_Base)GUI_Main.Instance).Popup(PopupControl.Kind.Alert, Vector3.zero, null, alertData);
+					GUI_Main.Instance.Popup(PopupControl.Kind.Alert, Vector3.zero, null, alertData);
 					
 				}
 				else
@@ -362,7 +362,7 @@ public class MyAccountProfile : ContentsPanelBase
 		{
 			GUI_Main.Instance.PopupWithData( PopupControl.Kind.EmailVerify, OnEmailVerify );
 			AlertData alertData = new AlertData("", GlobalData.GetString(StringDataEnum.POPUPTEXT.MISMATCH_MAIL_INFO),GlobalData.GetString(StringDataEnum.UITEXT.OKTEXT));
-			((GUI_Base)GUI_Main.Instance).Popup(PopupControl.Kind.Alert, Vector3.zero, null, alertData);
+			GUI_Main.Instance.Popup(PopupControl.Kind.Alert, Vector3.zero, null, alertData);
 
 		}
 	}
@@ -400,17 +400,17 @@ public class MyAccountProfile : ContentsPanelBase
 		switch( _Packet.return_code )
 		{
 		case 0 : GUI_Main.Instance.Popup( AlertData.AlertType.SIGNUP_COMPLETE, OnClickedSignUpComplete ); break;
-		case 203 : ((GUI_Base)GUI_Main.Instance).Popup( AlertData.AlertType.NICKNAME_VALID_LENGTH, null ); break;
-		case 204 : ((GUI_Base)GUI_Main.Instance).Popup( AlertData.AlertType.NICKNAME_VALID_CHARACTER, null ); break;
-		case 304 : ((GUI_Base)GUI_Main.Instance).Popup( AlertData.AlertType.AlreadyExistsEmail, null ); break;
-		case 303 : ((GUI_Base)GUI_Main.Instance).Popup( AlertData.AlertType.NICKNAME_VALID_DUPLICATE, null ); break;
+		case 203 : GUI_Main.Instance.Popup( AlertData.AlertType.NICKNAME_VALID_LENGTH, null ); break;
+		case 204 : GUI_Main.Instance.Popup( AlertData.AlertType.NICKNAME_VALID_CHARACTER, null ); break;
+		case 304 : GUI_Main.Instance.Popup( AlertData.AlertType.AlreadyExistsEmail, null ); break;
+		case 303 : GUI_Main.Instance.Popup( AlertData.AlertType.NICKNAME_VALID_DUPLICATE, null ); break;
 
 		//잘못된 이메일 형식(로컬)
 		case 50104 :
-			((GUI_Base)GUI_Main.Instance).Popup( PopupControl.Kind.Alert, Vector3.zero, null, new AlertData( "", GlobalData.GetString( StringDataEnum.POPUPTEXT.MISMATCH_MAIL_INFO ), GlobalData.GetString( StringDataEnum.UITEXT.OKTEXT ) ) ); break;
+			GUI_Main.Instance.Popup( PopupControl.Kind.Alert, Vector3.zero, null, new AlertData( "", GlobalData.GetString( StringDataEnum.POPUPTEXT.MISMATCH_MAIL_INFO ), GlobalData.GetString( StringDataEnum.UITEXT.OKTEXT ) ) ); break;
 		case 50105 :
 		case 50109 :
-			((GUI_Base)GUI_Main.Instance).Popup( AlertData.AlertType.NICKNAME_VALID_DUPLICATE, null ); break;
+			GUI_Main.Instance.Popup( AlertData.AlertType.NICKNAME_VALID_DUPLICATE, null ); break;
 		}
 		GUI_Main.Instance.BlockInput( false, false );
 	}
@@ -427,7 +427,7 @@ public class MyAccountProfile : ContentsPanelBase
 		{
 			CodeCallTimer();
 			AlertData alertData = new AlertData("", GlobalData.GetString(StringDataEnum.POPUPTEXT.CODECALLERROR_B),GlobalData.GetString(StringDataEnum.UITEXT.OKTEXT));
-			((GUI_Base)GUI_Main.Instance).Popup(PopupControl.Kind.Alert, Vector3.zero, null, alertData);
+			GUI_Main.Instance.Popup(PopupControl.Kind.Alert, Vector3.zero, null, alertData);
 		}
 	}
 	
@@ -447,11 +447,11 @@ public class MyAccountProfile : ContentsPanelBase
 			case 99002:
 				
 				AlertData alertData = new AlertData("", GlobalData.GetString(StringDataEnum.POPUPTEXT.CODECALLERROR_B),GlobalData.GetString(StringDataEnum.UITEXT.OKTEXT));
-				((GUI_Base)GUI_Main.Instance).Popup(PopupControl.Kind.Alert, Vector3.zero, null, alertData);
+				GUI_Main.Instance.Popup(PopupControl.Kind.Alert, Vector3.zero, null, alertData);
 				break;
 			case 99001:
 				AlertData alertData_A = new AlertData("", GlobalData.GetString(StringDataEnum.POPUPTEXT.CODECALLERROR_A),GlobalData.GetString(StringDataEnum.UITEXT.OKTEXT));
-				((GUI_Base)GUI_Main.Instance).Popup(PopupControl.Kind.Alert, Vector3.zero, null, alertData_A);
+				GUI_Main.Instance.Popup(PopupControl.Kind.Alert, Vector3.zero, null, alertData_A);
 				break;
 		}
 	} 
