@@ -1622,7 +1622,7 @@ public class Network : MNS.Singleton<Network>
         GlobalData.Instance.ChangeShopGameMoneyToChipInfo(MNS.Singleton<NetworkData>.Instance.ShopGameMoneyDataList);
 
 
-        Network.Instance.GameServer.ConnectTo(packet.hostIp.ToString(), (int)packet.port, packet.connectionKey);
+        Network.Instance.GameServer.ConnectTo(packet.hostIp.ToString(), packet.port, packet.connectionKey);
 
         MNS.Singleton<NetworkHandler>.Instance.Trigger_L2C_Event<L2C_LoginAck>(packet);
 
