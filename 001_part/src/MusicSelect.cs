@@ -98,8 +98,7 @@ public class MusicSelect : MusicSelectBase
         m_StoreBtn.gameObject.SetActiveRecursively(false);
 
         // Tapping the panel object itself closes the selection, the same as the close button.
-        UIButton tempCloseUpButton = gameObject.GetComponent<UIButton>();
-        tempCloseUpButton.SetValueChangedDelegate(OnCloseClicked);
+        gameObject.GetComponent<UIButton>().SetValueChangedDelegate(OnCloseClicked);
 
         mbDefPosition = true;
 
@@ -498,8 +497,7 @@ public class MusicSelect : MusicSelectBase
         m_grade.gameObject.active = true;
         if (musicInfo.ranker_best_score != 0)
         {
-            string grade = GlobalData.Instance.GetRankTabel(musicInfo.grade);
-            m_grade.PlayAnim(grade);
+            m_grade.PlayAnim(GlobalData.Instance.GetRankTabel(musicInfo.grade));
         }
         else
         {
@@ -701,8 +699,7 @@ public class MusicSelect : MusicSelectBase
         // The reply handler is registered each time a video starts. CloseSelectMusic removes it
         // using a newly created delegate.
         NetworkHandler.Instance.Add_G2C_Handler<G2C_RequestWatchAdVideoStartAck>(new NetworkHandler.delegateOnReceivedPacket<G2C_RequestWatchAdVideoStartAck>(OnG2C_RequestWatchAdVideoStartAck));
-        C2G_RequestWatchAdVideoStart sendPacket = new C2G_RequestWatchAdVideoStart();
-        Network.Instance.SendPacket(sendPacket);
+        Network.Instance.SendPacket(new C2G_RequestWatchAdVideoStart());
     }
 
     public void OnG2C_RequestWatchAdVideoStartAck(G2C_RequestWatchAdVideoStartAck packet)
@@ -713,8 +710,7 @@ public class MusicSelect : MusicSelectBase
     public void adColonyEnd()
     {
         NetworkHandler.Instance.Add_G2C_Handler<G2C_RequestWatchAdVideoEndAck>(new NetworkHandler.delegateOnReceivedPacket<G2C_RequestWatchAdVideoEndAck>(OnG2C_RequestWatchAdVideoEndAck));
-        C2G_RequestWatchAdVideoEnd sendPacket = new C2G_RequestWatchAdVideoEnd();
-        Network.Instance.SendPacket(sendPacket);
+        Network.Instance.SendPacket(new C2G_RequestWatchAdVideoEnd());
     }
 
     public void OnG2C_RequestWatchAdVideoEndAck(G2C_RequestWatchAdVideoEndAck packet)
