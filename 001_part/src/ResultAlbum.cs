@@ -77,7 +77,7 @@ public class ResultAlbum : UnityBehaviour
 			result.used_passive = ChipForPacket(gd.ChipPassiveSelected);
 			result.used_pattern = ChipForPacket(gd.ChipPatternSelected);
 			result.user_level = (byte)NetworkData.Instance.UserLevel;
-			result.music_level = (byte)data.mMusicInfo.level;
+			result.music_level = data.mMusicInfo.level;
 			result.elapsed_time = data.elapsedTime;
 			result.music_time = data.musicTime;
 			result.raisedResume_Count = data.raisedResume_Count;
