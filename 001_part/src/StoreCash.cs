@@ -19,7 +19,7 @@ public class StoreCash : ContentsPanelBase
 
 			ShopCashItem scCash = NetworkData.Instance.shopCashPointList[i];
 
-			if ( 0 == scCash.type )
+			if ( ShopCashItemType.Cash == scCash.type )
 			{
 				m_CashBtn[j].gameObject.SetActiveRecursively(true);
 				m_CashBtn[j].UpdateInfo(scCash.product_id, scCash.price, scCash.data, scCash.event_data);
