@@ -84,8 +84,7 @@ public class TimeData
             return 0;
         int empMarketNum = hour / 12;
         int empMarketNum2 = (hour / 12) / 2;
-        int empMarkFinalNum = empMarketNum % 2 == 0 ? empMarketNum2 : empMarketNum2 + 1;
-        return empMarkFinalNum;
+        return empMarketNum % 2 == 0 ? empMarketNum2 : empMarketNum2 + 1;
     }
 
     /// <summary>
