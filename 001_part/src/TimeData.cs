@@ -82,9 +82,9 @@ public class TimeData
         int hour =(int)timeSpan.TotalHours;
         if (hour < 0)
             return 0;
-        int empMarketNum = hour / 12;
-        int empMarketNum2 = (hour / 12) / 2;
-        return empMarketNum % 2 == 0 ? empMarketNum2 : empMarketNum2 + 1;
+        int halfDays = hour / 12;
+        int days = (hour / 12) / 2;
+        return halfDays % 2 == 0 ? days : days + 1;
     }
 
     /// <summary>
