@@ -143,9 +143,9 @@ public class TextfieldValidChecker : MonoBehaviour
 	
 	bool EmailCheck(ref string str)
 	{
-		string[] temp = str.Split(emailSplit);
+		string[] parts = str.Split(emailSplit);
 		
-		if(temp.Length <2)
+		if(parts.Length <2)
 		{
 			return false;
 		}
@@ -175,8 +175,8 @@ public class TextfieldValidChecker : MonoBehaviour
 		
 		if( str.Length> 0)
 		{
-			char[] tempC = new char[str.Length];
-			tempC = str.ToCharArray();
+			char[] chars = new char[str.Length];
+			chars = str.ToCharArray();
 			
 			Debug.Log("Number : " + str  +" ::::Length :::" + str.Length);
 			
@@ -184,7 +184,7 @@ public class TextfieldValidChecker : MonoBehaviour
 			{
 	
 				
-				if( tempC[i]< 0x3A && tempC[i] >=0x30 )				
+				if( chars[i]< 0x3A && chars[i] >=0x30 )				
 				{
 					
 				}
