@@ -303,11 +303,11 @@ public class GUI_GamePlay : O2Singleton<GUI_GamePlay>
         // close ad.
         if (NetworkData.Instance.ADFresca)
         {
-            SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.TYPE_FRESCA);
+            SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.AdFresca);
         }
         if (NetworkData.Instance.ADPopcorn)
         {
-            SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.TYPE_POPCORN);
+            SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.AdPopcorn);
         }
 
         // A drop while a request or connect is pending ends the wait and sends the player to the
@@ -527,7 +527,7 @@ public class GUI_GamePlay : O2Singleton<GUI_GamePlay>
         {
             GlobalData.Instance.ShowInmobiPreset = false;
             GlobalData.Instance.InmobiShowTime = System.DateTime.Now;
-            SOLVETRA_AD_Helper.Instance.ShowAD(SOLVETRA_AD_Helper.eType.TYPE_INMOBI);
+            SOLVETRA_AD_Helper.Instance.ShowAD(SOLVETRA_AD_Helper.eType.Inmobi);
         }
         GameObject prefab = Resources.Load(PREFABS_RESOURCE_PATH + "/" + m_strOptimizePresetPrefabName) as GameObject;
 

@@ -92,7 +92,7 @@ public class GUI_Home : GUIBehaviour
 		GlobalData.Mission.OnMissionDataChanged = null;		//o2j_mission#
 
 		if(MNS.Singleton<NetworkData>.Instance.ADPopcorn)
-			SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.PopCorn);
+			SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.AdPopcorn);
 	}
 
 	protected override void PreActivation()
@@ -246,7 +246,7 @@ public class GUI_Home : GUIBehaviour
 			{
 				ButtonsEnable(true);
 
-				SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.PopCorn);
+				SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.AdPopcorn);
 			}
 			return ;
 		}
@@ -315,7 +315,7 @@ public class GUI_Home : GUIBehaviour
 	{
 		
 		if(MNS.Singleton<NetworkData>.Instance.ADPopcorn)
-			SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.PopCorn);
+			SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.AdPopcorn);
 
         //--------------------------------------------------
         // GUI_Home 해제된 이후 미션정보에 대한 콜백을 해제한다.
@@ -363,7 +363,7 @@ public class GUI_Home : GUIBehaviour
 			}
 			if(MNS.Singleton<NetworkData>.Instance.ADPopcorn)
 			{
-				SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.PopCorn);
+				SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.AdPopcorn);
 			}
 			
 			// Disabling and then enabling at once resets every button's state and handler.
@@ -416,7 +416,7 @@ public class GUI_Home : GUIBehaviour
 		default:
 			Debug.Log("GUI_Main.Instance.ActiveGUI(GlobalEnum.GUIType.MainContents, false);");
 			// The Popcorn ad is closed here whether or not the ADPopcorn flag is set.
-			SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.PopCorn);
+			SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.AdPopcorn);
 			
 			
 			GlobalData.Instance.g_SelectedHome = menu;

@@ -359,7 +359,7 @@ public class GUI_Main : GUI_Base
 		MusicLoadingAnimation( true, OnCancelAnimEnd );
 
 		if (MNS.Singleton<NetworkData>.Instance.ADPopcorn) {
-			SOLVETRA_AD_Helper.Instance.CloseAD( SOLVETRA_AD_Helper.eType.PLAY_SONG );
+			SOLVETRA_AD_Helper.Instance.CloseAD( SOLVETRA_AD_Helper.eType.AdPopcorn );
 		}
 	}
 
@@ -404,7 +404,7 @@ public class GUI_Main : GUI_Base
 	void OnServerDisconnected( ServerType server, int error, string err_msg )
 	{	
 		if (MNS.Singleton<NetworkData>.Instance.ADPopcorn) {
-			SOLVETRA_AD_Helper.Instance.CloseAD( SOLVETRA_AD_Helper.eType.PLAY_SONG );
+			SOLVETRA_AD_Helper.Instance.CloseAD( SOLVETRA_AD_Helper.eType.AdPopcorn );
 		}
 
 		// Game Server Popup...장치 마비가 일어난 것이니 제일 먼저 끊는다.-_ -

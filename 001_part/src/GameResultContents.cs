@@ -100,7 +100,7 @@ public class GameResultContents : GUIBehaviour
 
         if (GlobalData.Instance.ShowInmobiPreset == true)
         {
-            SOLVETRA_AD_Helper.Instance.CreateAD(SOLVETRA_AD_Helper.eType.INMOBI);
+            SOLVETRA_AD_Helper.Instance.CreateAD(SOLVETRA_AD_Helper.eType.Inmobi);
         }
     }
 
@@ -429,7 +429,7 @@ public class GameResultContents : GUIBehaviour
 
         if (MNS.Singleton<NetworkData>.Instance.ADPopcorn)
         {
-            SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.POPCORN);
+            SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.AdPopcorn);
         }
 
         if (MNS.Singleton<NetworkData>.Instance.ADFresca)
@@ -437,7 +437,7 @@ public class GameResultContents : GUIBehaviour
             // The close callback is cleared before the ad is closed, so closing it does not call
             // OnCloseADFresca and run Back again.
             AD.OnCloseAdFresca = null;
-            SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.FRESCA);
+            SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.AdFresca);
         }
 
         GlobalData.Instance.g_NowPlayData.PlayClear();
@@ -514,7 +514,7 @@ public class GameResultContents : GUIBehaviour
 
 		if (MNS.Singleton<NetworkData>.Instance.ADPopcorn)
 		{
-			SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.POPCORN);
+			SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.AdPopcorn);
 		}
 
 		if (ShowAdFresca == false)
@@ -526,7 +526,7 @@ public class GameResultContents : GUIBehaviour
 		if (MNS.Singleton<NetworkData>.Instance.ADFresca && (ShowAdFresca == false) && (GlobalData.Instance.g_NowPlayData.is_album_play == false))
 		{
 			AD.OnCloseAdFresca = OnCloseADFresca;
-			SOLVETRA_AD_Helper.Instance.ShowAD(SOLVETRA_AD_Helper.eType.FRESCA);
+			SOLVETRA_AD_Helper.Instance.ShowAD(SOLVETRA_AD_Helper.eType.AdFresca);
 			ShowAdFresca = true;
 			return;
 		}
@@ -534,13 +534,13 @@ public class GameResultContents : GUIBehaviour
 		{
 			if (MNS.Singleton<NetworkData>.Instance.ADPopcorn)
 			{
-				SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.POPCORN);
+				SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.AdPopcorn);
 			}
 
 			if (MNS.Singleton<NetworkData>.Instance.ADFresca)
 			{
 				AD.OnCloseAdFresca = null;
-				SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.FRESCA);
+				SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.AdFresca);
 			}
 
 			// Demo play skips the gem check, so a demo retry never stops on the chip cost alert.
@@ -644,7 +644,7 @@ public class GameResultContents : GUIBehaviour
 
         if(MNS.Singleton<NetworkData>.Instance.ADPopcorn)
         {
-            SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.POPCORN);
+            SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.AdPopcorn);
         }
         
         if (ShowAdFresca == false)
@@ -657,7 +657,7 @@ public class GameResultContents : GUIBehaviour
         {
             AD.OnCloseAdFresca = OnCloseADFresca;
 
-            SOLVETRA_AD_Helper.Instance.ShowAD(SOLVETRA_AD_Helper.eType.FRESCA);
+            SOLVETRA_AD_Helper.Instance.ShowAD(SOLVETRA_AD_Helper.eType.AdFresca);
 
             ShowAdFresca = true;
             return;
@@ -666,13 +666,13 @@ public class GameResultContents : GUIBehaviour
         {
             if(MNS.Singleton<NetworkData>.Instance.ADPopcorn)
             {
-                SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.POPCORN);
+                SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.AdPopcorn);
             }
 
             if (MNS.Singleton<NetworkData>.Instance.ADFresca)
             {
                 AD.OnCloseAdFresca = null;
-                SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.FRESCA);
+                SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.AdFresca);
             }
 
             // Album random play marks the flag and goes back to the GUI scene. A single song

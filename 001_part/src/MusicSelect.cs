@@ -257,7 +257,7 @@ public class MusicSelect : MusicSelectBase
 
         if (NetworkData.Instance.ADPopcorn)
         {
-            SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.ADPOPCORN_CENTER);
+            SOLVETRA_AD_Helper.Instance.CloseAD(SOLVETRA_AD_Helper.eType.AdPopcorn);
         }
     }
 

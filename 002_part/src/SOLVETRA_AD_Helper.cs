@@ -38,10 +38,7 @@ public class SOLVETRA_AD_Helper : SOLVETRA_NativeBase
 	
 		public enum eType
 	{
-		AdFresca, AdPopcorn, TapJoy, Inmobi, Unknown,
-		FRESCA = AdFresca, TYPE_FRESCA = AdFresca,
-		PopCorn = AdPopcorn, POPCORN = AdPopcorn, TYPE_POPCORN = AdPopcorn, PLAY_SONG = AdPopcorn, ADPOPCORN_CENTER = AdPopcorn,
-		INMOBI = Inmobi, TYPE_INMOBI = Inmobi,
+		AdFresca, AdPopcorn, TapJoy, Inmobi, Unknown
 	}
 
 	protected enum ePBNADCommand
