@@ -112,7 +112,7 @@ public class GUI_GamePlay : O2Singleton<GUI_GamePlay>
 
     private void OnApplicationShowEvent(SOLVETRA_System.EApplicationShowType showType)
     {
-        if (showType == SOLVETRA_System.EApplicationShowType.SOLVETRA_APPSHOW_TYPE_SHOW_GUIBEHAVIOUR)
+        if (showType == SOLVETRA_System.EApplicationShowType.applicationDidBecomeActive)
         {
             Debug.LogError("GUI_GamePlay - OnApplicationShowEvent");
 

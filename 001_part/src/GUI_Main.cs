@@ -142,7 +142,7 @@ public class GUI_Main : GUI_Base
 	//어플리케이션을 끄거나 키거나, 홈버튼을 누를 때 작동. 
 	//사용자가 볼 수 있는지 없는 지 여부.
 	private void OnApplicationShowEvent( SOLVETRA_System.EApplicationShowType showType ){
-		if( showType == SOLVETRA_System.EApplicationShowType.Show ){
+		if( showType == SOLVETRA_System.EApplicationShowType.applicationDidBecomeActive ){
 			Debug.LogError("GUI_Main - OnApplicationShowEvent");
 			GlobalData.Instance.UpdateCameraOrientation(true);
 		}

@@ -14,8 +14,6 @@ public class SOLVETRA_System : SOLVETRA_NativeCallbackBase {
         applicationDidBecomeActive, //앱이 시작될 때(Start) 끝나서 사용자가 확인 및 탭해서 진행하는 시점(Unity - OnApplicationFocus : True)
         applicationWillResignActive, //앱이 비활성화 직전 시점(Unity - OnApplicationFocus : False)
         applicationDidEnterBackground, // 앱이 백드라운드 배경화면 시점 (Unity - OnApplicationPause : True)
-        Show = applicationDidBecomeActive,
-        SOLVETRA_APPSHOW_TYPE_SHOW_GUIBEHAVIOUR = applicationDidBecomeActive,
     }
 
     public delegate void ApplicationTerminateDelegate(int status);
