@@ -40,7 +40,7 @@ public class GoStore
 		{
 			Application.OpenURL("http://game.publisher.example/playversion.html");
 		}
-		else if(_ObroRelU_Application.Instance.identifier == ApplicationIdentifier.Ollehmarket)
+		else if(_ObroRelU_Application.Instance.identifier == ApplicationIdentifier.OllehMarket)
 		{
 			Application.OpenURL("http://game.publisher.example/ollehversion.html");
 		}

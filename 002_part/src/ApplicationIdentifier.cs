@@ -5,7 +5,6 @@ public enum ApplicationIdentifier {
 	Pantech = 0,
 	Tstore,
 	OllehMarket,
-	Ollehmarket = OllehMarket,
 	GooglePlay,
 	LGUPlus,
 	OuterLocal,
