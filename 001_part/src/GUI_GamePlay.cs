@@ -269,7 +269,7 @@ public class GUI_GamePlay : O2Singleton<GUI_GamePlay>
 
         // Login is sent from OnServerConnected after the socket connects.
         NetworkHandler.Instance.OnServerConnectedHandler = OnServerConnected;
-        Network.Instance.ConnectTo(MNS.ServerType.GAME_SERVER);
+        Network.Instance.ConnectTo(MNS.ServerType.GAME);
     }
 
     void OnApplicationPause(bool pause)
@@ -1139,7 +1139,7 @@ public class GUI_GamePlay : O2Singleton<GUI_GamePlay>
 
     private void OnServerConnected(MNS.ServerType server)
     {
-        if (server == MNS.ServerType.GAME_SERVER)
+        if (server == MNS.ServerType.GAME)
         {
             // The login call depends on the application identifier.
             if(_ObroRelU_Application.Instance.identifier == ApplicationIdentifier.com_cyrotix_o2jamu)
@@ -1147,7 +1147,7 @@ public class GUI_GamePlay : O2Singleton<GUI_GamePlay>
             else
                 Network.Instance.Login();
         }
-        else if (server == MNS.ServerType.LOGIN_SERVER)
+        else if (server == MNS.ServerType.LOGIN)
         {
 
         }

@@ -490,7 +490,7 @@ public class GUI_Main : GUI_Base
 		GlobalData.Instance.TryFormal = false;
 		GlobalData.Instance.UserName = string.Empty;
 		GlobalData.Instance.Password = string.Empty;
-		MNS.Singleton<Network>.Instance.DisconnectTo( MNS.ServerType.Game );
+		MNS.Singleton<Network>.Instance.DisconnectTo( MNS.ServerType.GAME );
 		Instance.ActiveGUI( GlobalEnum.GUIType.Title, false );
 	}
 	

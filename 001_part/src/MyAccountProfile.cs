@@ -175,7 +175,7 @@ public class MyAccountProfile : ContentsPanelBase
 		GlobalData.Instance.Password = string.Empty;
 		GlobalData.Instance.bIsLogOut = true;
 		GlobalData.Instance.CurrentLoginType = GlobalEnum.LoginType.None;
-		Network.Instance.DisconnectTo( MNS.ServerType.Game );
+		Network.Instance.DisconnectTo( MNS.ServerType.GAME );
 		GUI_Main.Instance.ActiveGUI( GlobalEnum.GUIType.Title, false );
 	}
 	
@@ -470,7 +470,7 @@ public class MyAccountProfile : ContentsPanelBase
 		GlobalData.Instance.Password = string.Empty;
 		GlobalData.Instance.bIsLogOut = true;
 		GlobalData.Instance.CurrentLoginType = GlobalEnum.LoginType.FormalLogin;
-		Network.Instance.DisconnectTo( MNS.ServerType.Game );
+		Network.Instance.DisconnectTo( MNS.ServerType.GAME );
 		GUI_Main.Instance.ActiveGUI( GlobalEnum.GUIType.Title, false );
 	}
 
