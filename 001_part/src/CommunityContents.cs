@@ -77,7 +77,7 @@ public class CommunityContents : ContentsPanelBase
         bool bEnable = _btnRadio.Value;
         int frame = (bEnable == true ) ? 1 : 0;
 
-        if( FT_Manager.Language != MNS.LocalizeType.Korean )
+        if( FT_Manager.Language != MNS.LocalizeType.KO )
         {
             frame += 2;
         }

@@ -72,8 +72,8 @@ public class CommunityPresset : ContentsPanelBase
 		bool bEnable = false;
 	
 		// bEnable is always false here, so the frame is 0 for Korean and 2 otherwise.
-		int endFrame = ( FT_Manager.Language == MNS.LocalizeType.Korean ) ? 0 : 2;
-		int backUpFrame = ( FT_Manager.Language == MNS.LocalizeType.Korean ) ? 0 : 2;
+		int endFrame = ( FT_Manager.Language == MNS.LocalizeType.KO ) ? 0 : 2;
+		int backUpFrame = ( FT_Manager.Language == MNS.LocalizeType.KO ) ? 0 : 2;
 		int frame = ( bEnable == true ) ? endFrame : backUpFrame;
 
 		_imgIcon.PlayAnim( frame );

@@ -1,13 +1,11 @@
 namespace MNS
 {
 	/// <summary>
-	/// The language the texts are shown in. Korean is another name of KO.
+	/// The language the texts are shown in.
 	/// </summary>
 	public enum LocalizeType
 	{
 		EN,
 		KO,
-
-		Korean = KO,
 	}
 }
