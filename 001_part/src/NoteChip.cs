@@ -82,8 +82,8 @@ public class ChipExplosion : ChipInGameInterface
         m_Property.explosionResult = (eCHECKRESULT)_Info.nProperty[2];
         m_Property.nCoolDown = _Info.nProperty[3];
        
-        // Only judgements up to PERFECT are expected; anything higher is logged but still used.
-        if ((int)m_Property.explosionResult > (int)eCHECKRESULT.PERFECT)
+        // Only judgements up to CHECK_EXCELLENT are expected; anything higher is logged but still used.
+        if ((int)m_Property.explosionResult > (int)eCHECKRESULT.CHECK_EXCELLENT)
         {
             Debug.LogError("[ChipExplosion] Check Explosion Property");
         }
@@ -177,7 +177,7 @@ public class ChipExplosion : ChipInGameInterface
                 }
                 
                 // 체크 검출
-                if (Note.m_result != eCHECKRESULT.NONE)
+                if (Note.m_result != eCHECKRESULT.CHECK_NONE)
                     continue;
 
                 // A stray hold end left from a hold judged before the item was used is skipped,
