@@ -119,10 +119,11 @@ public class PopupSNS : PopupBase
 		}
 
 		string strCaption = string.Format(GlobalData.GetString(StringDataEnum.SNSText.CAPTION));
-		// Random.Range with ints excludes the upper bound, so rand is 0 to 2 and picks POST_0,
-		// POST_0+1 or POST_0+2. The enum values after POST_0 must stay in that order.
+		// Random.Range with ints excludes the upper bound, so rand is 0 to 2 and picks
+		// DESCRIPTION_TYPE1, DESCRIPTION_TYPE1+1 or DESCRIPTION_TYPE1+2. The enum values after
+		// DESCRIPTION_TYPE1 must stay in that order.
 		int rand = UnityEngine.Random.Range( 0, 3 );
-		string strBottomText = string.Format(GlobalData.GetString(StringDataEnum.SNSText.POST_0 + rand));
+		string strBottomText = string.Format(GlobalData.GetString(StringDataEnum.SNSText.DESCRIPTION_TYPE1 + rand));
 
 		// Index 0 is the Facebook button, 1 the Twitter one. A service the player is not logged in to
 		// gets no post: the device is asked to log in instead.

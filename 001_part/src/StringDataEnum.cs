@@ -404,9 +404,6 @@ public class StringDataEnum
 		DESCRIPTION_TYPE2=10,
 		DESCRIPTION_TYPE3=11,
 		CLASSUP=12,
-		POST_0=DESCRIPTION_TYPE1,
-		POST_1=DESCRIPTION_TYPE2,
-		POST_2=DESCRIPTION_TYPE3,
 	};
 	#endregion SNSText 가변 부분
 	#region ShopText 가변 부분
