@@ -289,7 +289,7 @@ public class MusicSelect : MusicSelectBase
     {
         // When coins are already at or above the recharge limit, a popup shows that limit instead
         // of playing the ad.
-        if (NetworkData.Instance.recharge_max_coin <= NetworkData.Instance.mCoin)
+        if (NetworkData.Instance.recharge_max_coin <= NetworkData.Instance.Coin)
         {
             AlertData alertData = new AlertData(AlertData.AlertType.ALREADY_USE_DEVICE);
             alertData.Text1 = string.Format(GlobalData.GetString(StringDataEnum.POPUPTEXT.ADCOLONY_POINT_EXCEED), (int)NetworkData.Instance.recharge_max_coin);

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 /// </summary>
 public class NetworkData : MNS.Singleton<NetworkData>
 {
-	public long		mCoin;
+	long			mCoin;
 	public long Coin
 	{
 		get { return mCoin; }
