@@ -38,7 +38,7 @@ public class OptimizeContents : ContentsPanelBase
 	/// </summary>
 	public void ScreenInOut( bool screenIn, bool bLeft, GlobalEnum.SubMenus subMenu )
 	{
-		ScreenInOut( screenIn, bLeft, (delegateAnimationEnd)null );
+		ScreenInOut( screenIn, bLeft, null );
 
 		m_PresetPage.SetActiveRecursively( subMenu == GlobalEnum.SubMenus.OPTIMIZE_Preset );
 		m_PlayPage.SetActiveRecursively( subMenu == GlobalEnum.SubMenus.OPTIMIZE_Play );

@@ -25,7 +25,7 @@ public class SupportContents : ContentsPanelBase
 	/// </summary>
 	public void ScreenInOut( bool screenIn, bool bLeft, GlobalEnum.SubMenus subMenu )
 	{
-		ScreenInOut( screenIn, bLeft, (delegateAnimationEnd)null );
+		ScreenInOut( screenIn, bLeft, null );
 	}
 
 	void OnTermsClicked( IUIObject obj )
